@@ -1,0 +1,63 @@
+namespace com.eldenix.www.forms.gradeMenu
+{
+    partial class EmptyGrade
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.backgroundWorker1 = new System.ComponentModel.BackgroundWorker();
+            this.dynamicLoadingPB1 = new com.eldenix.www.controls.userContrl.DynamicLoadingPB();
+            this.SuspendLayout();
+            // 
+            // backgroundWorker1
+            // 
+            this.backgroundWorker1.WorkerReportsProgress = true;
+            this.backgroundWorker1.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorker1_DoWork);
+            this.backgroundWorker1.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.backgroundWorker1_ProgressChanged);
+            this.backgroundWorker1.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.backgroundWorker1_RunWorkerCompleted);
+            // 
+            // dynamicLoadingPB1
+            // 
+            this.dynamicLoadingPB1.BackColor = System.Drawing.Color.FromArgb(140, 180, 250);
+            this.dynamicLoadingPB1.DynamicText = "导入进度：0/0";
+            this.dynamicLoadingPB1.DynamicTextFont = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.dynamicLoadingPB1.DynamicTextForeColor = System.Drawing.SystemColors.ControlText;
+            this.dynamicLoadingPB1.Location = new System.Drawing.Point(0, 0);
+            this.dynamicLoadingPB1.Maximum = 100;
+            this.dynamicLoadingPB1.Minimum = 0;
+            this.dynamicLoadingPB1.MinimumSize = new System.Drawing.Size(450, 105);
+            this.dynamicLoadingPB1.Name = "dynamicLoadingPB1";
+            this.dynamicLoadingPB1.ProgressBarValue = 0;
+            this.dynamicLoadingPB1.Size = new System.Drawing.Size(450, 105);
+            this.dynamicLoadingPB1.TabIndex = 0;
+            this.dynamicLoadingPB1.TitleText = "清空评分。。。";
+            this.dynamicLoadingPB1.TitleTextFont = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.dynamicLoadingPB1.TitleTextForeColor = System.Drawing.SystemColors.ControlText;
+            // 
+            // EmptyGrade
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(450, 105);
+            this.Controls.Add(this.dynamicLoadingPB1);
+            this.Name = "EmptyGrade";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "清空评分";
+            this.Load += new System.EventHandler(this.EmptyGrade_Load);
+            this.ResumeLayout(false);
+        }
+
+        private System.ComponentModel.BackgroundWorker backgroundWorker1;
+        private com.eldenix.www.controls.userContrl.DynamicLoadingPB dynamicLoadingPB1;
+    }
+}

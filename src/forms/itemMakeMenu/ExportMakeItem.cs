@@ -1,0 +1,209 @@
+using com.eldenix.www.biz;
+using com.eldenix.www.tools;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Data.OleDb;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+
+namespace com.eldenix.www.forms.itemMakeMenu
+{
+    public partial class ExportMakeItem : MyFormBase
+    {
+        private OleDbConnection oleDbConnection;
+        private string saveFileName;
+        private int allCustomitemsInfoCnt;
+
+        public ExportMakeItem(string saveFileName, int allCustomitemsInfoCnt, OleDbConnection oleDbConnection)
+        {
+            InitializeComponent();
+            this.saveFileName = saveFileName;
+            this.allCustomitemsInfoCnt = allCustomitemsInfoCnt;
+            this.oleDbConnection = oleDbConnection;
+        }
+
+        private void ExportMakeItem_Load(object sender, EventArgs e)
+        {
+            if (!backgroundWorker1.IsBusy)
+            {
+                List<Object> objs = new List<object>();
+                objs.Add("导出定制项目");
+                backgroundWorker1.RunWorkerAsync(objs);
+            }
+        }
+
+        //通知后台程序更新文本提示和进度条
+        private void updateExportMakeItemPrompt(int currentPage, int allPage, int progressValue)
+        {
+            List<Object> objs = new List<object>();
+            objs.Add("导出定制项目");
+            objs.Add("导出进度：" + currentPage + "/" + allPage);
+            backgroundWorker1.ReportProgress(progressValue, objs);
+            System.Threading.Thread.Sleep(0);//挂起当前线程
+        }
+
+        private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
+        {
+            List<Object> objs = (List<Object>)e.Argument;
+            string action = (string)objs.ElementAt(0);
+            if ("导出定制项目".Equals(action))
+            {
+                try
+                {
+                    int limitCnt = 500;
+                    int pageCount;
+                    if (allCustomitemsInfoCnt % limitCnt > 0)//分页
+                    {
+                        pageCount = allCustomitemsInfoCnt / limitCnt + 1;
+                    }
+                    else
+                    {
+                        pageCount = allCustomitemsInfoCnt / limitCnt;
+                    }
+                    if (pageCount > 0)
+                    {
+                        List<List<string>> dataList = new List<List<string>>();
+                        List<string> titleList = new List<string>();
+                        titleList.Add("分组条件");
+                        titleList.Add("性别");
+                        titleList.Add("项目类型");
+                        titleList.Add("必测项目");
+                        titleList.Add("地方选测项目");
+                        titleList.Add("学生选测项目种类");
+                        titleList.Add("学生选测项目个数");
+                        dataList.Add(titleList);
+                        NpoiOperateExcel.rowCreate(dataList, saveFileName, 1, 1, "定制项目");
+                        int allExcelRowCnt = 2;
+                        for (int i = 1; i <= pageCount; i++)//分页导出
+                        {
+                            string orderBy = null;
+                            if (i > 1)
+                            {
+                                orderBy = "SELECT TOP " + limitCnt + " * FROM customitems WHERE id not in(SELECT TOP " + (i - 1) * limitCnt + " id FROM customitems ORDER BY setFlag,id ASC) ORDER BY setFlag,id ASC";
+                            }
+                            else//第一页
+                            {
+                                orderBy = "SELECT TOP " + limitCnt + " * FROM customitems ORDER BY setFlag,id ASC";
+                            }
+                            OleDbDataReader customitemsInfoDataReader = AccessOperateTool.dataReader(orderBy, oleDbConnection);
+
+                            if (customitemsInfoDataReader != null)
+                            {
+                                dataList.Clear();
+                                while (customitemsInfoDataReader.Read())
+                                {
+                                    List<string> tempList = new List<string>();
+                                    if (customitemsInfoDataReader["groupsInformation"] != null && !string.IsNullOrEmpty(customitemsInfoDataReader["groupsInformation"].ToString()))
+                                    {
+                                        tempList.Add(customitemsInfoDataReader.GetString(customitemsInfoDataReader.GetOrdinal("groupsInformation")));
+                                    }
+                                    else
+                                    {
+                                        tempList.Add("");
+                                    }
+                                    if (customitemsInfoDataReader["sex"] != null && !string.IsNullOrEmpty(customitemsInfoDataReader["sex"].ToString()))
+                                    {
+                                        tempList.Add(customitemsInfoDataReader.GetString(customitemsInfoDataReader.GetOrdinal("sex")));
+                                    }
+                                    else
+                                    {
+                                        tempList.Add("");
+                                    }
+                                    if (customitemsInfoDataReader["setFlag"] != null && !string.IsNullOrEmpty(customitemsInfoDataReader["setFlag"].ToString()))
+                                    {
+                                        tempList.Add(customitemsInfoDataReader.GetString(customitemsInfoDataReader.GetOrdinal("setFlag")));
+                                    }
+                                    else
+                                    {
+                                        tempList.Add("");
+                                    }
+
+                                    if (customitemsInfoDataReader["mustTestItemSet"] != null && !string.IsNullOrEmpty(customitemsInfoDataReader["mustTestItemSet"].ToString()))
+                                    {
+                                        tempList.Add(customitemsInfoDataReader.GetString(customitemsInfoDataReader.GetOrdinal("mustTestItemSet")));
+                                    }
+                                    else
+                                    {
+                                        tempList.Add("");
+                                    }
+                                    if (customitemsInfoDataReader["localChooseItemSet"] != null && !string.IsNullOrEmpty(customitemsInfoDataReader["localChooseItemSet"].ToString()))
+                                    {
+                                        tempList.Add(customitemsInfoDataReader.GetString(customitemsInfoDataReader.GetOrdinal("localChooseItemSet")));
+                                    }
+                                    else
+                                    {
+                                        tempList.Add("");
+                                    }
+
+                                    if (customitemsInfoDataReader["studentChooseItems"] != null && !string.IsNullOrEmpty(customitemsInfoDataReader["studentChooseItems"].ToString()))
+                                    {
+                                        tempList.Add(customitemsInfoDataReader.GetString(customitemsInfoDataReader.GetOrdinal("studentChooseItems")));
+                                    }
+                                    else
+                                    {
+                                        tempList.Add("");
+                                    }
+                                    if (customitemsInfoDataReader["studentChooseItemCnt"] != null && !string.IsNullOrEmpty(customitemsInfoDataReader["studentChooseItemCnt"].ToString()))
+                                    {
+                                        tempList.Add(customitemsInfoDataReader.GetInt32(customitemsInfoDataReader.GetOrdinal("studentChooseItemCnt")).ToString());
+                                    }
+                                    else
+                                    {
+                                        tempList.Add("");
+                                    }
+                                    dataList.Add(tempList);
+                                    allExcelRowCnt++;
+
+                                    //通知后台程序更新文本提示和进度条
+                                    updateExportMakeItemPrompt(i, pageCount, (allExcelRowCnt - 2) * 100 / allCustomitemsInfoCnt);
+                                }
+                                //更新excel文档，插入数据
+                                NpoiOperateExcel.rowUpdate(dataList, saveFileName, allExcelRowCnt - dataList.Count, 1, 1);
+                            }
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                }
+
+                List<Object> objs2 = new List<object>();
+                objs2.Add("导出定制项目");
+                e.Result = objs2;//表示该工作已完成
+            }
+        }
+
+        private void backgroundWorker1_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        {
+            List<Object> objs = (List<Object>)e.UserState;
+            if ("导出定制项目".Equals(objs.ElementAt(0)))
+            {
+                int progressValue = e.ProgressPercentage;
+                string dynamicText = (string)objs.ElementAt(1);
+                dynamicLoadingPB1.ProgressBarValue = progressValue;
+                dynamicLoadingPB1.DynamicText = dynamicText;
+            }
+        }
+
+        private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if ((!(e.Cancelled)) && (e.Error == null))
+            {
+                List<Object> objs = (List<Object>)e.Result;
+                if ("导出定制项目".Equals(objs.ElementAt(0)))
+                {
+                    this.Dispose();
+                    this.Close();
+                }
+            }
+            else
+            {
+                this.Dispose();
+                this.Close();
+            }
+        }
+    }
+}
