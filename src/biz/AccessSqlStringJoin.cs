@@ -26,7 +26,7 @@ namespace com.eldenix.www.biz
             }
             return columns2;
         }
-        public static string insertValuesSqlStringJoin(string values, string value, bool valueStringType)
+        public static string insertValuesSqlStringJoin(string values, string value, bool valueStringType = true)
         {
             string values2 = null;
             if (string.IsNullOrEmpty(values))
@@ -63,7 +63,7 @@ namespace com.eldenix.www.biz
             }
             return values2;
         }
-        public static string whereSqlStringJoin(string wheres, string whereName, string whereValue, bool whereValueStringType)
+        public static string whereSqlStringJoin(string wheres, string whereName, string whereValue, bool whereValueStringType = true)
         {
             string wheres2 = null;
             if (string.IsNullOrEmpty(wheres))
@@ -100,7 +100,7 @@ namespace com.eldenix.www.biz
             }
             return wheres2;
         }
-        public static string updateSetSqlStringJoin(string setInformations, string setInfoName, string setInfoValue, bool setInfoValueType)
+        public static string updateSetSqlStringJoin(string setInformations, string setInfoName, string setInfoValue, bool setInfoValueType = true)
         {
             string setInformations2 = null;
             if (string.IsNullOrEmpty(setInformations))

@@ -13,7 +13,7 @@ using System.Windows.Forms;
 
 namespace com.eldenix.www.forms.dataMenu
 {
-    public partial class ExportPersonInfo : com.eldenix.www.formbase.MyFormBase
+    public partial class ExportPersonInfo : MyFormBase
     {
         private string saveFileName = null;                        // 保存文件名  
         private int allPersonInfoCnt = 0;                          // 所有人员信息条数  
