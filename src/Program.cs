@@ -1,4 +1,5 @@
 using com.eldenix.www.biz;
+using com.eldenix.www.forms;
 using System;
 using System.Windows.Forms;
 

@@ -32,7 +32,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
             }
         }
 
-        private string getConditionFromStudents(Students condition)
+        internal static string getConditionFromStudents(Students condition)
         {
             string str = null;
             if (condition.DynamicGroups != null)
