@@ -1,9 +1,5 @@
-using com.eldenix.config;
-using com.eldenix.tools;
-using com.eldenix.www.config;
 using com.eldenix.www.controls.customControl;
 using com.eldenix.www.entity;
-using com.eldenix.www.forms.dataMenu.QRCode.PrintQRCodeDataSetTableAdapters;
 using Microsoft.Reporting.WinForms;
 using System;
 using System.Collections.Generic;
