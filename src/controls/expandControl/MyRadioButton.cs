@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
-using com.eldenix.www.enums.drawTools;
 
 namespace com.eldenix.www.controls.expandControl
 {

@@ -1,0 +1,9 @@
+namespace com.eldenix.www.controls.customControl.toolBar
+{
+    /// <summary>
+    /// ToolBar 中的项
+    /// </summary>
+    class ToolItem
+    {
+    }
+}
