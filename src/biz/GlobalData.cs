@@ -424,10 +424,11 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    // In the "分.秒" form the stored value is a count of seconds, so this
-                    // whole-second part is split into minutes and seconds below. For example, 75.3
-                    // becomes 75, which prints as 1'15".
-                    int minute = (int)itemScore;
+                    // In the "分.秒" form the stored value is a count of seconds. It is rounded to
+                    // tenths first, so a carry reaches the seconds, and the whole seconds are split
+                    // into minutes and seconds below. For example, 75.3 becomes 75, which prints as
+                    // 1'15", and 75.96 becomes 76, which prints as 1'16".
+                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
                     score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
                     // Appends only the tenths digit: the score times ten, rounded half away from
                     // zero, taken modulo 10. For example, 75.3 gives 753 and digit 3, so the full
@@ -457,7 +458,7 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)itemScore;
+                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
                     score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
@@ -470,7 +471,7 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)itemScore;
+                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
                     score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
@@ -483,7 +484,7 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)itemScore;
+                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
                     score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
@@ -496,7 +497,7 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)itemScore;
+                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
                     score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
@@ -509,7 +510,7 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)itemScore;
+                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
                     score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
@@ -522,7 +523,7 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)itemScore;
+                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
                     score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
@@ -535,7 +536,7 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)itemScore;
+                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
                     score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
@@ -548,7 +549,7 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)itemScore;
+                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
                     score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
@@ -561,7 +562,7 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)itemScore;
+                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
                     score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
@@ -574,7 +575,7 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)itemScore;
+                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
                     score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
@@ -587,7 +588,7 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)itemScore;
+                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
                     score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
@@ -600,7 +601,7 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)itemScore;
+                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
                     score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
@@ -613,7 +614,7 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)itemScore;
+                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
                     score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
@@ -626,7 +627,7 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)itemScore;
+                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
                     score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
@@ -639,7 +640,7 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)itemScore;
+                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
                     score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
@@ -652,7 +653,7 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)itemScore;
+                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
                     score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
@@ -665,7 +666,7 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)itemScore;
+                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
                     score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }

@@ -794,6 +794,17 @@ namespace com.eldenix.www.dao
                             }
                             break;
                         }
+                        // 只有一个表时查询结果的列名不带表名，按单个项目读取
+                        if (batchIDs.Count == 1)
+                        {
+                            Dictionary<int?, Itemtemplet> single = queryItemtemplet(batchIDs, testID, oleDbConnection);
+                            if (single != null)
+                            {
+                                dictionary = dictionary ?? new Dictionary<int?, Itemtemplet>();
+                                dictionary.Add(batchIDs[0], single[batchIDs[0]]);
+                            }
+                            continue;
+                        }
                         string tableStr = null;
                         string whereStr = null;
                         foreach (int? batchID in batchIDs)
