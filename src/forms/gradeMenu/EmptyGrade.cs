@@ -98,13 +98,13 @@ namespace com.eldenix.www.forms.gradeMenu
         {
             if ((!(e.Cancelled)) && (e.Error == null))
             {
-                this.Dispose();
                 this.Close();
+                this.Dispose();
             }
             else
             {
-                this.Dispose();
                 this.Close();
+                this.Dispose();
             }
         }
     }

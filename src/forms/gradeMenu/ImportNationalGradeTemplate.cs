@@ -160,7 +160,7 @@ namespace com.eldenix.www.forms.gradeMenu
                     }
                     catch (Exception e)
                     {
-                        log1.setAllLogInformation(DateTime.Now, "导入标准评分模板", "【" + fileName + "】文件中第" + numb + "行的【下限年龄】列，内容不是合法数字！");
+                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【下限年龄】列，内容不是合法数字！");
                         LogDao.addLog(log1, loginOleDbConnection);
                         loadErrorFlag = true;
                         continue;
@@ -172,7 +172,7 @@ namespace com.eldenix.www.forms.gradeMenu
                     }
                     catch (Exception e)
                     {
-                        log1.setAllLogInformation(DateTime.Now, "导入标准评分模板", "【" + fileName + "】文件中第" + numb + "行的【上限年龄】列，内容不是合法数字！");
+                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【上限年龄】列，内容不是合法数字！");
                         LogDao.addLog(log1, loginOleDbConnection);
                         loadErrorFlag = true;
                         continue;
@@ -190,7 +190,7 @@ namespace com.eldenix.www.forms.gradeMenu
                         }
                         else
                         {
-                            log1.setAllLogInformation(DateTime.Now, "导入标准评分模板", "【" + fileName + "】文件中第" + numb + "行的【性别】列，内容只能为‘男’或‘女’！");
+                            log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【性别】列，内容只能为‘男’或‘女’！");
                             LogDao.addLog(log1, loginOleDbConnection);
                             loadErrorFlag = true;
                             continue;
@@ -198,7 +198,7 @@ namespace com.eldenix.www.forms.gradeMenu
                     }
                     else
                     {
-                        log1.setAllLogInformation(DateTime.Now, "导入标准评分模板", "【" + fileName + "】文件中第" + numb + "行的【性别】列，内容不能为空！");
+                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【性别】列，内容不能为空！");
                         LogDao.addLog(log1, loginOleDbConnection);
                         loadErrorFlag = true;
                         continue;
@@ -212,7 +212,7 @@ namespace com.eldenix.www.forms.gradeMenu
                         agescoretemplets2.LowerScore = GlobalData.getFloatScoreFromString(GlobalData.ItemListForID[itemID].Name, GlobalData.ItemListForID[itemID].Unit, temp.Trim());
                         if (agescoretemplets2.LowerScore == null)
                         {
-                            log1.setAllLogInformation(DateTime.Now, "导入标准评分模板", "【" + fileName + "】文件中第" + numb + "行的【下限成绩】列，内容格式不合法！");
+                            log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【下限成绩】列，内容格式不合法！");
                             LogDao.addLog(log1, loginOleDbConnection);
                             loadErrorFlag = true;
                             continue;
@@ -220,7 +220,7 @@ namespace com.eldenix.www.forms.gradeMenu
                     }
                     else
                     {
-                        log1.setAllLogInformation(DateTime.Now, "导入标准评分模板", "【" + fileName + "】文件中第" + numb + "行的【下限成绩】列，内容不能为空！");
+                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【下限成绩】列，内容不能为空！");
                         LogDao.addLog(log1, loginOleDbConnection);
                         loadErrorFlag = true;
                         continue;
@@ -232,7 +232,7 @@ namespace com.eldenix.www.forms.gradeMenu
                         agescoretemplets2.TopScore = GlobalData.getFloatScoreFromString(GlobalData.ItemListForID[itemID].Name, GlobalData.ItemListForID[itemID].Unit, temp.Trim());
                         if (agescoretemplets2.TopScore == null)
                         {
-                            log1.setAllLogInformation(DateTime.Now, "导入标准评分模板", "【" + fileName + "】文件中第" + numb + "行的【上限成绩】列，内容格式不合法！");
+                            log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【上限成绩】列，内容格式不合法！");
                             LogDao.addLog(log1, loginOleDbConnection);
                             loadErrorFlag = true;
                             continue;
@@ -240,7 +240,7 @@ namespace com.eldenix.www.forms.gradeMenu
                     }
                     else
                     {
-                        log1.setAllLogInformation(DateTime.Now, "导入标准评分模板", "【" + fileName + "】文件中第" + numb + "行的【上限成绩】列，内容不能为空！");
+                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【上限成绩】列，内容不能为空！");
                         LogDao.addLog(log1, loginOleDbConnection);
                         loadErrorFlag = true;
                         continue;
@@ -259,7 +259,7 @@ namespace com.eldenix.www.forms.gradeMenu
                             }
                             catch (Exception e)
                             {
-                                log1.setAllLogInformation(DateTime.Now, "导入标准评分模板", "【" + fileName + "】文件中第" + numb + "行的【下限体重】列，内容不是合法数字！");
+                                log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【下限体重】列，内容不是合法数字！");
                                 LogDao.addLog(log1, loginOleDbConnection);
                                 loadErrorFlag = true;
                                 continue;
@@ -278,7 +278,7 @@ namespace com.eldenix.www.forms.gradeMenu
                             }
                             catch (Exception e)
                             {
-                                log1.setAllLogInformation(DateTime.Now, "导入标准评分模板", "【" + fileName + "】文件中第" + numb + "行的【上限体重】列，内容不是合法数字！");
+                                log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【上限体重】列，内容不是合法数字！");
                                 LogDao.addLog(log1, loginOleDbConnection);
                                 loadErrorFlag = true;
                                 continue;
@@ -292,7 +292,7 @@ namespace com.eldenix.www.forms.gradeMenu
                     }
                     catch (Exception e)
                     {
-                        log1.setAllLogInformation(DateTime.Now, "导入标准评分模板", "【" + fileName + "】文件中第" + numb + "行的【得分】列，内容不是合法数字！");
+                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【得分】列，内容不是合法数字！");
                         LogDao.addLog(log1, loginOleDbConnection);
                         loadErrorFlag = true;
                         continue;
@@ -492,22 +492,22 @@ namespace com.eldenix.www.forms.gradeMenu
                         // Makes startImportNationalGradeTemplate return true even when no
                         // row-level error was logged.
                         loadErrorFlag = true;
-                        Dispose();
                         Close();
+                        Dispose();
                         return;
                     }
                     else if ("导入国民评分模板完成".Equals(states.ElementAt(1)))
                     {
-                        Dispose();
                         Close();
+                        Dispose();
                         return;
                     }
                 }
             }
             else
             {
-                Dispose();
                 Close();
+                Dispose();
                 return;
             }
         }

@@ -401,18 +401,18 @@ namespace com.eldenix.www.forms.itemMakeMenu
         {
             if (e.Cancelled == true)
             {
-                base.Dispose();
                 this.Close();
+                base.Dispose();
             }
             else if (e.Error != null)
             {
-                base.Dispose();
                 this.Close();
+                base.Dispose();
             }
             else
             {
-                base.Dispose();
                 this.Close();
+                base.Dispose();
             }
         }
 
