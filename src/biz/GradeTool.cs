@@ -814,8 +814,9 @@ namespace com.eldenix.www.biz
             // time; loaded assemblies are never unloaded.
             var results = provider.CompileAssemblyFromSource(cp, createCode(formula));
             // On a compile error nothing is cached, so the next call for this item tries to
-            // compile again.
-            if (results.Errors.Count > 0)
+            // compile again. Warnings (Mono's compiler warns about the letters a formula does not
+            // use) are no failure.
+            if (results.Errors.HasErrors)
             {
                 Console.WriteLine("指数公式编译出错了！");
                 return;

@@ -211,23 +211,25 @@ namespace com.eldenix.www.forms.testDataTabEvent
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // Closed before it is disposed: disposed first, the modal loop under Mono ends without
+            // enabling the main window again.
             if ((!e.Cancelled))
             {
                 if (e.Error == null)
                 {
-                    base.Dispose();
                     this.Close();
+                    base.Dispose();
                 }
                 else
                 {
-                    base.Dispose();
                     this.Close();
+                    base.Dispose();
                 }
             }
             else
             {
-                base.Dispose();
                 this.Close();
+                base.Dispose();
             }
         }
     }
