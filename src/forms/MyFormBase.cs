@@ -124,6 +124,19 @@ namespace com.eldenix.www.forms
             this.ResumeLayout(false);
         }
 
+        /// <summary>
+        /// A modal form disposed inside its own ShowDialog is closed first: under Mono, disposing it
+        /// while it is still open leaves the other windows disabled.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && Modal)
+            {
+                Close();
+            }
+            base.Dispose(disposing);
+        }
+
         #endregion
 
         #region 重写OnMouseMove，OnMouseDown，OnMouseUp

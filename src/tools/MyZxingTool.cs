@@ -147,7 +147,9 @@ namespace com.eldenix.www.tools {
         public static bool saveImageToFile(Bitmap bitmap, string imageFilePath, ImageFormat imageFormat) {
             bool flag = false;
             try {
-                bitmap.Save(imageFilePath, imageFormat);
+                using (FileStream stream = new FileStream(imageFilePath, FileMode.Create)) {
+                    bitmap.Save(stream, imageFormat);
+                }
                 flag = true;
             } catch (Exception e) {
                 Console.WriteLine(e.Message);
