@@ -98,13 +98,13 @@ namespace com.eldenix.www.forms.gradeMenu
         {
             if ((!(e.Cancelled)) && (e.Error == null))
             {
-                this.Close();
                 this.Dispose();
+                this.Close();
             }
             else
             {
-                this.Close();
                 this.Dispose();
+                this.Close();
             }
         }
     }

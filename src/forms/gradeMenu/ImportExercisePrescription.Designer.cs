@@ -232,12 +232,12 @@ namespace com.eldenix.www.forms.gradeMenu
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
             if (e.Cancelled == true) {
                 //The user canceled the operation.
-                Close();
                 Dispose();
+                Close();
             } else if (e.Error != null) {
                 //There was an error during the operation.
-                Close();
                 Dispose();
+                Close();
             } else {
                 //The operation completed normally.
                 List<object> myFunctionResultList = (List<object>)e.Result;
@@ -258,12 +258,12 @@ namespace com.eldenix.www.forms.gradeMenu
                         }
                         //日志记录后，关闭当前窗体
                         loadErrorFlag = true;
-                        Close();
                         Dispose();
+                        Close();
                     } else if ("导入运动处方完成".Equals(excuteState)) {
                         //运动处方导入之后，关闭当前窗体
-                        Close();
                         Dispose();
+                        Close();
                     }
                 }
             }

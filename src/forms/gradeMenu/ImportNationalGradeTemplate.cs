@@ -492,22 +492,22 @@ namespace com.eldenix.www.forms.gradeMenu
                         // Makes startImportNationalGradeTemplate return true even when no
                         // row-level error was logged.
                         loadErrorFlag = true;
-                        Close();
                         Dispose();
+                        Close();
                         return;
                     }
                     else if ("导入国民评分模板完成".Equals(states.ElementAt(1)))
                     {
-                        Close();
                         Dispose();
+                        Close();
                         return;
                     }
                 }
             }
             else
             {
-                Close();
                 Dispose();
+                Close();
                 return;
             }
         }

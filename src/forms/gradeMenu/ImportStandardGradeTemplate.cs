@@ -526,20 +526,20 @@ namespace com.eldenix.www.forms.gradeMenu
                         // Set before closing so that startImportStandardGradeTemplate returns true
                         // once ShowDialog ends.
                         loadErrorFlag = true;
-                        this.Close();
                         this.Dispose();
+                        this.Close();
                     }
                     else if ("导入标准评分模板完成".Equals(resultList.ElementAt(1)))
                     {
-                        this.Close();
                         this.Dispose();
+                        this.Close();
                     }
                 }
             }
             else
             {
-                this.Close();
                 this.Dispose();
+                this.Close();
             }
         }
     }

@@ -195,14 +195,14 @@ namespace com.eldenix.www.forms.itemMakeMenu
                 List<Object> objs = (List<Object>)e.Result;
                 if ("导出定制项目".Equals(objs.ElementAt(0)))
                 {
-                    this.Close();
                     this.Dispose();
+                    this.Close();
                 }
             }
             else
             {
-                this.Close();
                 this.Dispose();
+                this.Close();
             }
         }
     }

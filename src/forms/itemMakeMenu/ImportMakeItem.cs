@@ -376,15 +376,15 @@ namespace com.eldenix.www.forms.itemMakeMenu
                         }
                         loadErrorFlag = true;
                         //关闭对话框
-                        this.Close();
                         this.Dispose();
+                        this.Close();
                     }
                     //导入完成
                     else if (("导入定制项目完成").Equals((string)parameter.ElementAt(1)))
                     {
                         //关闭对话框
-                        this.Close();
                         this.Dispose();
+                        this.Close();
                     }
                 }
             }
@@ -392,8 +392,8 @@ namespace com.eldenix.www.forms.itemMakeMenu
             else
             {
                 //关闭对话框
-                this.Close();
                 this.Dispose();
+                this.Close();
             }
         }
     }

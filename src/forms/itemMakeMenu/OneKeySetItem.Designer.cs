@@ -401,18 +401,18 @@ namespace com.eldenix.www.forms.itemMakeMenu
         {
             if (e.Cancelled == true)
             {
-                this.Close();
                 base.Dispose();
+                this.Close();
             }
             else if (e.Error != null)
             {
-                this.Close();
                 base.Dispose();
+                this.Close();
             }
             else
             {
-                this.Close();
                 base.Dispose();
+                this.Close();
             }
         }
 

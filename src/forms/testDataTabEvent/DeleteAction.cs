@@ -211,25 +211,23 @@ namespace com.eldenix.www.forms.testDataTabEvent
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Closed before it is disposed: disposed first, the modal loop under Mono ends without
-            // enabling the main window again.
             if ((!e.Cancelled))
             {
                 if (e.Error == null)
                 {
-                    this.Close();
                     base.Dispose();
+                    this.Close();
                 }
                 else
                 {
-                    this.Close();
                     base.Dispose();
+                    this.Close();
                 }
             }
             else
             {
-                this.Close();
                 base.Dispose();
+                this.Close();
             }
         }
     }
