@@ -28,7 +28,7 @@ namespace FitnessData.Tests
                 + " testTime=#2024-05-01 08:30:00#, testAddress='操场', remark='备注', telephoneNumber='123', mailbox='a@b.c', expand1='G001' WHERE id='A01'");
             const string persons = "SELECT id, name, sex, gradeId, nation, birthday, source, idCard, address, testTime, testAddress, remark,"
                 + " telephoneNumber, mailbox, expand1, expand2, group1, group2, group3 FROM students ORDER BY id";
-            List<string> before = Rows(persons);
+            List<string> before = TestEnv.Rows(GlobalData.LoginDataBaseName, persons);
             string folder = TestEnv.TempFolder();
             using (MainBody main = Open())
             {
@@ -39,7 +39,7 @@ namespace FitnessData.Tests
                 // the progress windows, disposed while shown, hand the main window back
                 Assert.True(main.Enabled);
             }
-            Assert.Equal(before, Rows(persons));
+            Assert.Equal(before, TestEnv.Rows(GlobalData.LoginDataBaseName, persons));
             Assert.Equal(new[] { "group_年级编号", "group_班级编号", "group_班级名称", "测试编号" },
                 NpoiOperateExcel.rowReadSection(Path.Combine(folder, "host.xls"), 1, 1, 1, 4, 1)[0]);
         }
@@ -51,7 +51,7 @@ namespace FitnessData.Tests
             StartTests.AddPerson("A01", "张三", "男", "一年级");
             StartTests.AddPerson("A02", "李四", "女", "一年级");
             Execute("INSERT INTO itemtemplet1 (id, score) VALUES ('A02', 150)");
-            string file = Sheet(new[] { "测试编号", "项目1", "成绩1", "单位1", "测试时间1", "项目2", "成绩2" },
+            string file = TestEnv.WriteXls(Path.Combine(TestEnv.TempFolder(), "sheet.xls"), new[] { "测试编号", "项目1", "成绩1", "单位1", "测试时间1", "项目2", "成绩2" },
                 new[] { "A01", "身高", "170.5", "厘米", "2024-05-01 09:00:00", "体重", "60" },
                 new[] { "A02", "身高", "160", "", "", "坐位体前屈", "12.5" });
             using (MainBody main = Open())
@@ -59,9 +59,9 @@ namespace FitnessData.Tests
                 Assert.Equal(Done, main.importTestData(file));
             }
             Assert.Equal(new[] { "A01|170.5|2024-05-01 09:00:00|否|否", "A02|160||否|否" },
-                Rows("SELECT id, score, scoreUpdateTime, gradeFlag, abnormal FROM itemtemplet1 ORDER BY id"));
-            Assert.Equal(new[] { "A01|60" }, Rows("SELECT id, score FROM itemtemplet2"));
-            Assert.Equal(new[] { "A02|12.5" }, Rows("SELECT id, score FROM itemtemplet6"));
+                TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id, score, scoreUpdateTime, gradeFlag, abnormal FROM itemtemplet1 ORDER BY id"));
+            Assert.Equal(new[] { "A01|60" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id, score FROM itemtemplet2"));
+            Assert.Equal(new[] { "A02|12.5" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id, score FROM itemtemplet6"));
         }
 
         [Fact]
@@ -77,7 +77,7 @@ namespace FitnessData.Tests
             Execute("INSERT INTO itemtemplet2 (id, score) VALUES ('A02', 50)");
             const string scores = "SELECT itemtemplet1.id, itemtemplet1.score AS height, itemtemplet1.scoreUpdateTime, itemtemplet2.score AS weight"
                 + " FROM itemtemplet1, itemtemplet2 WHERE itemtemplet1.id = itemtemplet2.id ORDER BY itemtemplet1.id";
-            List<string> before = Rows(scores);
+            List<string> before = TestEnv.Rows(GlobalData.LoginDataBaseName, scores);
             string file = Path.Combine(TestEnv.TempFolder(), "scores.xls");
             using (MainBody main = Open())
             {
@@ -86,7 +86,7 @@ namespace FitnessData.Tests
                 Execute("DELETE FROM itemtemplet2");
                 Assert.Equal(Done, main.importTestData(file));
             }
-            Assert.Equal(before, Rows(scores));
+            Assert.Equal(before, TestEnv.Rows(GlobalData.LoginDataBaseName, scores));
         }
 
         [Fact]
@@ -99,13 +99,13 @@ namespace FitnessData.Tests
             Execute("INSERT INTO itemtemplet1 (id, score) VALUES ('4E61BC', 170)");
             Execute("INSERT INTO itemtemplet1 (id, score) VALUES ('A02', NULL)");
             Execute("INSERT INTO itemtemplet1 (id, score) VALUES ('78563412', 160)");
-            string file = Sheet(new[] { "测试编号", "物理卡号" }, new[] { "A01", "12345678" }, new[] { "A02", "305419896" });
+            string file = TestEnv.WriteXls(Path.Combine(TestEnv.TempFolder(), "sheet.xls"), new[] { "测试编号", "物理卡号" }, new[] { "A01", "12345678" }, new[] { "A02", "305419896" });
             using (MainBody main = Open())
             {
                 Assert.Equal(Done, main.importCardId(file));
             }
-            Assert.Equal(new[] { "A01|4E61BC", "A02|78563412" }, Rows("SELECT id, cardId FROM students ORDER BY id"));
-            Assert.Equal(new[] { "A01|170", "A02|160" }, Rows("SELECT id, score FROM itemtemplet1 ORDER BY id"));
+            Assert.Equal(new[] { "A01|4E61BC", "A02|78563412" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id, cardId FROM students ORDER BY id"));
+            Assert.Equal(new[] { "A01|170", "A02|160" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id, score FROM itemtemplet1 ORDER BY id"));
         }
 
         [Fact]
@@ -119,14 +119,14 @@ namespace FitnessData.Tests
             {
                 Execute("INSERT INTO itemtemplet1 (id, score, interimLog) VALUES ('" + id + "', 150, '否')");
             }
-            string file = Sheet(new[] { "年级编号", "班级编号", "班级名称", "性别", "项目名称", "测试老师", "测试时间", "测试地点", "测试器材", "测试方式(手工/仪器)" },
+            string file = TestEnv.WriteXls(Path.Combine(TestEnv.TempFolder(), "sheet.xls"), new[] { "年级编号", "班级编号", "班级名称", "性别", "项目名称", "测试老师", "测试时间", "测试地点", "测试器材", "测试方式(手工/仪器)" },
                 new[] { "一年级", "1", "一班", "男", "身高", "王老师", "2024-05-01 09:00:00", "操场", "身高计", "仪器" });
             using (MainBody main = Open())
             {
                 Assert.Equal(Done, main.importTestEnvironment(file));
             }
             Assert.Equal(new[] { "A01|王老师|2024-05-01 09:00:00|操场|身高计|仪器", "A02|||||", "A03|||||" },
-                Rows("SELECT id, testTeacher, testTime, testAddress, testInstrument, testMode FROM itemtemplet1 ORDER BY id"));
+                TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id, testTeacher, testTime, testAddress, testInstrument, testMode FROM itemtemplet1 ORDER BY id"));
         }
 
         [Fact]
@@ -206,7 +206,7 @@ namespace FitnessData.Tests
         public void ASheetWithoutARequiredTitleIsRefused()
         {
             TestEnv.FreshDatabases();
-            string file = Sheet(new[] { "姓名", "性别", "备注" }, new[] { "张三", "男", "" });
+            string file = TestEnv.WriteXls(Path.Combine(TestEnv.TempFolder(), "sheet.xls"), new[] { "姓名", "性别", "备注" }, new[] { "张三", "男", "" });
             using (MainBody main = Open())
             {
                 Assert.Equal("对不起，Excel 文件的标题行中没有【测试编号】列！", main.importPersonInfo(file));
@@ -214,16 +214,16 @@ namespace FitnessData.Tests
                 Assert.Equal("对不起，Excel 文件的标题行中没有【测试编号】列！", main.importTestData(file));
                 Assert.Equal("对不起，Excel 文件的标题行中没有【项目名称】列！", main.importTestEnvironment(file));
             }
-            Assert.Empty(Rows("SELECT id FROM students"));
+            Assert.Empty(TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id FROM students"));
         }
 
         [Fact]
         public void ARowWithABadSexOrAnUnknownItemIsLoggedAndSkippedWhileTheOthersAreImported()
         {
             TestEnv.FreshDatabases();
-            string persons = Sheet(new[] { "测试编号", "姓名", "性别" }, new[] { "A01", "张三", "男" }, new[] { "A02", "李四", "女生" }, new[] { "A03", "王五", "女" });
-            string scores = Sheet(new[] { "测试编号", "项目1", "成绩1" }, new[] { "A01", "飞行", "1" }, new[] { "A03", "身高", "160" });
-            string environment = Sheet(new[] { "性别", "项目名称", "测试老师" }, new[] { "男生", "身高", "王老师" }, new[] { "女", "飞行", "王老师" }, new[] { "女", "身高", "李老师" });
+            string persons = TestEnv.WriteXls(Path.Combine(TestEnv.TempFolder(), "sheet.xls"), new[] { "测试编号", "姓名", "性别" }, new[] { "A01", "张三", "男" }, new[] { "A02", "李四", "女生" }, new[] { "A03", "王五", "女" });
+            string scores = TestEnv.WriteXls(Path.Combine(TestEnv.TempFolder(), "sheet.xls"), new[] { "测试编号", "项目1", "成绩1" }, new[] { "A01", "飞行", "1" }, new[] { "A03", "身高", "160" });
+            string environment = TestEnv.WriteXls(Path.Combine(TestEnv.TempFolder(), "sheet.xls"), new[] { "性别", "项目名称", "测试老师" }, new[] { "男生", "身高", "王老师" }, new[] { "女", "飞行", "王老师" }, new[] { "女", "身高", "李老师" });
             using (MainBody main = Open())
             {
                 Assert.Equal(Rejected, main.importPersonInfo(persons));
@@ -232,11 +232,11 @@ namespace FitnessData.Tests
                 Assert.Equal(Rejected, main.importTestData(scores));
                 Assert.Equal(Rejected, main.importTestEnvironment(environment));
             }
-            Assert.Equal(new[] { "A01|张三|男", "A03|王五|女" }, Rows("SELECT id, name, sex FROM students ORDER BY id"));
-            Assert.Equal(new[] { "A01||", "A03|160|李老师" }, Rows("SELECT id, score, testTeacher FROM itemtemplet1 ORDER BY id"));
+            Assert.Equal(new[] { "A01|张三|男", "A03|王五|女" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id, name, sex FROM students ORDER BY id"));
+            Assert.Equal(new[] { "A01||", "A03|160|李老师" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id, score, testTeacher FROM itemtemplet1 ORDER BY id"));
             Assert.Equal(new[] { "导入人员信息|excel文件中第3行的【性别】列，内容只能为‘男’或‘女’！", "导入测试数据|excel文件中第2行的【项目1】列，内容不是合法项目！",
                 "导入测试环境|excel文件中第2行的【性别】列，内容只能为‘男’或‘女’！", "导入测试环境|excel文件中第3行的【项目名称】列，内容不是合法项目！" },
-                Rows("SELECT typee, commentt FROM log ORDER BY id"));
+                TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT typee, commentt FROM log ORDER BY id"));
         }
 
         static MainBody Open()
@@ -244,14 +244,6 @@ namespace FitnessData.Tests
             MainBody main = new MainBody();
             main.Show();
             return main;
-        }
-
-        // A sheet of text cells written by the program's own writer
-        static string Sheet(params string[][] rows)
-        {
-            string file = Path.Combine(TestEnv.TempFolder(), "sheet.xls");
-            Assert.True(NpoiOperateExcel.rowCreate(rows.Select(row => row.ToList()).ToList(), file, 1, 1, null));
-            return file;
         }
 
         // The first columns of every row of a written sheet, '|'-joined
@@ -267,23 +259,6 @@ namespace FitnessData.Tests
             var conn = AccessOperateTool.getConnection(GlobalData.LoginDataBaseName);
             AccessOperateTool.executeNonQuery(sql, conn);
             AccessOperateTool.closeConnection(conn);
-        }
-
-        // The rows of a query, each its columns '|'-joined (columns named as in the select list)
-        static List<string> Rows(string sql)
-        {
-            string[] columns = sql.Substring(7, sql.IndexOf(" FROM ") - 7).Split(',')
-                .Select(column => column.Contains(" AS ") ? column.Substring(column.IndexOf(" AS ") + 4) : column.Substring(column.IndexOf('.') + 1)).Select(column => column.Trim()).ToArray();
-            List<string> rows = new List<string>();
-            var conn = AccessOperateTool.getConnection(GlobalData.LoginDataBaseName);
-            var reader = AccessOperateTool.dataReader(sql, conn);
-            while (reader.Read())
-            {
-                rows.Add(string.Join("|", columns.Select(column => reader[column] is System.DateTime date ? date.ToString("yyyy-MM-dd HH:mm:ss") : reader[column].ToString())));
-            }
-            reader.Close();
-            AccessOperateTool.closeConnection(conn);
-            return rows;
         }
     }
 }

@@ -22,17 +22,17 @@ namespace FitnessData.Tests
         {
             MainBody mainBody = Start();
             string folder = TestEnv.TempFolder();
-            WriteXls(Path.Combine(folder, "身高.xls"),
+            TestEnv.WriteXls(Path.Combine(folder, "身高.xls"),
                 new[] { "下限年龄", "上限年龄", "性别", "下限成绩", "上限成绩", "得分", "等级", "是否合格", "评价" },
                 new[] { "7", "8", "男", "100", "120.5", "60", "及格", "合格", "一般" },
                 new[] { "7", "8", "X", "120.5", "200", "100", "优秀", "合格", "好" });
-            WriteXls(Path.Combine(folder, "不是项目.xls"), new[] { "下限年龄" }, new[] { "1" });
+            TestEnv.WriteXls(Path.Combine(folder, "不是项目.xls"), new[] { "下限年龄" }, new[] { "1" });
 
             Assert.Equal("导入完成，有不合法的数据没有导入，详见日志！", mainBody.importGradeTemplate(folder, true));
             Assert.Equal(new[] { "1|7|8|男|100|120.5|||60|及格|合格|一般" },
-                Rows(GlobalData.GlobalDataBaseName, "SELECT itemId,lowerAge,topAge,sex,lowerScore,topScore,lowerWeight,topWeight,grade,rank,result,ES FROM agescoretemplets"));
+                TestEnv.Rows(GlobalData.GlobalDataBaseName, "SELECT itemId,lowerAge,topAge,sex,lowerScore,topScore,lowerWeight,topWeight,grade,rank,result,ES FROM agescoretemplets"));
             Assert.Equal(new[] { "导入国民评分模板|【身高.xls】文件中第3行的【性别】列，内容只能为‘男’或‘女’！" },
-                Rows(GlobalData.LoginDataBaseName, "SELECT typee,commentt FROM log"));
+                TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT typee,commentt FROM log"));
             Done(mainBody);
         }
 
@@ -41,16 +41,16 @@ namespace FitnessData.Tests
         {
             MainBody mainBody = Start();
             string folder = TestEnv.TempFolder();
-            WriteXls(Path.Combine(folder, "50米跑.xls"),
+            TestEnv.WriteXls(Path.Combine(folder, "50米跑.xls"),
                 new[] { "评分编号", "性别", "下限成绩", "上限成绩", "得分", "等级", "是否合格", "评价", "下限体重" },
                 new[] { "11", "女", "8.5", "9.1", "80", "良好", "合格", "好", "30" },
                 new[] { "11", "男女", "8.5", "9.1", "80", "良好", "合格", "好", "" });
 
             Assert.Equal("导入完成，有不合法的数据没有导入，详见日志！", mainBody.importGradeTemplate(folder, false));
             Assert.Equal(new[] { "30|11|女|8.5|9.1|30||80|良好|合格|好" },
-                Rows(GlobalData.GlobalDataBaseName, "SELECT itemId,gradeId,sex,lowerScore,topScore,lowerWeight,topWeight,grade,rank,result,ES FROM studentscoretemplets"));
+                TestEnv.Rows(GlobalData.GlobalDataBaseName, "SELECT itemId,gradeId,sex,lowerScore,topScore,lowerWeight,topWeight,grade,rank,result,ES FROM studentscoretemplets"));
             Assert.Equal(new[] { "导入标准评分模板|【50米跑.xls】文件中第3行的【性别】列，内容只能为‘男’或‘女’！" },
-                Rows(GlobalData.LoginDataBaseName, "SELECT typee,commentt FROM log"));
+                TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT typee,commentt FROM log"));
             Done(mainBody);
         }
 
@@ -62,17 +62,17 @@ namespace FitnessData.Tests
             PrescriptionDao.addPrescription(new Prescription() { ItemId = 4, Rank = "旧", Content = "旧处方" }, conn);
             AccessOperateTool.closeConnection(conn);
             string folder = TestEnv.TempFolder();
-            string file = WriteXls(Path.Combine(folder, "处方.xls"),
+            string file = TestEnv.WriteXls(Path.Combine(folder, "处方.xls"),
                 new[] { "等级", "备注", "处方", "项目名" },
                 new[] { "优秀", "", "保持", "跳绳" },
                 new[] { "及格", "", "多练", "不是项目" });
 
             Assert.Equal("导入完成，有不合法的数据没有导入，详见日志！", mainBody.importExercisePrescription(file));
-            Assert.Equal(new[] { "7|优秀|保持" }, Rows(GlobalData.GlobalDataBaseName, "SELECT itemId,rank,content FROM prescription"));
+            Assert.Equal(new[] { "7|优秀|保持" }, TestEnv.Rows(GlobalData.GlobalDataBaseName, "SELECT itemId,rank,content FROM prescription"));
 
-            string noRank = WriteXls(Path.Combine(folder, "无等级.xls"), new[] { "项目名", "处方" }, new[] { "身高", "多练" });
+            string noRank = TestEnv.WriteXls(Path.Combine(folder, "无等级.xls"), new[] { "项目名", "处方" }, new[] { "身高", "多练" });
             Assert.Equal("对不起，Excel 文件的标题行中没有【等级】列！", mainBody.importExercisePrescription(noRank));
-            Assert.Equal(new[] { "7|优秀|保持" }, Rows(GlobalData.GlobalDataBaseName, "SELECT itemId,rank,content FROM prescription"));
+            Assert.Equal(new[] { "7|优秀|保持" }, TestEnv.Rows(GlobalData.GlobalDataBaseName, "SELECT itemId,rank,content FROM prescription"));
             Done(mainBody);
         }
 
@@ -95,9 +95,9 @@ namespace FitnessData.Tests
             mainBody.emptyGrade();
 
             Assert.Equal(new[] { "A01||||||否", "A02|80|70|良好|及格|合格|是" },
-                Rows(GlobalData.LoginDataBaseName, "SELECT id,synthesize,sumScore,syRank,sumRank,syResult,gradeFlag FROM students ORDER BY id"));
+                TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id,synthesize,sumScore,syRank,sumRank,syResult,gradeFlag FROM students ORDER BY id"));
             Assert.Equal(new[] { "A01|150|||||否", "A02|150|90|优秀|合格|好|是" },
-                Rows(GlobalData.LoginDataBaseName, "SELECT id,score,grade,rank,result,ES,gradeFlag FROM itemtemplet1 ORDER BY id"));
+                TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id,score,grade,rank,result,ES,gradeFlag FROM itemtemplet1 ORDER BY id"));
             Done(mainBody);
         }
 
@@ -109,7 +109,7 @@ namespace FitnessData.Tests
             AddRule(null, null, "2", null, null, "跳绳_仰卧起坐", 1);
             AddRule(null, "女", "1", null, "[{\"ItemName\":\"跳绳\",\"ItemWeight\":null}]", null, null);
             string sql = "SELECT groupsInformation,sex,setFlag,mustTestItemSet,localChooseItemSet,studentChooseItems,studentChooseItemCnt FROM customitems ORDER BY setFlag";
-            List<string> rules = Rows(GlobalData.GlobalDataBaseName, sql);
+            List<string> rules = TestEnv.Rows(GlobalData.GlobalDataBaseName, sql);
             string file = Path.Combine(TestEnv.TempFolder(), "定制项目.xls");
 
             mainBody.exportMakeItem(file);
@@ -117,11 +117,11 @@ namespace FitnessData.Tests
             AccessOperateTool.executeNonQuery("DELETE FROM customitems", conn);
             AccessOperateTool.closeConnection(conn);
             Assert.Equal("导入完成！", mainBody.importMakeItem(file));
-            Assert.Equal(rules, Rows(GlobalData.GlobalDataBaseName, sql));
+            Assert.Equal(rules, TestEnv.Rows(GlobalData.GlobalDataBaseName, sql));
 
             // the same sheet again adds nothing
             Assert.Equal("导入完成！", mainBody.importMakeItem(file));
-            Assert.Equal(rules, Rows(GlobalData.GlobalDataBaseName, sql));
+            Assert.Equal(rules, TestEnv.Rows(GlobalData.GlobalDataBaseName, sql));
             Done(mainBody);
         }
 
@@ -129,18 +129,18 @@ namespace FitnessData.Tests
         public void CustomItemSheetWithABadRowImportsTheOthersAndSaysSo()
         {
             MainBody mainBody = Start();
-            string file = WriteXls(Path.Combine(TestEnv.TempFolder(), "定制项目.xls"),
+            string file = TestEnv.WriteXls(Path.Combine(TestEnv.TempFolder(), "定制项目.xls"),
                 new[] { "性别", "项目类型", "必测项目" },
                 new[] { "男", "0", "[{\"ItemName\":\"身高\"}]" },
                 new[] { "男", "3", "" },
                 new[] { "人", "0", "" });
 
             Assert.Equal("导入完成，有不合法的数据没有导入，详见日志！", mainBody.importMakeItem(file));
-            Assert.Equal(new[] { "男|0|[{\"ItemName\":\"身高\"}]" }, Rows(GlobalData.GlobalDataBaseName, "SELECT sex,setFlag,mustTestItemSet FROM customitems"));
+            Assert.Equal(new[] { "男|0|[{\"ItemName\":\"身高\"}]" }, TestEnv.Rows(GlobalData.GlobalDataBaseName, "SELECT sex,setFlag,mustTestItemSet FROM customitems"));
             Assert.Equal(new[] { "excel文件中第3行的【项目类型】列，内容只能为‘0’或‘1’或‘2’！", "excel文件中第4行的【性别】列，内容只能为‘男’或‘女’！" },
-                Rows(GlobalData.LoginDataBaseName, "SELECT commentt FROM log ORDER BY id"));
+                TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT commentt FROM log ORDER BY id"));
             Assert.Equal("对不起，Excel 文件的标题行中没有【项目类型】列！",
-                mainBody.importMakeItem(WriteXls(Path.Combine(TestEnv.TempFolder(), "无类型.xls"), new[] { "性别" }, new[] { "男" })));
+                mainBody.importMakeItem(TestEnv.WriteXls(Path.Combine(TestEnv.TempFolder(), "无类型.xls"), new[] { "性别" }, new[] { "男" })));
             Done(mainBody);
         }
 
@@ -165,12 +165,12 @@ namespace FitnessData.Tests
             mainBody.oneKeySetItem();
 
             Assert.Equal(new[] { "A01|1_30|7", "A02||7", "A03||" },
-                Rows(GlobalData.LoginDataBaseName, "SELECT id,mustTestItemSet,localChooseItemSet FROM students ORDER BY id"));
-            Assert.Equal(new[] { "A01|150|0.5|否|0" }, Rows(GlobalData.LoginDataBaseName, "SELECT id,score,weight,interimLog,mustSelectFlag FROM itemtemplet1"));
-            Assert.Equal(new[] { "A01|||否|0" }, Rows(GlobalData.LoginDataBaseName, "SELECT id,score,weight,interimLog,mustSelectFlag FROM itemtemplet30"));
-            Assert.Equal(new[] { "A01|1|否|1", "A02|1|否|1" }, Rows(GlobalData.LoginDataBaseName, "SELECT id,weight,interimLog,mustSelectFlag FROM itemtemplet7 ORDER BY id"));
+                TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id,mustTestItemSet,localChooseItemSet FROM students ORDER BY id"));
+            Assert.Equal(new[] { "A01|150|0.5|否|0" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id,score,weight,interimLog,mustSelectFlag FROM itemtemplet1"));
+            Assert.Equal(new[] { "A01|||否|0" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id,score,weight,interimLog,mustSelectFlag FROM itemtemplet30"));
+            Assert.Equal(new[] { "A01|1|否|1", "A02|1|否|1" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id,weight,interimLog,mustSelectFlag FROM itemtemplet7 ORDER BY id"));
             // an item no rule of the filtered persons names is marked interim; the other person's stays
-            Assert.Equal(new[] { "A02|是", "A03|否" }, Rows(GlobalData.LoginDataBaseName, "SELECT id,interimLog FROM itemtemplet4 ORDER BY id"));
+            Assert.Equal(new[] { "A02|是", "A03|否" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id,interimLog FROM itemtemplet4 ORDER BY id"));
             Done(mainBody);
         }
 
@@ -189,13 +189,6 @@ namespace FitnessData.Tests
             mainBody.Close();
         }
 
-        // An .xls of text cells, as the program writes them
-        static string WriteXls(string file, params string[][] rows)
-        {
-            Assert.True(NpoiOperateExcel.rowCreate(rows.Select(row => row.ToList()).ToList(), file, 1, 1, null));
-            return file;
-        }
-
         static void AddRule(string groups, string sex, string setFlag, string mustTest, string localChoose, string studentChoose, int? studentChooseCnt)
         {
             Customitems customitems = new Customitems() { GroupsInformation = groups, Sex = sex, SetFlag = setFlag, MustTestItemSet = mustTest,
@@ -203,17 +196,6 @@ namespace FitnessData.Tests
             var conn = AccessOperateTool.getConnection(GlobalData.GlobalDataBaseName);
             Assert.Equal(1, CustomitemsDao.addCustomitems(customitems, conn));
             AccessOperateTool.closeConnection(conn);
-        }
-
-        // Each row's columns joined with '|', nulls as empty
-        static List<string> Rows(string dataBaseName, string sql)
-        {
-            System.Data.DataSet dataSet = new System.Data.DataSet();
-            var conn = AccessOperateTool.getConnection(dataBaseName);
-            Assert.True(AccessOperateTool.dataAdappterDataSet(sql, dataSet, "t", conn));
-            AccessOperateTool.closeConnection(conn);
-            return dataSet.Tables["t"].Rows.Cast<System.Data.DataRow>().Select(row => string.Join("|",
-                row.ItemArray.Select(value => value is float f ? f.ToString(System.Globalization.CultureInfo.InvariantCulture) : value.ToString()))).ToList();
         }
     }
 }

@@ -1,4 +1,5 @@
 using com.eldenix.www.biz;
+using com.eldenix.www.tools;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -80,6 +81,24 @@ namespace FitnessData.Tests
                 }
             });
             return messages;
+        }
+
+        // An .xls of text cells, as the program writes them
+        public static string WriteXls(string file, params string[][] rows)
+        {
+            Assert.True(NpoiOperateExcel.rowCreate(rows.Select(row => row.ToList()).ToList(), file, 1, 1, null));
+            return file;
+        }
+
+        // Each row of a query, its columns joined with '|' (nulls empty, dates as yyyy-MM-dd HH:mm:ss)
+        public static List<string> Rows(string dataBaseName, string sql)
+        {
+            System.Data.DataSet dataSet = new System.Data.DataSet();
+            var conn = AccessOperateTool.getConnection(dataBaseName);
+            Assert.True(AccessOperateTool.dataAdappterDataSet(sql, dataSet, "t", conn));
+            AccessOperateTool.closeConnection(conn);
+            return dataSet.Tables["t"].Rows.Cast<System.Data.DataRow>().Select(row => string.Join("|", row.ItemArray.Select(value =>
+                value is DateTime date ? date.ToString("yyyy-MM-dd HH:mm:ss") : value is float f ? f.ToString(System.Globalization.CultureInfo.InvariantCulture) : value.ToString()))).ToList();
         }
 
         public static T Find<T>(Control parent, string name) where T : Control
