@@ -440,35 +440,31 @@ namespace com.eldenix.www.forms
             refreshStudentsList();
         }
 
-        //导出人员信息（exportType 为“PC端”或“主机端”）
-        internal void exportPersonInfo(string fileName, string exportType)
+        //用批次数据库的连接打开导出窗口，窗口关闭后关闭连接
+        private void showExport(Func<OleDbConnection, Form> createExportForm)
         {
             OleDbConnection conn = AccessOperateTool.getConnection(GlobalData.LoginDataBaseName);
             if (conn != null)
             {
-                new ExportPersonInfo(fileName, countStudents(conn), conditions, conn, exportType).ShowDialog(this);
+                createExportForm(conn).ShowDialog(this);
                 AccessOperateTool.closeConnection(conn);
             }
+        }
+
+        //导出人员信息（exportType 为“PC端”或“主机端”）
+        internal void exportPersonInfo(string fileName, string exportType)
+        {
+            showExport(conn => new ExportPersonInfo(fileName, countStudents(conn), conditions, conn, exportType));
         }
 
         internal void exportTestData(string fileName)
         {
-            OleDbConnection conn = AccessOperateTool.getConnection(GlobalData.LoginDataBaseName);
-            if (conn != null)
-            {
-                new ExportTestData(fileName, countStudents(conn), conditions, conn).ShowDialog(this);
-                AccessOperateTool.closeConnection(conn);
-            }
+            showExport(conn => new ExportTestData(fileName, countStudents(conn), conditions, conn));
         }
 
         internal void exportCountryReportData(string folderName)
         {
-            OleDbConnection conn = AccessOperateTool.getConnection(GlobalData.LoginDataBaseName);
-            if (conn != null)
-            {
-                new ExportCountryReportData(folderName, countStudents(conn), conditions, conn).ShowDialog(this);
-                AccessOperateTool.closeConnection(conn);
-            }
+            showExport(conn => new ExportCountryReportData(folderName, countStudents(conn), conditions, conn));
         }
 
         private void exportMenuItem_Click(object sender, EventArgs e)
