@@ -305,17 +305,17 @@ namespace com.eldenix.www.forms
             {
                 return lackTitleMessage(index.Id == null ? "测试编号" : index.Name == null ? "姓名" : "性别");
             }
+            if (dynamicGroups != null)
+            {
+                //LoadInformation 以分组名称为键
+                foreach (Groupnames groupnames in dynamicGroups.Values.Where(groupnames => titles.Contains(groupnames.Label)))
+                {
+                    index.DynamicGroups.Add(groupnames.Label, titleIndex(titles, groupnames.Label));
+                }
+            }
             OleDbConnection conn = AccessOperateTool.getConnection(GlobalData.LoginDataBaseName);
             if (conn != null)
             {
-                Dictionary<string, Groupnames> groups = DynamicGroups.getDynamicGroupsForLabel(true, conn);
-                if (groups != null)
-                {
-                    foreach (string label in groups.Keys.Where(label => titles.Contains(label)))
-                    {
-                        index.DynamicGroups.Add(label, titleIndex(titles, label));
-                    }
-                }
                 foreach (string name in ExpandlabelEnList.getExpandlabelEnListForName(true, conn).Keys.Where(name => titles.Contains(name)))
                 {
                     index.Expands.Add(name, titleIndex(titles, name));
