@@ -274,6 +274,11 @@ namespace com.eldenix.www.forms
             return loadErrorFlag ? "导入完成，有不合法的数据没有导入，详见日志！" : "导入完成！";
         }
 
+        private static string exportResultMessage(bool exported)
+        {
+            return exported ? "导出完成！" : "导出失败，文件没有完整导出！";
+        }
+
         //导入人员信息：标题为导出人员信息时写出的标题，分组列为分组名称，扩展列为扩展标签名称
         internal string importPersonInfo(string fileName)
         {
@@ -441,41 +446,44 @@ namespace com.eldenix.www.forms
         }
 
         //用批次数据库的连接打开导出窗口，窗口关闭后关闭连接
-        private void showExport(Func<OleDbConnection, Form> createExportForm)
+        private bool showExport(Func<OleDbConnection, Form> createExportForm)
         {
             OleDbConnection conn = AccessOperateTool.getConnection(GlobalData.LoginDataBaseName);
-            if (conn != null)
+            if (conn == null)
             {
-                createExportForm(conn).ShowDialog(this);
-                AccessOperateTool.closeConnection(conn);
+                return false;
             }
+            DialogResult result = createExportForm(conn).ShowDialog(this);
+            AccessOperateTool.closeConnection(conn);
+            return result != DialogResult.Abort;
         }
 
         //导出人员信息（exportType 为“PC端”或“主机端”）
-        internal void exportPersonInfo(string fileName, string exportType)
+        internal bool exportPersonInfo(string fileName, string exportType)
         {
-            showExport(conn => new ExportPersonInfo(fileName, countStudents(conn), conditions, conn, exportType));
+            return showExport(conn => new ExportPersonInfo(fileName, countStudents(conn), conditions, conn, exportType));
         }
 
-        internal void exportTestData(string fileName)
+        internal bool exportTestData(string fileName)
         {
-            showExport(conn => new ExportTestData(fileName, countStudents(conn), conditions, conn));
+            return showExport(conn => new ExportTestData(fileName, countStudents(conn), conditions, conn));
         }
 
-        internal void exportCountryReportData(string folderName)
+        internal bool exportCountryReportData(string folderName)
         {
-            showExport(conn => new ExportCountryReportData(folderName, countStudents(conn), conditions, conn));
+            return showExport(conn => new ExportCountryReportData(folderName, countStudents(conn), conditions, conn));
         }
 
         private void exportMenuItem_Click(object sender, EventArgs e)
         {
+            bool exported;
             if (sender == exportCountryReportDataMenuItem)
             {
                 if (folderBrowserDialog1.ShowDialog(this) != DialogResult.OK)
                 {
                     return;
                 }
-                exportCountryReportData(folderBrowserDialog1.SelectedPath);
+                exported = exportCountryReportData(folderBrowserDialog1.SelectedPath);
             }
             else
             {
@@ -485,14 +493,14 @@ namespace com.eldenix.www.forms
                 }
                 if (sender == exportTestDataMenuItem)
                 {
-                    exportTestData(saveExcelFileDialog.FileName);
+                    exported = exportTestData(saveExcelFileDialog.FileName);
                 }
                 else
                 {
-                    exportPersonInfo(saveExcelFileDialog.FileName, sender == exportPersonInfoPCMenuItem ? "PC端" : "主机端");
+                    exported = exportPersonInfo(saveExcelFileDialog.FileName, sender == exportPersonInfoPCMenuItem ? "PC端" : "主机端");
                 }
             }
-            new Alert("导出完成！").ShowDialog(this);
+            new Alert(exportResultMessage(exported)).ShowDialog(this);
         }
 
         //制作二维码或条形码（flag 为“二维码”或“条形码”）并显示打印窗口

@@ -341,6 +341,7 @@ namespace com.eldenix.www.forms.dataMenu
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
                 #endregion
             }
@@ -377,6 +378,7 @@ namespace com.eldenix.www.forms.dataMenu
             }
             else if (!(e.Error == null))
             {
+                this.DialogResult = DialogResult.Abort;
                 this.Dispose();
                 this.Close();
             }
