@@ -1,8 +1,10 @@
 using com.eldenix.www.biz;
+using com.eldenix.www.controls.expandControl;
 using com.eldenix.www.entity;
 using com.eldenix.www.forms.dataMenu.QRCode;
 using com.eldenix.www.forms.itemMakeMenu;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -40,6 +42,44 @@ namespace FitnessData.Tests
             Assert.Contains(viewer.Controls.OfType<Label>(), label => label.Text == "标题");
             Assert.NotNull(TestEnv.Find<PictureBox>(print, "pictureBox1").Image);
             print.Close();
+        }
+
+        [Fact]
+        public void SkinControlsLeftWithTheirDefaultImagesPaintThem()
+        {
+            // the placeholder skins are plain colours, so the painted middle of the image shows it;
+            // each property is read only after the paint, which must load the default itself
+            MyButton button = new MyButton();
+            Bitmap painted = Paint(button);
+            Assert.Equal(((Bitmap)button.NormalImage).GetPixel(8, 8), painted.GetPixel(button.Width / 2, button.Height / 2));
+
+            MyCheckBox checkBox = new MyCheckBox();
+            painted = Paint(checkBox);
+            Assert.Equal(((Bitmap)checkBox.NormalImage).GetPixel(8, 8), painted.GetPixel(8, checkBox.Height / 2));
+
+            MyRadioButton radioButton = new MyRadioButton();
+            painted = Paint(radioButton);
+            Assert.Equal(((Bitmap)radioButton.NormalImage).GetPixel(8, 8), painted.GetPixel(8, radioButton.Height / 2));
+        }
+
+        [Fact]
+        public void TabControlIconButtonPaintsWithoutAnIconAndTakesAClickWithoutTabs()
+        {
+            MyTabControl tabControl = new MyTabControl();
+            tabControl.IconIsButton = true;
+            typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(tabControl, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0) });
+
+            tabControl.TabPages.Add("一");
+            tabControl.NormalIcon = null;
+            Paint(tabControl);
+        }
+
+        private static Bitmap Paint(Control control)
+        {
+            Bitmap bitmap = new Bitmap(control.Width, control.Height);
+            control.DrawToBitmap(bitmap, new Rectangle(0, 0, control.Width, control.Height));
+            return bitmap;
         }
     }
 }

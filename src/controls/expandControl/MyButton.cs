@@ -295,7 +295,10 @@ namespace com.eldenix.www.controls.expandControl
             // A fixed 50x15 region at (5, 5) of this image is stretched over the whole control as
             // an underlay before any state background. The region must lie inside the resource
             // image.
-            g.DrawImage(AssemblyHelper.GetImage("resources.button.White-side.png"), AllRect, 5, 5, 50, 15, GraphicsUnit.Pixel);
+            using (Image whiteSide = AssemblyHelper.GetImage("resources.button.White-side.png"))
+            {
+                g.DrawImage(whiteSide, AllRect, 5, 5, 50, 15, GraphicsUnit.Pixel);
+            }
             if (Enabled)
             {
                 if (Focused)
@@ -328,22 +331,22 @@ namespace com.eldenix.www.controls.expandControl
                             // control.
                             if (isBorder)
                             {
-                                DrawHelper.RendererBackground(g, TextRect, _normalFocusImage, true);
+                                DrawHelper.RendererBackground(g, TextRect, NormalFocusImage, true);
                             }
                             else
                             {
-                                DrawHelper.RendererBackground(g, AllRect, _normalFocusImage, true);
+                                DrawHelper.RendererBackground(g, AllRect, NormalFocusImage, true);
                             }
                         }
                         else
                         {
                             if (isBorder)
                             {
-                                DrawHelper.RendererBackground(g, TextRect, _normalImage, true);
+                                DrawHelper.RendererBackground(g, TextRect, NormalImage, true);
                             }
                             else
                             {
-                                DrawHelper.RendererBackground(g, AllRect, _normalImage, true);
+                                DrawHelper.RendererBackground(g, AllRect, NormalImage, true);
                             }
                         }
                         break;
@@ -352,11 +355,11 @@ namespace com.eldenix.www.controls.expandControl
                     case MouseState.Up:
                         if (isBorder)
                         {
-                            DrawHelper.RendererBackground(g, TextRect, _moveImage, true);
+                            DrawHelper.RendererBackground(g, TextRect, MoveImage, true);
                         }
                         else
                         {
-                            DrawHelper.RendererBackground(g, AllRect, _moveImage, true);
+                            DrawHelper.RendererBackground(g, AllRect, MoveImage, true);
                         }
                         if (MouseState == MouseState.Up)
                         {
@@ -783,7 +786,10 @@ namespace com.eldenix.www.controls.expandControl
             else
             {
                 if (img != null && !imagerRect.IsEmpty)
-                    g.DrawImage(getGrayImage(img), imagerRect);
+                    using (Bitmap grayImage = getGrayImage(img))
+                    {
+                        g.DrawImage(grayImage, imagerRect);
+                    }
                 if (!textRect.IsEmpty)
                     TextRenderer.DrawText(g, Text, Font, textRect, Color.Gray, _textAlign);
             }

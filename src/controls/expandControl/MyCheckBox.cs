@@ -28,9 +28,8 @@ namespace com.eldenix.www.controls.expandControl
         /// </summary>
         private System.Windows.Forms.TextFormatFlags _textAlign = System.Windows.Forms.TextFormatFlags.VerticalCenter; //文字的对齐方式
         /// <summary>
-        /// The image fields are filled only when their property getter runs or a non-null value is
-        /// set. OnPaint reads these fields directly, so a state whose property was never touched
-        /// has no image, and only the text is drawn for it.
+        /// The image fields are filled when their property getter runs or a non-null value is set.
+        /// OnPaint reads the properties, so a state whose image was never set shows the default.
         /// </summary>
         private Image _normalImage = null; //正常时的图片(未选中)
         private Image _normalSelectedImage = null; //正常时的图片(选中)
@@ -345,16 +344,19 @@ namespace com.eldenix.www.controls.expandControl
             // Takes the 50×15 region starting at (5,5) of the resource and stretches it over the
             // whole client area. Resizing scales it rather than tiling it. The resource is fetched
             // again on every paint.
-            g.DrawImage(
-                AssemblyHelper.GetImage("resources.checkBox.White-side.png"),
-                new Rectangle(0, 0, Width, Height),
-                5, 5, 50, 15, GraphicsUnit.Pixel
-                );
+            using (Image whiteSide = AssemblyHelper.GetImage("resources.checkBox.White-side.png"))
+            {
+                g.DrawImage(
+                    whiteSide,
+                    new Rectangle(0, 0, Width, Height),
+                    5, 5, 50, 15, GraphicsUnit.Pixel
+                    );
+            }
             Rectangle textRect = new Rectangle();
             Rectangle imgRect = new Rectangle();
             int x, y;
-            // Stays null when the chosen state's field was never filled. The layout is then
-            // skipped and the text gets the whole control.
+            // Stays null only for a state not listed below. The layout is then skipped and the
+            // text gets the whole control.
             Image img = null;
 
             // Normal and Leave count as "not hovered". Move and Up count as "hovered". Up is set
@@ -365,25 +367,25 @@ namespace com.eldenix.www.controls.expandControl
                 case MouseState.Leave:
                     if (this.Checked)
                     {
-                        img = _normalSelectedImage;
+                        img = NormalSelectedImage;
                         // The highlight background appears only when the control is checked and
                         // not hovered.
                         DrawHelper.RendererBackground(g, new Rectangle(0, 0, Width, Height), _move_focus, true);
                     }
                     else
                     {
-                        img = _normalImage;
+                        img = NormalImage;
                     }
                     break;
                 case MouseState.Move:
                 case MouseState.Up:
                     if (this.Checked)
                     {
-                        img = _moveSelectedImage;
+                        img = MoveSelectedImage;
                     }
                     else
                     {
-                        img = _moveImage;
+                        img = MoveImage;
                     }
                     // While hovering, the highlight is drawn whether or not the control is
                     // checked.
@@ -391,7 +393,7 @@ namespace com.eldenix.www.controls.expandControl
                     break;
                 case MouseState.Down:
                     // A single pressed image is used for both checked and unchecked states.
-                    img = _downImage;
+                    img = DownImage;
                     DrawHelper.RendererBackground(g, new Rectangle(0, 0, Width, Height), _move_focus, true);
                     break;
             }
@@ -847,7 +849,10 @@ namespace com.eldenix.www.controls.expandControl
             else
             {
                 if ((img != null) && (!imgRect.IsEmpty))
-                    g.DrawImage((Image)getGrayImage(img), imgRect);
+                    using (Bitmap grayImage = getGrayImage(img))
+                    {
+                        g.DrawImage((Image)grayImage, imgRect);
+                    }
                 if (!textRect.IsEmpty)
                     System.Windows.Forms.TextRenderer.DrawText(g, this.Text, this.Font, textRect, Color.Gray, _textAlign);
             }

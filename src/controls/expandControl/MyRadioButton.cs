@@ -32,9 +32,8 @@ namespace com.eldenix.www.controls.expandControl
         private TextFormatFlags _textAlign = TextFormatFlags.VerticalCenter;//文字对齐方式
 
         /// <summary>
-        /// OnPaint reads these fields, not the properties. A default image therefore shows only
-        /// after its getter has run or a value was set. While a field is null, that state draws no
-        /// image and the text takes the whole control.
+        /// Filled when the property getter runs or a value is set. OnPaint reads the properties,
+        /// so a state whose image was never set shows the default.
         /// </summary>
         private Image _normalImage = null;//默认时的按钮图片(未选中)
         private Image _normalSelectedImage = null;//默认时的按钮图片(选中)
@@ -301,7 +300,10 @@ namespace com.eldenix.www.controls.expandControl
 
             // Loads the resource on every paint and stretches the 50 by 15 pixel source region at
             // offset 5,5 over the whole control.
-            g.DrawImage(AssemblyHelper.GetImage("resources.radioButton.White-side.png"), new Rectangle(0, 0, Width, Height), 5, 5, 50, 15, GraphicsUnit.Pixel);
+            using (Image whiteSide = AssemblyHelper.GetImage("resources.radioButton.White-side.png"))
+            {
+                g.DrawImage(whiteSide, new Rectangle(0, 0, Width, Height), 5, 5, 50, 15, GraphicsUnit.Pixel);
+            }
 
             // Both rectangles stay all zero when no layout case matches. The IsEmpty checks below
             // then skip drawing.
@@ -316,28 +318,28 @@ namespace com.eldenix.www.controls.expandControl
                 case MouseState.Leave:
                     if (this.Checked)
                     {
-                        _tmpImage = this._normalSelectedImage;
+                        _tmpImage = this.NormalSelectedImage;
                         DrawHelper.RendererBackground(g, new Rectangle(0, 0, Width, Height), _move_focus, true);
                     }
                     else
                     {
-                        _tmpImage = this._normalImage;
+                        _tmpImage = this.NormalImage;
                     }
                     break;
                 case MouseState.Move:
                 case MouseState.Up:
                     if (this.Checked)
                     {
-                        _tmpImage = this._moveSelectedImage;
+                        _tmpImage = this.MoveSelectedImage;
                     }
                     else
                     {
-                        _tmpImage = this._moveImage;
+                        _tmpImage = this.MoveImage;
                     }
                     DrawHelper.RendererBackground(g, new Rectangle(0, 0, Width, Height), _move_focus, true);
                     break;
                 case MouseState.Down:
-                    _tmpImage = this._downImage;    //设置默认用点击图片 这样如果选中的点击后还是处于选中状态的  符合了我的需要
+                    _tmpImage = this.DownImage;    //设置默认用点击图片 这样如果选中的点击后还是处于选中状态的  符合了我的需要
                     DrawHelper.RendererBackground(g, new Rectangle(0, 0, Width, Height), _move_focus, true);
                     break;
             }
@@ -738,7 +740,10 @@ namespace com.eldenix.www.controls.expandControl
             else
             {
                 if (_tmpImage != null && !ImageRec.IsEmpty)
-                    g.DrawImage(getGrayImage(_tmpImage), ImageRec);
+                    using (Bitmap grayImage = getGrayImage(_tmpImage))
+                    {
+                        g.DrawImage(grayImage, ImageRec);
+                    }
                 if (!TextRec.IsEmpty)
                     TextRenderer.DrawText(g, Text, base.Font, TextRec, foreColor: Color.Gray, flags: _textAlign);
 

@@ -26,7 +26,7 @@ namespace com.eldenix.www.controls.expandControl
             {
                 // The getter reloads the embedded image when the field is null, so assigning null
                 // restores the built-in default on the next read; the painting code reads the
-                // field directly and does not get this fallback.
+                // properties and gets this fallback too.
                 if (this._titleBackground == null)
                 {
                     this._titleBackground = resources.getTools.AssemblyHelper.GetImage("resources.tabControl.titleBackground.png");
@@ -319,7 +319,8 @@ namespace com.eldenix.www.controls.expandControl
 
             MouseState = enums.MouseState.Up;
 
-            if (IconIsButton)
+            // Without tab pages nothing is selected and there is no icon to hit.
+            if (IconIsButton && SelectedIndex != -1)
             {
                 // The icon is hit-tested only on the selected tab, as a 16x16 box 6 px in from the
                 // tab's right edge and vertically centred; a click on another tab's icon selects
@@ -367,13 +368,15 @@ namespace com.eldenix.www.controls.expandControl
                     break;
             }
 
-            tools.DrawHelper.RendererBackground(g, location, _titleBackground, false);
+            tools.DrawHelper.RendererBackground(g, location, TitleBackground, false);
 
             // Separators are drawn on both sides of each inner tab and only on the inner side of
             // the first and last tab, so shared edges are painted twice at the same x and the
             // outer edges get none. With a single tab no line is drawn.
             int linePointX = 0;
             int linePointY = 0;
+            // One pen serves every separator and the bar border, and is released at the end.
+            Pen borderPen = new Pen(_borderColor);
 
             for (int i = 0; i < TabCount; i++)
             {
@@ -396,9 +399,7 @@ namespace com.eldenix.www.controls.expandControl
                     if (TabCount > 1)
                     {
                         linePointX = GetTabRect(i).X + GetTabRect(i).Width;
-                        // A new pen is created for every line drawn here and in the bar border
-                        // below.
-                        g.DrawLine(new Pen(_borderColor), linePointX, linePointY, linePointX, linePointY + (GetTabRect(i).Height - 10));
+                        g.DrawLine(borderPen, linePointX, linePointY, linePointX, linePointY + (GetTabRect(i).Height - 10));
                     }
                 }
                 else
@@ -406,14 +407,14 @@ namespace com.eldenix.www.controls.expandControl
                     if (i == (TabCount - 1))
                     {
                         linePointX = GetTabRect(i).X;
-                        g.DrawLine(new Pen(_borderColor), linePointX, linePointY, linePointX, linePointY + (GetTabRect(i).Height - 10));
+                        g.DrawLine(borderPen, linePointX, linePointY, linePointX, linePointY + (GetTabRect(i).Height - 10));
                     }
                     else
                     {
                         linePointX = GetTabRect(i).X + GetTabRect(i).Width;
-                        g.DrawLine(new Pen(_borderColor), linePointX, linePointY, linePointX, linePointY + (GetTabRect(i).Height - 10));
+                        g.DrawLine(borderPen, linePointX, linePointY, linePointX, linePointY + (GetTabRect(i).Height - 10));
                         linePointX = GetTabRect(i).X;
-                        g.DrawLine(new Pen(_borderColor), linePointX, linePointY, linePointX, linePointY + (GetTabRect(i).Height - 10));
+                        g.DrawLine(borderPen, linePointX, linePointY, linePointX, linePointY + (GetTabRect(i).Height - 10));
                     }
                 }
             }
@@ -424,14 +425,14 @@ namespace com.eldenix.www.controls.expandControl
                     // The border line sits at ItemSize.Height for a top bar; for a bottom bar it
                     // is placed 8 px below the page area, tied to the offsets used when drawing
                     // tab highlights.
-                    g.DrawLine(new Pen(_borderColor), 0, this.ItemSize.Height, this.Width, this.ItemSize.Height);
+                    g.DrawLine(borderPen, 0, this.ItemSize.Height, this.Width, this.ItemSize.Height);
                     using (SolidBrush solidBrush = new SolidBrush(_pageColor))
                     {
                         g.FillRectangle(solidBrush, 0, this.ItemSize.Height, this.Width, this.Height - this.ItemSize.Height);
                     }
                     break;
                 default:
-                    g.DrawLine(new Pen(_borderColor), 0, DisplayRectangle.Height + 8, this.Width, DisplayRectangle.Height + 8);
+                    g.DrawLine(borderPen, 0, DisplayRectangle.Height + 8, this.Width, DisplayRectangle.Height + 8);
                     using (SolidBrush solidBrush = new SolidBrush(_pageColor))
                     {
                         // Filling the page area last covers the bar background drawn above where
@@ -441,6 +442,7 @@ namespace com.eldenix.www.controls.expandControl
                     }
                     break;
             }
+            borderPen.Dispose();
         }
 
         private void DrawTabPages(Graphics g)
@@ -469,7 +471,7 @@ namespace com.eldenix.www.controls.expandControl
                             break;
                     }
 
-                    tools.DrawHelper.RendererBackground(g, location, _highlightTabBackground, false);
+                    tools.DrawHelper.RendererBackground(g, location, HighlightTabBackground, false);
                 }
                 else if (SelectedIndex == i)
                 {
@@ -483,7 +485,7 @@ namespace com.eldenix.www.controls.expandControl
                             break;
                     }
 
-                    tools.DrawHelper.RendererBackground(g, location, _downTabBackground, false);
+                    tools.DrawHelper.RendererBackground(g, location, DownTabBackground, false);
                 }
                 #region 图标按钮绘制及图标绘制
                 if (IconIsButton)
@@ -499,16 +501,16 @@ namespace com.eldenix.www.controls.expandControl
                             // The source rectangle is sized from the normal icon, so the down and
                             // highlight icons are expected to have the same pixel size as the
                             // normal one.
-                            g.DrawImage(_downIcon, location, 0,0, _normalIcon.Width, _normalIcon.Height, GraphicsUnit.Pixel);
+                            g.DrawImage(DownIcon, location, 0,0, NormalIcon.Width, NormalIcon.Height, GraphicsUnit.Pixel);
                         }
                         else
                         {
-                            g.DrawImage(_highlightIcon, location, 0,0, _normalIcon.Width, _normalIcon.Height, GraphicsUnit.Pixel);
+                            g.DrawImage(HighlightIcon, location, 0,0, NormalIcon.Width, NormalIcon.Height, GraphicsUnit.Pixel);
                         }
                     }
                     else
                     {
-                        g.DrawImage(_normalIcon, location, 0, 0, _normalIcon.Width, _normalIcon.Height, GraphicsUnit.Pixel);
+                        g.DrawImage(NormalIcon, location, 0, 0, NormalIcon.Width, NormalIcon.Height, GraphicsUnit.Pixel);
                     }
                 }
 
