@@ -160,7 +160,10 @@ namespace com.eldenix.www.controls.customControl
                     else
                     {
                         // The gray copy is rebuilt from pixels on every paint of a disabled item.
-                        g.DrawImage(getGrayImage(functionItem.NormalImage), rect);
+                        using (Bitmap grayImage = getGrayImage(functionItem.NormalImage))
+                        {
+                            g.DrawImage(grayImage, rect);
+                        }
                     }
                     if (!string.IsNullOrEmpty(functionItem.Text))
                     {

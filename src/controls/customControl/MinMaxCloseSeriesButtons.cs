@@ -186,7 +186,10 @@ namespace com.eldenix.www.controls.customControl
                     else  //显示图片的灰色!
                     {
                         // The grey copy is built again on every paint, one pixel at a time.
-                        g.DrawImage(getGrayImage(functionItem.NormalImage), rect);
+                        using (Bitmap grayImage = getGrayImage(functionItem.NormalImage))
+                        {
+                            g.DrawImage(grayImage, rect);
+                        }
                     }
 
                     if (!String.IsNullOrEmpty(functionItem.Text))
