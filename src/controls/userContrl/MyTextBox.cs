@@ -451,9 +451,8 @@ namespace com.eldenix.www.controls.userContrl
 
         #region 内部变量
         /// <summary>
-        /// These two are loaded eagerly, but OnPaint reads the fields directly. If a property
-        /// setter assigns null, the null reaches DrawHelper instead of going through the lazy
-        /// reload in the getter.
+        /// These two are loaded eagerly. OnPaint reads the properties, so a null set through a
+        /// property goes through the lazy reload in the getter.
         /// </summary>
         private Image _normalBorderImage = AssemblyHelper.GetImage("resources.textBox.normal.png");
         private Image _moveBorderImage = AssemblyHelper.GetImage("resources.textBox.move.png");
@@ -574,21 +573,21 @@ namespace com.eldenix.www.controls.userContrl
                 case MouseState.Leave:
                     if (myTextBoxBase1.Focused)
                     {
-                        DrawHelper.RendererBackground(g, ClientRectangle, _moveBorderImage, true);
+                        DrawHelper.RendererBackground(g, ClientRectangle, MoveBorderImage, true);
                     }
                     else
                     {
-                        DrawHelper.RendererBackground(g, ClientRectangle, _normalBorderImage, true);
+                        DrawHelper.RendererBackground(g, ClientRectangle, NormalBorderImage, true);
                     }
                     break;
                 case MouseState.Move:
-                    DrawHelper.RendererBackground(g, ClientRectangle, _moveBorderImage, true);
+                    DrawHelper.RendererBackground(g, ClientRectangle, MoveBorderImage, true);
                     break;
                 case MouseState.Up:
-                    DrawHelper.RendererBackground(g, ClientRectangle, _moveBorderImage, true);
+                    DrawHelper.RendererBackground(g, ClientRectangle, MoveBorderImage, true);
                     break;
                 case MouseState.Down:
-                    DrawHelper.RendererBackground(g, ClientRectangle, _moveBorderImage, true);
+                    DrawHelper.RendererBackground(g, ClientRectangle, MoveBorderImage, true);
                     break;
                 default:
                     break;
@@ -619,9 +618,11 @@ namespace com.eldenix.www.controls.userContrl
                     default:
                         break;
                 }
-                // A new Font is created on every paint and never disposed. The caption is drawn
-                // over whichever icon image was drawn above.
-                TextRenderer.DrawText(g, _iconText, new Font("宋体", 10.5F, FontStyle.Regular, GraphicsUnit.Point, 134), IconRect, Color.Black, TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter);
+                // The caption is drawn over whichever icon image was drawn above.
+                using (Font iconFont = new Font("宋体", 10.5F, FontStyle.Regular, GraphicsUnit.Point, 134))
+                {
+                    TextRenderer.DrawText(g, _iconText, iconFont, IconRect, Color.Black, TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter);
+                }
             }
             #endregion
 
