@@ -396,9 +396,9 @@ namespace com.eldenix.www.tools
                                     ICell cell = row.GetCell(j);
                                     if (cell != null)
                                     {
-                                        // StringCellValue reads the cell as text. Any exception
-                                        // raised here is caught below.
-                                        columnValue.Add(cell.StringCellValue);
+                                        // cellText reads the cell as text. Any exception raised
+                                        // here is caught below.
+                                        columnValue.Add(cellText(cell));
                                     }
                                     else {
                                         columnValue.Add("");
@@ -433,6 +433,8 @@ namespace com.eldenix.www.tools
             catch (Exception)
             {
                 Console.WriteLine("NpoiOperateExcel.rowReadSection方法产生了异常！");
+                // A read that fails midway returns null, not the rows read before the failure.
+                data = null;
             }
             finally
             {
@@ -482,7 +484,7 @@ namespace com.eldenix.www.tools
                                     ICell cell = row.GetCell(j);
                                     if (cell != null)
                                     {
-                                        rowValue.Add(cell.StringCellValue);
+                                        rowValue.Add(cellText(cell));
                                     }
                                     else {
                                         rowValue.Add("");
@@ -504,6 +506,7 @@ namespace com.eldenix.www.tools
             catch (Exception)
             {
                 Console.WriteLine("NpoiOperateExcel.colReadSection方法产生了异常！");
+                data = null;
             }
             finally
             {
@@ -514,6 +517,19 @@ namespace com.eldenix.www.tools
             }
 
             return data;
+        }
+
+        /// <summary>
+        /// 单元格内容的文本：数字按其数值，日期按 yyyy-MM-dd HH:mm:ss，公式按其计算结果
+        /// </summary>
+        private static string cellText(ICell cell)
+        {
+            CellType type = cell.CellType == CellType.Formula ? cell.CachedFormulaResultType : cell.CellType;
+            if (type != CellType.Numeric)
+            {
+                return cell.StringCellValue;
+            }
+            return DateUtil.IsCellDateFormatted(cell) ? cell.DateCellValue.ToString("yyyy-MM-dd HH:mm:ss") : cell.NumericCellValue.ToString();
         }
 
         /// <summary>

@@ -239,6 +239,50 @@ namespace FitnessData.Tests
                 TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT typee, commentt FROM log ORDER BY id"));
         }
 
+        [Fact]
+        public void TestDataTypedInExcelAsNumbersDatesAndFormulasIsImported()
+        {
+            TestEnv.FreshDatabases();
+            StartTests.AddPerson("12345678", "张三", "男", "一年级");
+            NPOI.HSSF.UserModel.HSSFWorkbook workbook = new NPOI.HSSF.UserModel.HSSFWorkbook();
+            NPOI.SS.UserModel.ISheet sheet = workbook.CreateSheet("Sheet1");
+            string[] titles = { "测试编号", "项目1", "成绩1", "测试时间1", "项目2", "成绩2" };
+            NPOI.SS.UserModel.IRow row = sheet.CreateRow(0);
+            for (int i = 0; i < titles.Length; i++)
+            {
+                row.CreateCell(i).SetCellValue(titles[i]);
+            }
+            row = sheet.CreateRow(1);
+            row.CreateCell(0).SetCellValue(12345678);
+            row.CreateCell(1).SetCellValue("身高");
+            row.CreateCell(2).SetCellValue(170.5);
+            row.CreateCell(3).SetCellValue(new System.DateTime(2024, 5, 1, 9, 0, 0));
+            row.GetCell(3).CellStyle = workbook.CreateCellStyle();
+            row.GetCell(3).CellStyle.DataFormat = NPOI.HSSF.UserModel.HSSFDataFormat.GetBuiltinFormat("m/d/yy h:mm");
+            row.CreateCell(4).SetCellValue("体重");
+            row.CreateCell(5).SetCellFormula("50+10");
+            NPOI.HSSF.UserModel.HSSFFormulaEvaluator.EvaluateAllFormulaCells(workbook);
+            string file = Path.Combine(TestEnv.TempFolder(), "sheet.xls");
+            using (FileStream stream = File.Create(file))
+            {
+                workbook.Write(stream);
+            }
+            using (MainBody main = Open())
+            {
+                Assert.Equal(Done, main.importTestData(file));
+            }
+            Assert.Equal(new[] { "12345678|170.5|2024-05-01 09:00:00" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id, score, scoreUpdateTime FROM itemtemplet1"));
+            Assert.Equal(new[] { "12345678|60" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id, score FROM itemtemplet2"));
+
+            // a cell that still cannot be read as text fails the whole read instead of returning the rows before it
+            sheet.CreateRow(2).CreateCell(0).SetCellValue(true);
+            using (FileStream stream = File.Create(file))
+            {
+                workbook.Write(stream);
+            }
+            Assert.Null(NpoiOperateExcel.rowReadSection(file, 1, 3, 1, 6, 1));
+        }
+
         static MainBody Open()
         {
             MainBody main = new MainBody();
