@@ -47,8 +47,11 @@ namespace com.eldenix.www.tools {
                 BarcodeReader reader = new BarcodeReader {
                     AutoRotate = true
                 };
-                Result result = reader.Decode(new Bitmap(Image.FromFile(imgPath)));
-                codeStr = result.Text;
+                using (Image image = Image.FromFile(imgPath))
+                using (Bitmap bitmap = new Bitmap(image)) {
+                    Result result = reader.Decode(bitmap);
+                    codeStr = result.Text;
+                }
             } catch (Exception e) {
                 Console.WriteLine(e.Message);
             }
@@ -110,8 +113,11 @@ namespace com.eldenix.www.tools {
                 BarcodeReader reader = new BarcodeReader {
                     AutoRotate = true
                 };
-                Result result = reader.Decode(new Bitmap(Image.FromFile(imgPath)));
-                codeStr = result.Text;
+                using (Image image = Image.FromFile(imgPath))
+                using (Bitmap bitmap = new Bitmap(image)) {
+                    Result result = reader.Decode(bitmap);
+                    codeStr = result.Text;
+                }
             } catch (Exception e) {
                 Console.WriteLine(e.Message);
             }
