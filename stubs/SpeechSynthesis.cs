@@ -14,7 +14,7 @@ namespace Microsoft.Speech.Synthesis
     /// <summary>
     /// 语音合成器
     /// </summary>
-    public class SpeechSynthesizer
+    public class SpeechSynthesizer : IDisposable
     {
         private string waveFile;
 
@@ -45,6 +45,11 @@ namespace Microsoft.Speech.Synthesis
         public void SetOutputToNull()
         {
             waveFile = null;
+        }
+
+        public void Dispose()
+        {
+            SetOutputToNull();
         }
 
         /// <summary>

@@ -29,16 +29,19 @@ namespace com.eldenix.www.tools
                 // Stop first so the shared wave file is not in use by a playback while the
                 // synthesizer rewrites it.
                 player.Stop();
-                SpeechSynthesizer synth = new SpeechSynthesizer();
-                // Throws when no voice is installed, which lands in the catch and plays the chime
-                // instead.
-                String findVoiceName = synth.GetInstalledVoices().ToList()[0].VoiceInfo.Name;
                 String filePath = GlobalData.AppBaseDirectory + "resources\\waveFiles\\waveFile01.wav";
-                synth.SetOutputToWaveFile(filePath);
-                synth.Volume = 100;
-                synth.Speak(str);
-                // Releases the wave file so the player can load it.
-                synth.SetOutputToNull();
+                // Disposing the synthesizer releases the wave file, also when speaking throws.
+                using (SpeechSynthesizer synth = new SpeechSynthesizer())
+                {
+                    // Throws when no voice is installed, which lands in the catch and plays the
+                    // chime instead.
+                    String findVoiceName = synth.GetInstalledVoices().ToList()[0].VoiceInfo.Name;
+                    synth.SetOutputToWaveFile(filePath);
+                    synth.Volume = 100;
+                    synth.Speak(str);
+                    // Releases the wave file so the player can load it.
+                    synth.SetOutputToNull();
+                }
 
                 player.SoundLocation = filePath;
                 player.Load();
