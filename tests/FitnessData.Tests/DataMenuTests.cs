@@ -239,6 +239,29 @@ namespace FitnessData.Tests
                 TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT typee, commentt FROM log ORDER BY id"));
         }
 
+        [Fact]
+        public void ARowWhoseUpdateFailsIsLoggedAndTheRowsAfterItOnThatAndLaterPagesAreImported()
+        {
+            TestEnv.FreshDatabases();
+            StartTests.AddPerson("A01", "张三", "男", "一年级");
+            Execute("INSERT INTO itemtemplet1 (id, interimLog) VALUES ('A01', '否')");
+            Execute("INSERT INTO itemtemplet6 (id, interimLog) VALUES ('A01', '否')");
+            // a batch without the table of 体重: that row's update throws
+            Execute("DROP TABLE itemtemplet2");
+            // 501 rows, two pages: rows 4…501 set nothing, row 502 is the second page's only row
+            List<string[]> rows = new List<string[]> { new[] { "项目名称", "测试老师" }, new[] { "体重", "王老师" }, new[] { "身高", "李老师" } };
+            rows.AddRange(Enumerable.Repeat(new[] { "身高", "" }, 498));
+            rows.Add(new[] { "坐位体前屈", "张老师" });
+            string file = TestEnv.WriteXls(Path.Combine(TestEnv.TempFolder(), "sheet.xls"), rows.ToArray());
+            using (MainBody main = Open())
+            {
+                Assert.Equal(Rejected, main.importTestEnvironment(file));
+            }
+            Assert.Equal(new[] { "A01|李老师" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id, testTeacher FROM itemtemplet1"));
+            Assert.Equal(new[] { "A01|张老师" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id, testTeacher FROM itemtemplet6"));
+            Assert.Equal(new[] { "导入测试环境|excel文件中第2行，导入时产生了异常！" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT typee, commentt FROM log"));
+        }
+
         static MainBody Open()
         {
             MainBody main = new MainBody();

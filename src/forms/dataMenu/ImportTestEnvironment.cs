@@ -120,8 +120,8 @@ namespace com.eldenix.www.forms.dataMenu
         private static String quoteColumnName(String columnName)
         {
             // Rejects any name that already contains '[' or ']', because it could end the
-            // bracketed identifier early. The ArgumentException is swallowed by the per-page catch
-            // in backgroundLoadInfoAction.
+            // bracketed identifier early. The ArgumentException is logged as that row's error by
+            // the per-row catch in backgroundLoadInfoAction.
             if (columnName.IndexOf('[') >= 0 || columnName.IndexOf(']') >= 0)
             {
                 throw new ArgumentException(columnName);
@@ -390,28 +390,38 @@ namespace com.eldenix.www.forms.dataMenu
                             System.Data.OleDb.OleDbConnection mconn = AccessOperateTool.getConnection(GlobalData.LoginDataBaseName);
                             if (mconn != null)
                             {
-                                // An exception on any row skips the rest of this page, and the
-                                // next page still runs. Rows that failed to parse are already
-                                // counted by sumRow, so later row numbers in the log stay aligned
-                                // with the sheet.
+                                // A row that throws is logged with its Excel row and the rest of
+                                // the page still runs. Every row, failed or not, is counted by
+                                // sumRow, so later row numbers in the log and the next page's
+                                // start row stay aligned with the sheet.
                                 try
                                 {
                                     foreach (List<String> singleRowInfo in currentPageLoadInfo)
                                     {
-                                        // sumRow is passed as the zero-based index; the log shows
-                                        // sumRow + 1, which is the actual Excel row because row 1
-                                        // holds the headers.
-                                        String tempSql = this.getExecuteSqlString(singleRowInfo, sumRow, mconn);
-                                        if (!String.IsNullOrEmpty(tempSql))
+                                        try
                                         {
-                                            using (OleDbCommand command = new OleDbCommand(tempSql, mconn))
+                                            // sumRow is passed as the zero-based index; the log
+                                            // shows sumRow + 1, which is the actual Excel row
+                                            // because row 1 holds the headers.
+                                            String tempSql = this.getExecuteSqlString(singleRowInfo, sumRow, mconn);
+                                            if (!String.IsNullOrEmpty(tempSql))
                                             {
-                                                foreach (String parameterValue in sqlParameterValues)
+                                                using (OleDbCommand command = new OleDbCommand(tempSql, mconn))
                                                 {
-                                                    command.Parameters.AddWithValue("?", parameterValue);
+                                                    foreach (String parameterValue in sqlParameterValues)
+                                                    {
+                                                        command.Parameters.AddWithValue("?", parameterValue);
+                                                    }
+                                                    command.ExecuteNonQuery();
                                                 }
-                                                command.ExecuteNonQuery();
                                             }
+                                        }
+                                        catch (Exception)
+                                        {
+                                            Log logg = new Log();
+                                            logg.setAllLogInformation(DateTime.Now, "导入测试环境", "excel文件中第" + (sumRow + 1) + "行，导入时产生了异常！");
+                                            LogDao.addLog(logg, mconn);
+                                            loadErrorFlag = true;
                                         }
                                         // Percent example: 1200 data rows, at sumRow 600 it
                                         // reports 600*100/1200 = 50. allRowCnt is above zero
@@ -419,9 +429,6 @@ namespace com.eldenix.www.forms.dataMenu
                                         this.updateImportInfoPrompt(currentPage, allPageCnt, (sumRow * 100) / allRowCnt);
                                         sumRow++;
                                     }
-                                }
-                                catch (Exception)
-                                {
                                 }
                                 finally
                                 {
