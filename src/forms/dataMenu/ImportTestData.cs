@@ -287,25 +287,38 @@ namespace com.eldenix.www.forms.dataMenu
                                 {
                                     foreach (List<string> list in personalInfoList)
                                     {
-                                        Dictionary<int?, Itemtemplet> itemtempletDic = getItemtemplets(list, currentLoadPersonIndexNumber, oleDbConnection);
-                                        if (itemtempletDic != null && itemtempletDic.Count > 0)
+                                        try
                                         {
-                                            foreach (var kv in itemtempletDic)
+                                            Dictionary<int?, Itemtemplet> itemtempletDic = getItemtemplets(list, currentLoadPersonIndexNumber, oleDbConnection);
+                                            if (itemtempletDic != null && itemtempletDic.Count > 0)
                                             {
-                                                // Imported scores are always reset to not graded, so
-                                                // grades must be recomputed after an import.
-                                                kv.Value.GradeFlag = "否";
-                                                Itemtemplet oldItemtemplet = new Itemtemplet();
-                                                oldItemtemplet.Id = kv.Value.Id;
-                                                // Updates by test ID first and inserts only when no
-                                                // row was changed, so reimporting a person
-                                                // overwrites instead of duplicating.
-                                                int flag = ItemtempletDao.updateItemtemplet(oldItemtemplet, kv.Value, false, oleDbConnection, kv.Key);
-                                                if (flag <= 0)
+                                                foreach (var kv in itemtempletDic)
                                                 {
-                                                    ItemtempletDao.addItemtemplet(kv.Value, oleDbConnection, kv.Key);
+                                                    // Imported scores are always reset to not
+                                                    // graded, so grades must be recomputed after an
+                                                    // import.
+                                                    kv.Value.GradeFlag = "否";
+                                                    Itemtemplet oldItemtemplet = new Itemtemplet();
+                                                    oldItemtemplet.Id = kv.Value.Id;
+                                                    // Updates by test ID first and inserts only when
+                                                    // no row was changed, so reimporting a person
+                                                    // overwrites instead of duplicating.
+                                                    int flag = ItemtempletDao.updateItemtemplet(oldItemtemplet, kv.Value, false, oleDbConnection, kv.Key);
+                                                    if (flag <= 0)
+                                                    {
+                                                        ItemtempletDao.addItemtemplet(kv.Value, oleDbConnection, kv.Key);
+                                                    }
                                                 }
                                             }
+                                        }
+                                        catch (Exception)
+                                        {
+                                            // A row that throws is logged like a rejected row, and
+                                            // the rest of the page is still imported.
+                                            entity.Log log = new entity.Log();
+                                            log.setAllLogInformation(DateTime.Now, "导入测试数据", "excel文件中第" + (currentLoadPersonIndexNumber + 1) + "行，导入时产生了异常！");
+                                            LogDao.addLog(log, oleDbConnection);
+                                            this.loadErrorFlag = true;
                                         }
                                         // Percent of people processed so far: person 250 of 1000
                                         // reports 25.
@@ -315,10 +328,6 @@ namespace com.eldenix.www.forms.dataMenu
                                         // with the sheet.
                                         currentLoadPersonIndexNumber++;
                                     }
-                                }
-                                catch (Exception)
-                                {
-                                    //不做任何处理
                                 }
                                 finally
                                 {

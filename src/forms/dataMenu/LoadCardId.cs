@@ -282,10 +282,22 @@ namespace com.eldenix.www.forms.dataMenu
                                 {
                                     foreach (List<string> singlePersonInfo in currentPagePersonList)
                                     {
-                                        string executeSqlString = getExecuteSqlString(singlePersonInfo, currentPersonIndex, oleDbConnection);
-                                        if (!string.IsNullOrEmpty(executeSqlString))
+                                        try
                                         {
-                                            AccessOperateTool.executeNonQuery(executeSqlString, oleDbConnection);
+                                            string executeSqlString = getExecuteSqlString(singlePersonInfo, currentPersonIndex, oleDbConnection);
+                                            if (!string.IsNullOrEmpty(executeSqlString))
+                                            {
+                                                AccessOperateTool.executeNonQuery(executeSqlString, oleDbConnection);
+                                            }
+                                        }
+                                        catch (Exception)
+                                        {
+                                            // A row that throws is logged like a rejected row, and
+                                            // the rest of the page is still imported.
+                                            Log log = new Log();
+                                            log.setAllLogInformation(DateTime.Now, "导入物理卡号", "excel文件中第" + (currentPersonIndex + 1) + "行，导入时产生了异常！");
+                                            LogDao.addLog(log, oleDbConnection);
+                                            loadErrorFlag = true;
                                         }
 
                                         // The page total is shown as allPageNum + 1 because the
@@ -293,10 +305,6 @@ namespace com.eldenix.www.forms.dataMenu
                                         updateLoadBasicInfoPrompt(i, allPageNum + 1, currentPersonIndex * 70 / allPersonCnt);
                                         currentPersonIndex++;
                                     }
-                                }
-                                catch (Exception)
-                                {
-
                                 }
                                 finally
                                 {

@@ -399,18 +399,23 @@ namespace com.eldenix.www.forms.dataMenu {
                             if (oleDbConnection != null) {
                                 try {
                                     foreach (List<string> row in allPersonInfo) {
-                                        ExecuteSqlString executeSqlString = this.getExecuteSqlString(row, currentPersonIndex, oleDbConnection);
-                                        if (executeSqlString != null) {
-                                            int execResult = AccessOperateTool.executeNonQuery(executeSqlString.InsertSqlString, oleDbConnection);
-                                            if (execResult == 0) {
-                                                AccessOperateTool.executeNonQuery(executeSqlString.UpdateSqlString, oleDbConnection);
+                                        try {
+                                            ExecuteSqlString executeSqlString = this.getExecuteSqlString(row, currentPersonIndex, oleDbConnection);
+                                            if (executeSqlString != null) {
+                                                int execResult = AccessOperateTool.executeNonQuery(executeSqlString.InsertSqlString, oleDbConnection);
+                                                if (execResult == 0) {
+                                                    AccessOperateTool.executeNonQuery(executeSqlString.UpdateSqlString, oleDbConnection);
+                                                }
                                             }
+                                        } catch (Exception) {
+                                            Log logg = new Log();
+                                            logg.setAllLogInformation(DateTime.Now, "导入人员信息", "excel文件中第" + (currentPersonIndex + 1) + "行，导入时产生了异常！");
+                                            LogDao.addLog(logg, oleDbConnection);
+                                            this.loadErrorFlag = true;
                                         }
                                         updateLoadBasicInfoPrompt(i, allPage, currentPersonIndex * 100 / allPersonCnt);
                                         currentPersonIndex++;
                                     }
-                                } catch (Exception) {
-
                                 } finally {
                                     AccessOperateTool.closeConnection(oleDbConnection);
                                 }

@@ -253,39 +253,47 @@ namespace com.eldenix.www.forms.itemMakeMenu
                             System.Data.OleDb.OleDbConnection oleDbConnection = AccessOperateTool.getConnection(GlobalData.GlobalDataBaseName);
                             //log connection
                             System.Data.OleDb.OleDbConnection logConnection = AccessOperateTool.getConnection(GlobalData.LoginDataBaseName);
-                            // An exception inside a page ends that page early; the finally still
-                            // closes both connections before the next page is read.
+                            // A row that throws is logged with its Excel row and the rest of the
+                            // page is still imported; the finally closes both connections before
+                            // the next page is read.
                             try
                             {
                                 foreach (List<string> singleMakeItemInfo in rowDataList)
                                 {
-                                    //接收excel解析出的一行数据封装后的对象
-                                    Customitems customitems = getCustomitems(singleMakeItemInfo, loadedCnt, logConnection);
-                                    // A null result means the row failed validation and was
-                                    // already logged. The row is skipped, but it still counts
-                                    // toward progress and loadedCnt.
-                                    if (customitems != null)
+                                    try
                                     {
-                                        //向数据库中插入数据
-                                        //先判断该记录是否已经存在，如果存在则不执行插入
-                                        List<Customitems> queryRrsult = CustomitemsDao.queryCustomitems(customitems, oleDbConnection);
-                                        // A row that matches an existing record is left out, so
-                                        // importing the same sheet twice adds nothing new.
-                                        if (queryRrsult != null && queryRrsult.Count > 0)
+                                        //接收excel解析出的一行数据封装后的对象
+                                        Customitems customitems = getCustomitems(singleMakeItemInfo, loadedCnt, logConnection);
+                                        // A null result means the row failed validation and was
+                                        // already logged. The row is skipped, but it still counts
+                                        // toward progress and loadedCnt.
+                                        if (customitems != null)
                                         {
+                                            //向数据库中插入数据
+                                            //先判断该记录是否已经存在，如果存在则不执行插入
+                                            List<Customitems> queryRrsult = CustomitemsDao.queryCustomitems(customitems, oleDbConnection);
+                                            // A row that matches an existing record is left out,
+                                            // so importing the same sheet twice adds nothing new.
+                                            if (queryRrsult != null && queryRrsult.Count > 0)
+                                            {
+                                            }
+                                            else
+                                            {
+                                                CustomitemsDao.addCustomitems(customitems, oleDbConnection);
+                                            }
                                         }
-                                        else
-                                        {
-                                            CustomitemsDao.addCustomitems(customitems, oleDbConnection);
-                                        }
+                                    }
+                                    catch (Exception)
+                                    {
+                                        Log log = new Log();
+                                        log.setAllLogInformation(DateTime.Now, "导入定制项目", "excel文件中第" + (loadedCnt + 1) + "行，导入时产生了异常！");
+                                        LogDao.addLog(log, logConnection);
+                                        loadErrorFlag = true;
                                     }
                                     //显示当前导入进度
                                     updateLoadMakeItemPrompt(r, allPage, loadedCnt * 100 / allMakeItemCnt);
                                     loadedCnt = loadedCnt + 1;
                                 }
-                            }
-                            catch (Exception)
-                            {
                             }
                             finally
                             {
