@@ -262,6 +262,20 @@ namespace FitnessData.Tests
             Assert.Equal(new[] { "导入测试环境|excel文件中第2行，导入时产生了异常！" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT typee, commentt FROM log"));
         }
 
+        [Fact]
+        public void ACardNumberWithAnOddCountOfHexDigitsGetsALeadingZero()
+        {
+            TestEnv.FreshDatabases();
+            StartTests.AddPerson("A01", "张三", "男", "一年级");
+            // 74565 = 0x12345 = bytes 01 23 45, stored byte-reversed
+            string file = TestEnv.WriteXls(Path.Combine(TestEnv.TempFolder(), "sheet.xls"), new[] { "测试编号", "物理卡号" }, new[] { "A01", "74565" });
+            using (MainBody main = Open())
+            {
+                Assert.Equal(Done, main.importCardId(file));
+            }
+            Assert.Equal(new[] { "A01|452301" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id, cardId FROM students"));
+        }
+
         static MainBody Open()
         {
             MainBody main = new MainBody();

@@ -202,8 +202,13 @@ namespace com.eldenix.www.forms.dataMenu
                 {
                     // The decimal card number becomes uppercase hex, then its byte pairs are
                     // reversed. For example, 12345678 becomes BC614E, which becomes 4E61BC. An odd
-                    // digit count has no whole byte pairs, so that row is logged as invalid.
+                    // digit count gets a leading zero to fill its first byte, so 74565 becomes
+                    // 12345, then 012345, which becomes 452301.
                     cardId = (Convert.ToString(Convert.ToInt64(cardId, 10), 16)).ToUpper();
+                    if (cardId.Length % 2 > 0)
+                    {
+                        cardId = "0" + cardId;
+                    }
                     if (cardId.Length > 0 && cardId.Length % 2 == 0)
                     {
                         string newCardId1 = "";
