@@ -283,6 +283,43 @@ namespace FitnessData.Tests
             Assert.Null(NpoiOperateExcel.rowReadSection(file, 1, 3, 1, 6, 1));
         }
 
+        [Fact]
+        public void ARowWhoseUpdateFailsIsLoggedAndTheRowsAfterItOnThatAndLaterPagesAreImported()
+        {
+            TestEnv.FreshDatabases();
+            StartTests.AddPerson("A01", "张三", "男", "一年级");
+            Execute("INSERT INTO itemtemplet1 (id, interimLog) VALUES ('A01', '否')");
+            Execute("INSERT INTO itemtemplet6 (id, interimLog) VALUES ('A01', '否')");
+            // a batch without the table of 体重: that row's update throws
+            Execute("DROP TABLE itemtemplet2");
+            // 501 rows, two pages: rows 4…501 set nothing, row 502 is the second page's only row
+            List<string[]> rows = new List<string[]> { new[] { "项目名称", "测试老师" }, new[] { "体重", "王老师" }, new[] { "身高", "李老师" } };
+            rows.AddRange(Enumerable.Repeat(new[] { "身高", "" }, 498));
+            rows.Add(new[] { "坐位体前屈", "张老师" });
+            string file = TestEnv.WriteXls(Path.Combine(TestEnv.TempFolder(), "sheet.xls"), rows.ToArray());
+            using (MainBody main = Open())
+            {
+                Assert.Equal(Rejected, main.importTestEnvironment(file));
+            }
+            Assert.Equal(new[] { "A01|李老师" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id, testTeacher FROM itemtemplet1"));
+            Assert.Equal(new[] { "A01|张老师" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id, testTeacher FROM itemtemplet6"));
+            Assert.Equal(new[] { "导入测试环境|excel文件中第2行，导入时产生了异常！" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT typee, commentt FROM log"));
+        }
+
+        [Fact]
+        public void ACardNumberWithAnOddCountOfHexDigitsGetsALeadingZero()
+        {
+            TestEnv.FreshDatabases();
+            StartTests.AddPerson("A01", "张三", "男", "一年级");
+            // 74565 = 0x12345 = bytes 01 23 45, stored byte-reversed
+            string file = TestEnv.WriteXls(Path.Combine(TestEnv.TempFolder(), "sheet.xls"), new[] { "测试编号", "物理卡号" }, new[] { "A01", "74565" });
+            using (MainBody main = Open())
+            {
+                Assert.Equal(Done, main.importCardId(file));
+            }
+            Assert.Equal(new[] { "A01|452301" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id, cardId FROM students"));
+        }
+
         static MainBody Open()
         {
             MainBody main = new MainBody();

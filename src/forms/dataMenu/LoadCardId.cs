@@ -202,8 +202,13 @@ namespace com.eldenix.www.forms.dataMenu
                 {
                     // The decimal card number becomes uppercase hex, then its byte pairs are
                     // reversed. For example, 12345678 becomes BC614E, which becomes 4E61BC. An odd
-                    // digit count has no whole byte pairs, so that row is logged as invalid.
+                    // digit count gets a leading zero to fill its first byte, so 74565 becomes
+                    // 12345, then 012345, which becomes 452301.
                     cardId = (Convert.ToString(Convert.ToInt64(cardId, 10), 16)).ToUpper();
+                    if (cardId.Length % 2 > 0)
+                    {
+                        cardId = "0" + cardId;
+                    }
                     if (cardId.Length > 0 && cardId.Length % 2 == 0)
                     {
                         string newCardId1 = "";
@@ -282,10 +287,22 @@ namespace com.eldenix.www.forms.dataMenu
                                 {
                                     foreach (List<string> singlePersonInfo in currentPagePersonList)
                                     {
-                                        string executeSqlString = getExecuteSqlString(singlePersonInfo, currentPersonIndex, oleDbConnection);
-                                        if (!string.IsNullOrEmpty(executeSqlString))
+                                        try
                                         {
-                                            AccessOperateTool.executeNonQuery(executeSqlString, oleDbConnection);
+                                            string executeSqlString = getExecuteSqlString(singlePersonInfo, currentPersonIndex, oleDbConnection);
+                                            if (!string.IsNullOrEmpty(executeSqlString))
+                                            {
+                                                AccessOperateTool.executeNonQuery(executeSqlString, oleDbConnection);
+                                            }
+                                        }
+                                        catch (Exception)
+                                        {
+                                            // A row that throws is logged like a rejected row, and
+                                            // the rest of the page is still imported.
+                                            Log log = new Log();
+                                            log.setAllLogInformation(DateTime.Now, "导入物理卡号", "excel文件中第" + (currentPersonIndex + 1) + "行，导入时产生了异常！");
+                                            LogDao.addLog(log, oleDbConnection);
+                                            loadErrorFlag = true;
                                         }
 
                                         // The page total is shown as allPageNum + 1 because the
@@ -293,10 +310,6 @@ namespace com.eldenix.www.forms.dataMenu
                                         updateLoadBasicInfoPrompt(i, allPageNum + 1, currentPersonIndex * 70 / allPersonCnt);
                                         currentPersonIndex++;
                                     }
-                                }
-                                catch (Exception)
-                                {
-
                                 }
                                 finally
                                 {
