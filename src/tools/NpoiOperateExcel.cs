@@ -520,11 +520,19 @@ namespace com.eldenix.www.tools
         }
 
         /// <summary>
-        /// 单元格内容的文本：数字按其数值，日期按 yyyy-MM-dd HH:mm:ss，公式按其计算结果
+        /// 单元格内容的文本：数字按其数值，日期按 yyyy-MM-dd HH:mm:ss，逻辑值与错误值按 Excel 显示的文字，公式按其计算结果
         /// </summary>
         private static string cellText(ICell cell)
         {
             CellType type = cell.CellType == CellType.Formula ? cell.CachedFormulaResultType : cell.CellType;
+            if (type == CellType.Boolean)
+            {
+                return cell.BooleanCellValue ? "TRUE" : "FALSE";
+            }
+            if (type == CellType.Error)
+            {
+                return FormulaError.ForInt(cell.ErrorCellValue).String;
+            }
             if (type != CellType.Numeric)
             {
                 return cell.StringCellValue;

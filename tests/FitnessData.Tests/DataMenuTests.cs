@@ -274,13 +274,14 @@ namespace FitnessData.Tests
             Assert.Equal(new[] { "12345678|170.5|2024-05-01 09:00:00" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id, score, scoreUpdateTime FROM itemtemplet1"));
             Assert.Equal(new[] { "12345678|60" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id, score FROM itemtemplet2"));
 
-            // a cell that still cannot be read as text fails the whole read instead of returning the rows before it
+            // logical and error cells read as Excel shows them, so the rows around them are not lost
             sheet.CreateRow(2).CreateCell(0).SetCellValue(true);
+            sheet.GetRow(2).CreateCell(1).SetCellErrorValue(NPOI.SS.UserModel.FormulaError.DIV0.Code);
             using (FileStream stream = File.Create(file))
             {
                 workbook.Write(stream);
             }
-            Assert.Null(NpoiOperateExcel.rowReadSection(file, 1, 3, 1, 6, 1));
+            Assert.Equal(new[] { "TRUE", "#DIV/0!" }, NpoiOperateExcel.rowReadSection(file, 1, 3, 1, 2, 1)[2]);
         }
 
         [Fact]
