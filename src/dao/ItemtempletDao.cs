@@ -918,6 +918,19 @@ namespace com.eldenix.www.dao
                                     dictionary.Add(new int?(tableID), item);
                                 }
                             }
+                            else
+                            {
+                                // 有表没有该测试编号的行时联合查询无结果，按单个项目逐个读取
+                                foreach (int? batchID in batchIDs)
+                                {
+                                    Dictionary<int?, Itemtemplet> single = queryItemtemplet(new List<int?>() { batchID }, testID, oleDbConnection);
+                                    if (single != null)
+                                    {
+                                        dictionary = dictionary ?? new Dictionary<int?, Itemtemplet>();
+                                        dictionary.Add(batchID, single[batchID]);
+                                    }
+                                }
+                            }
                             reader.Close();
                         }
                     }

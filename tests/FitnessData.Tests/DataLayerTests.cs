@@ -92,6 +92,21 @@ namespace FitnessData.Tests
         }
 
         [Fact]
+        public void APersonWithoutARowInOneItemTableKeepsTheOtherItems()
+        {
+            TestEnv.FreshDatabases();
+            Students person = StartTests.AddPerson("E01", "孙八", "女", "一年级");
+            var conn = AccessOperateTool.getConnection(GlobalData.LoginDataBaseName);
+            StudentsDao.updateStudents(person, new Students() { MustTestItemSet = "1_2_3" }, false, conn);
+            ItemtempletDao.addItemtemplet(new Itemtemplet() { Id = "E01", Score = 160f }, conn, 1);
+            ItemtempletDao.addItemtemplet(new Itemtemplet() { Id = "E01", Score = 3f }, conn, 3);
+            Students read = StudentsDao.queryStudents("id='E01'", conn, true, 1, 500).Single();
+            AccessOperateTool.closeConnection(conn);
+            Assert.Equal(new int?[] { 1, 3 }, read.Itemtemplets.Keys.OrderBy(k => k));
+            Assert.Equal(3f, read.Itemtemplets[3].Score);
+        }
+
+        [Fact]
         public void TimesInMinutesAndSecondsCarryTheRoundedTenths()
         {
             Assert.Equal("1'15\"3", GlobalData.getStringFromFloatScore("800米跑", "分.秒", 75.3f));
