@@ -344,7 +344,8 @@ namespace com.eldenix.www.biz
 
         /// <summary>
         /// Places a new group directly before the group labelled oldGroupLabelName. If that group
-        /// was the head, the new group's FrontAddress stays unset, so it becomes the head.
+        /// was the head, the new group's FrontAddress stays unset, so it becomes the head. Returns
+        /// false when the new label already exists, as addDynamicGroup does.
         /// </summary>
         public static Boolean insertDynamicGroup(String oldGroupLabelName, String newGroupLabelName, OleDbConnection oleDbConnection)
         {
@@ -356,7 +357,7 @@ namespace com.eldenix.www.biz
 
             List<Groupnames> groupnamesList = GroupnamesDao.queryGroupnames(groupnames, oleDbConnection);
 
-            if (groupnamesList != null && groupnamesList.Count > 0)
+            if (groupnamesList != null && groupnamesList.Count > 0 && !getDynamicGroupsForLabel(true, oleDbConnection).Keys.Contains(newGroupLabelName))
             {
                 groupnames = groupnamesList[0];
 

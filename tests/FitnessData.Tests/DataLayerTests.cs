@@ -107,6 +107,17 @@ namespace FitnessData.Tests
         }
 
         [Fact]
+        public void AGroupIsNotInsertedUnderALabelAlreadyUsed()
+        {
+            TestEnv.FreshDatabases();
+            var conn = AccessOperateTool.getConnection(GlobalData.LoginDataBaseName);
+            Assert.False(DynamicGroups.insertDynamicGroup("班级名称", "班级编号", conn));
+            Dictionary<string, Groupnames> groups = DynamicGroups.getDynamicGroupsForLabel(true, conn);
+            AccessOperateTool.closeConnection(conn);
+            Assert.Equal(new[] { "年级编号", "班级编号", "班级名称" }, groups.Keys);
+        }
+
+        [Fact]
         public void TimesInMinutesAndSecondsCarryTheRoundedTenths()
         {
             Assert.Equal("1'15\"3", GlobalData.getStringFromFloatScore("800米跑", "分.秒", 75.3f));
