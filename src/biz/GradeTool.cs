@@ -133,14 +133,13 @@ namespace com.eldenix.www.biz
                             // or aged 0 keeps a null sumRank.
                             if (studentAge >= 20 && studentAge <= 39)
                             {
-                                // Bands are checked with whole-number edges, so a fractional total
-                                // such as 29.5 or 33.0 to 33.0 is fine but 29.5 falls between 29
-                                // and 30 and gets no rank.
+                                // The bands meet at 23, 30 and 33, so a fractional total such as
+                                // 29.5 is 合格.
                                 if ((float)sumScore < 23 && sumScore != null)
                                 {
                                     sumRank = "不合格";
                                 }
-                                else if ((float)sumScore >= 23 && (float)sumScore <= 29 && sumScore != null)
+                                else if ((float)sumScore >= 23 && (float)sumScore < 30 && sumScore != null)
                                 {
                                     sumRank = "合格";
                                 }
@@ -155,13 +154,12 @@ namespace com.eldenix.www.biz
                             }
                             else if (studentAge >= 40 && studentAge <= 59)
                             {
-                                // Same gap here: a total between 23 and 24, such as 23.5, matches
-                                // no band and leaves sumRank null.
+                                // Here the bands meet at 18, 24 and 26, so 23.5 is 合格.
                                 if ((float)sumScore < 18 && sumScore != null)
                                 {
                                     sumRank = "不合格";
                                 }
-                                else if ((float)sumScore >= 18 && (float)sumScore <= 23 && sumScore != null)
+                                else if ((float)sumScore >= 18 && (float)sumScore < 24 && sumScore != null)
                                 {
                                     sumRank = "合格";
                                 }
