@@ -25,6 +25,9 @@ namespace System.Data.OleDb
         // 界面线程和后台线程会共用一个连接，命令一次只执行一条
         internal readonly object SyncRoot = new object();
 
+        // BeginTransaction 开启、尚未提交或回滚的事务；和 Jet 一样，此时不带它的命令被拒绝
+        internal OleDbTransaction PendingTransaction;
+
         public OleDbConnection(string connectionString)
         {
             this.connectionString = connectionString;
@@ -142,8 +145,10 @@ namespace System.Data.OleDb
             {
                 if (sqliteConnection != null)
                 {
+                    // 和 Jet 一样，关闭连接时回滚未完成的事务
                     sqliteConnection.Close();
                     sqliteConnection = null;
+                    PendingTransaction = null;
                 }
             }
         }
@@ -157,7 +162,8 @@ namespace System.Data.OleDb
         {
             lock (SyncRoot)
             {
-                return new OleDbTransaction(SqliteConnection.BeginTransaction());
+                PendingTransaction = new OleDbTransaction(SqliteConnection.BeginTransaction(), this);
+                return PendingTransaction;
             }
         }
     }
@@ -175,6 +181,8 @@ namespace System.Data.OleDb
 
         public string CommandText { get; set; }
 
+        public OleDbTransaction Transaction { get; set; }
+
         public OleDbParameterCollection Parameters
         {
             get { return parameters; }
@@ -184,6 +192,7 @@ namespace System.Data.OleDb
         {
             lock (connection.SyncRoot)
             {
+                checkTransaction("ExecuteNonQuery");
                 JetSqlText text = JetSql.Translate(CommandText);
                 using (SqliteCommand command = createSqliteCommand(text.Sql))
                 {
@@ -213,6 +222,7 @@ namespace System.Data.OleDb
         {
             lock (connection.SyncRoot)
             {
+                checkTransaction("ExecuteReader");
                 JetSqlText text = JetSql.Translate(CommandText);
                 string[] names;
                 List<object[]> rows = new List<object[]>();
@@ -256,6 +266,15 @@ namespace System.Data.OleDb
 
         public void Dispose()
         {
+        }
+
+        // 连接上有未完成的事务时，命令必须带着它，否则和 OleDb 一样抛 InvalidOperationException
+        private void checkTransaction(string method)
+        {
+            if (connection.PendingTransaction != null && Transaction != connection.PendingTransaction)
+            {
+                throw new InvalidOperationException(method + " requires the command to have a transaction when the connection assigned to the command is in a pending local transaction.");
+            }
         }
 
         private SqliteCommand createSqliteCommand(string sql)
@@ -483,20 +502,43 @@ namespace System.Data.OleDb
     public sealed class OleDbTransaction
     {
         private readonly SqliteTransaction transaction;
+        private OleDbConnection connection;
 
-        internal OleDbTransaction(SqliteTransaction transaction)
+        internal OleDbTransaction(SqliteTransaction transaction, OleDbConnection connection)
         {
             this.transaction = transaction;
+            this.connection = connection;
+        }
+
+        // 提交或回滚之后为 null
+        public OleDbConnection Connection
+        {
+            get { return connection; }
         }
 
         public void Commit()
         {
-            transaction.Commit();
+            complete(transaction.Commit);
         }
 
         public void Rollback()
         {
-            transaction.Rollback();
+            complete(transaction.Rollback);
+        }
+
+        private void complete(Action action)
+        {
+            OleDbConnection owner = connection;
+            if (owner == null)
+            {
+                throw new InvalidOperationException("This OleDbTransaction has completed; it is no longer usable.");
+            }
+            connection = null;
+            lock (owner.SyncRoot)
+            {
+                owner.PendingTransaction = null;
+                action();
+            }
         }
     }
 

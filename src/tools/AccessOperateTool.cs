@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Data;
 using System.Windows.Forms;
@@ -19,6 +20,8 @@ namespace com.eldenix.www.tools
         /// </summary>
         private static string catalog = GlobalData.AppBaseDirectory + "resources\\accessDb\\";
         private const string data_password = "YOUR_DB_PASSWORD";
+        //各连接上由beginTransaction开启、尚未提交或回滚的事务，在该连接上执行的语句都要带上它
+        private static Dictionary<OleDbConnection, OleDbTransaction> pendingTransactions = new Dictionary<OleDbConnection, OleDbTransaction>();
         //获取连接access数据库的对象
         public static OleDbConnection getConnection(string dbFile)
         {
@@ -35,8 +38,10 @@ namespace com.eldenix.www.tools
                 dbConnection.Open();
             }
             catch (System.InvalidOperationException) {
-                // Even after this message the connection is still returned to the caller.
+                // Open also throws this when the provider is unavailable; the unopened connection
+                // is not returned, so callers see null as for a missing file.
                 Console.WriteLine("连接已经打开");
+                return null;
             }
             catch (OleDbException)
             {
@@ -69,6 +74,10 @@ namespace com.eldenix.www.tools
                 // This needs a connection that is already open. If it fails, the exception is
                 // swallowed and null is returned.
                 transaction = dbConnection.BeginTransaction();
+                lock (pendingTransactions)
+                {
+                    pendingTransactions[dbConnection] = transaction;
+                }
             }
             catch (Exception)
             {
@@ -82,13 +91,14 @@ namespace com.eldenix.www.tools
         {
             try
             {
-                // Any failure is only logged and is not rethrown, so callers cannot tell whether
-                // the commit worked.
+                forgetTransaction(transaction);
                 transaction.Commit();
             }
             catch (Exception)
             {
+                // A failure is logged and rethrown, so the caller learns that nothing was saved.
                 Console.WriteLine("提交事务时产生了异常！");
+                throw;
             }
         }
 
@@ -97,12 +107,33 @@ namespace com.eldenix.www.tools
         {
             try
             {
+                forgetTransaction(transaction);
                 transaction.Rollback();
             }
             catch (Exception)
             {
                 Console.WriteLine("回滚事务时产生了异常！");
             }
+        }
+
+        //提交或回滚前，不再让该连接上的语句带上这个事务
+        private static void forgetTransaction(OleDbTransaction transaction)
+        {
+            lock (pendingTransactions)
+            {
+                pendingTransactions.Remove(transaction.Connection);
+            }
+        }
+
+        //该连接上尚未提交或回滚的事务，没有则为null
+        private static OleDbTransaction pendingTransaction(OleDbConnection db_connection)
+        {
+            OleDbTransaction transaction;
+            lock (pendingTransactions)
+            {
+                pendingTransactions.TryGetValue(db_connection, out transaction);
+            }
+            return transaction;
         }
 
         //关闭连接
@@ -131,6 +162,7 @@ namespace com.eldenix.www.tools
             {
                 OleDbCommand command = db_connection.CreateCommand();
                 command.CommandText = sql;
+                command.Transaction = pendingTransaction(db_connection);
                 // Null can mean an empty result or a failure; the caller cannot tell which.
                 result = command.ExecuteScalar();
             }
@@ -153,6 +185,7 @@ namespace com.eldenix.www.tools
             {
                 OleDbCommand command = db_connection.CreateCommand();
                 command.CommandText = sql;
+                command.Transaction = pendingTransaction(db_connection);
                 // A result of 0 means either that no rows were affected or that the call failed.
                 result = command.ExecuteNonQuery();
             }
@@ -175,6 +208,7 @@ namespace com.eldenix.www.tools
             {
                 OleDbCommand command = db_connection.CreateCommand();
                 command.CommandText = sql;
+                command.Transaction = pendingTransaction(db_connection);
                 // The returned reader keeps the connection busy. It has to be closed before the
                 // same connection can run another command.
                 result = command.ExecuteReader();
