@@ -55,6 +55,29 @@ namespace FitnessData.Tests
         }
 
         [Fact]
+        public void TemplateFilesWhoseRowsAllFailKeepTheItemsOldTemplates()
+        {
+            MainBody mainBody = Start();
+            var conn = AccessOperateTool.getConnection(GlobalData.GlobalDataBaseName);
+            StudentscoretempletsDao.addStudentscoretemplets(new Studentscoretemplets() { ItemId = 30, GradeId = "1", Sex = "男", Grade = 100 }, conn);
+            AgescoretempletsDao.addAgescoretemplets(new Agescoretemplets() { ItemId = 1, LowerAge = 7, TopAge = 8, Sex = "男", Grade = 100 }, conn);
+            AccessOperateTool.closeConnection(conn);
+            string standard = TestEnv.TempFolder(), national = TestEnv.TempFolder();
+            TestEnv.WriteXls(Path.Combine(standard, "50米跑.xls"),
+                new[] { "评分编号", "性别", "下限成绩", "上限成绩", "得分", "等级", "是否合格", "评价" },
+                new[] { "11", "男女", "8.5", "9.1", "80", "良好", "合格", "好" });
+            TestEnv.WriteXls(Path.Combine(national, "身高.xls"),
+                new[] { "下限年龄", "上限年龄", "性别", "下限成绩", "上限成绩", "得分", "等级", "是否合格", "评价" },
+                new[] { "7", "8", "X", "100", "120.5", "60", "及格", "合格", "一般" });
+
+            Assert.Equal("导入完成，有不合法的数据没有导入，详见日志！", mainBody.importGradeTemplate(standard, false));
+            Assert.Equal("导入完成，有不合法的数据没有导入，详见日志！", mainBody.importGradeTemplate(national, true));
+            Assert.Equal(new[] { "30|1|男|100" }, TestEnv.Rows(GlobalData.GlobalDataBaseName, "SELECT itemId,gradeId,sex,grade FROM studentscoretemplets"));
+            Assert.Equal(new[] { "1|7|8|男|100" }, TestEnv.Rows(GlobalData.GlobalDataBaseName, "SELECT itemId,lowerAge,topAge,sex,grade FROM agescoretemplets"));
+            Done(mainBody);
+        }
+
+        [Fact]
         public void PrescriptionSheetReplacesThePrescriptionsAndASheetWithoutATitleIsRefused()
         {
             MainBody mainBody = Start();

@@ -127,11 +127,11 @@ namespace com.eldenix.www.forms.gradeMenu
         }
 
         /// <summary>
-        /// Deletes all existing templates for itemID before reading, so the item's old rows are
-        /// gone even when every new row is rejected. Each row stops at its first bad field, gets
-        /// one log entry, and is skipped.
+        /// Deletes all existing templates for itemID before reading, inside the caller's
+        /// transaction, which is rolled back when every new row is rejected. Each row stops at its
+        /// first bad field, gets one log entry, and is skipped. Returns whether any row was saved.
         /// </summary>
-        private void backgroundLoadInfoAction(OleDbConnection globalOleDbConnection, OleDbConnection loginOleDbConnection, String fileName, Nullable<int> itemID, GradeTemplateExcelTitleIndex gradeTemplateExcelTitleIndex)
+        private bool backgroundLoadInfoAction(OleDbConnection globalOleDbConnection, OleDbConnection loginOleDbConnection, String fileName, Nullable<int> itemID, GradeTemplateExcelTitleIndex gradeTemplateExcelTitleIndex)
         {
             Agescoretemplets agescoretemplets1 = new Agescoretemplets();
             agescoretemplets1.ItemId = itemID;
@@ -321,12 +321,18 @@ namespace com.eldenix.www.forms.gradeMenu
                     agescoretempletsList1.Add(agescoretemplets2);
                 }
                 // Inserts run only after the whole sheet has been parsed, so rejected rows never
-                // reach the database.
+                // reach the database. An insert that fails throws, so the caller rolls the whole
+                // file back.
                 foreach (Agescoretemplets agescoretemplets3 in agescoretempletsList1)
                 {
-                    AgescoretempletsDao.addAgescoretemplets(agescoretemplets3, globalOleDbConnection);
+                    if (AgescoretempletsDao.addAgescoretemplets(agescoretemplets3, globalOleDbConnection) == 0)
+                    {
+                        throw new Exception("【" + fileName + "】文件中的国民评分模板写入失败");
+                    }
                 }
+                return agescoretempletsList1.Count > 0;
             }
+            return false;
         }
 
         /// <summary>
@@ -414,7 +420,24 @@ namespace com.eldenix.www.forms.gradeMenu
                                                         {
                                                             gradeTemplateExcelTitleIndex.TopWeight = oneLineTitle.IndexOf("上限体重");
                                                         }
-                                                        backgroundLoadInfoAction(globalOleDbConnection, loginOleDbConnection, fileName, itemID, gradeTemplateExcelTitleIndex);
+                                                        // 删除原有模板和写入新模板在同一个事务里：出错或没有一行合格时回滚，保留该项目原有的模板
+                                                        OleDbTransaction transaction = AccessOperateTool.beginTransaction(globalOleDbConnection);
+                                                        try
+                                                        {
+                                                            if (backgroundLoadInfoAction(globalOleDbConnection, loginOleDbConnection, fileName, itemID, gradeTemplateExcelTitleIndex))
+                                                            {
+                                                                AccessOperateTool.transactionCommit(transaction);
+                                                            }
+                                                            else
+                                                            {
+                                                                AccessOperateTool.transactionRollback(transaction);
+                                                            }
+                                                        }
+                                                        catch (Exception)
+                                                        {
+                                                            AccessOperateTool.transactionRollback(transaction);
+                                                            throw;
+                                                        }
                                                     }
                                                 }
                                             }
@@ -432,7 +455,7 @@ namespace com.eldenix.www.forms.gradeMenu
                 catch (Exception exp)
                 {
                     // Any exception stops the remaining files. Files already imported keep their
-                    // rows. The finally block still closes both connections after this return.
+                    // rows; the failing file's item keeps its old rows. The finally block still closes both connections after this return.
                     List<object> states2 = new List<object>();
                     states2.Add("导入国民评分模板");
                     states2.Add("导入国民评分模板时产生了异常");

@@ -138,14 +138,15 @@ namespace com.eldenix.www.forms.gradeMenu
             Thread.Sleep(0);
         }
 
-        private void backgroundLoadInfoAction(OleDbConnection globalOleDbConnection, OleDbConnection loginOleDbConnection, string fileName, int? itemID, 
+        /// <returns>是否有模板行写入（为false时调用方回滚事务，保留原有模板）</returns>
+        private bool backgroundLoadInfoAction(OleDbConnection globalOleDbConnection, OleDbConnection loginOleDbConnection, string fileName, int? itemID, 
             GradeTemplateExcelTitleIndex gradeTemplateExcelTitleIndex)
         {
             //先删除原有标准评分模板信息
             Studentscoretemplets studentscoretemplets = new Studentscoretemplets();
             studentscoretemplets.ItemId = itemID;
-            // The item's existing templates are deleted before any row is checked, so a file whose
-            // rows all fail validation leaves the item with no templates at all.
+            // The item's existing templates are deleted before any row is checked, inside the
+            // caller's transaction, so the delete is undone when no row is saved.
             StudentscoretempletsDao.deleteStudentscoretemplets(studentscoretemplets, globalOleDbConnection);
 
             //读取评分模板文件内的数据
@@ -358,9 +359,15 @@ namespace com.eldenix.www.forms.gradeMenu
                 {
                     // Rows are inserted only after every row has been validated, but a row that
                     // failed is simply left out; the valid rows of the same file are still saved.
-                    StudentscoretempletsDao.addStudentscoretemplets(studentscoretempletsForOne, globalOleDbConnection);
+                    // An insert that fails throws, so the caller rolls the whole file back.
+                    if (StudentscoretempletsDao.addStudentscoretemplets(studentscoretempletsForOne, globalOleDbConnection) == 0)
+                    {
+                        throw new Exception("【" + fileName + "】文件中的标准评分模板写入失败");
+                    }
                 }
+                return studentscoretempletsTempList.Count > 0;
             }
+            return false;
         }
 
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
@@ -439,7 +446,24 @@ namespace com.eldenix.www.forms.gradeMenu
                                                             gradeTemplateExcelTitleIndex.TopWeight = titleList.IndexOf("上限体重");
                                                         }
 
-                                                        backgroundLoadInfoAction(globalOleDbConnection, loginOleDbConnection, filename, itemID, gradeTemplateExcelTitleIndex);
+                                                        //删除原有模板和写入新模板在同一个事务里：出错或没有一行合格时回滚，保留该项目原有的模板
+                                                        OleDbTransaction transaction = AccessOperateTool.beginTransaction(globalOleDbConnection);
+                                                        try
+                                                        {
+                                                            if (backgroundLoadInfoAction(globalOleDbConnection, loginOleDbConnection, filename, itemID, gradeTemplateExcelTitleIndex))
+                                                            {
+                                                                AccessOperateTool.transactionCommit(transaction);
+                                                            }
+                                                            else
+                                                            {
+                                                                AccessOperateTool.transactionRollback(transaction);
+                                                            }
+                                                        }
+                                                        catch (Exception)
+                                                        {
+                                                            AccessOperateTool.transactionRollback(transaction);
+                                                            throw;
+                                                        }
                                                     }
                                                 }
                                             }
