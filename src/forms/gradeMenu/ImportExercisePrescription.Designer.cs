@@ -137,8 +137,12 @@ namespace com.eldenix.www.forms.gradeMenu
             if ("导入运动处方".Equals(functionKindString)) {
                 OleDbConnection dataConn = AccessOperateTool.getConnection(GlobalData.GlobalDataBaseName);
                 OleDbConnection loginConn = AccessOperateTool.getConnection(GlobalData.LoginDataBaseName);
+                OleDbTransaction transaction = null;
+                bool addFlag = false;
                 try {
                     if (dataConn!=null && loginConn!=null) {
+                        //删除原有运动处方和导入新处方在同一个事务里：出错或没有一行导入时回滚，保留原有处方
+                        transaction = AccessOperateTool.beginTransaction(dataConn);
                         //首先，读取数据
                         List<List<string>> prescriptionInformationList = NpoiOperateExcel.rowReadSection(loadFilePath, 2, rowCnt, 1, colCnt, 1);
                         if (prescriptionInformationList != null && prescriptionInformationList.Count > 0) {
@@ -186,14 +190,23 @@ namespace com.eldenix.www.forms.gradeMenu
                                     continue;
                                 }
                                 //最终，添加到数据库
-                                PrescriptionDao.addPrescription(everyPrescription, dataConn);
+                                if (PrescriptionDao.addPrescription(everyPrescription, dataConn) == 0) {
+                                    throw new Exception("excel文件中第" + rowCntTemp + "行的运动处方写入失败");
+                                }
+                                addFlag = true;
 
                                 //更新进度条
                                 updateLoadBasicInfoPrompt(rowCntTemp, rowCnt, rowCntTemp * 100 / rowCnt);
                             }
                         }
+                        if (addFlag) {
+                            AccessOperateTool.transactionCommit(transaction);
+                        } else {
+                            AccessOperateTool.transactionRollback(transaction);
+                        }
                     }
                 } catch (Exception) {
+                    AccessOperateTool.transactionRollback(transaction);
                     //向退出参数中的msessage填充的值
                     List<object> returnValueList = new List<object>();
                     returnValueList.Add("导入运动处方");
