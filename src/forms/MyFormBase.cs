@@ -382,8 +382,16 @@ namespace com.eldenix.www.forms
             base.OnMouseUp(e);
             this.mouseDownFlag = false;
             this._mouseState = MouseState.Up;
-            // The hit rectangles are rebuilt only on mouse up, not while dragging. During a resize
-            // they keep the old size until the button is released.
+            initRectangle();
+        }
+
+        /// <summary>
+        /// The hit rectangles follow every size change: a derived form's own size, maximize,
+        /// restore and edge resizing.
+        /// </summary>
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
             initRectangle();
         }
 
