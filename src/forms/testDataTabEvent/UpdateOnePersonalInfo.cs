@@ -1203,11 +1203,16 @@ namespace com.eldenix.www.forms.testDataTabEvent
                     Dictionary<int?, Itemtemplet> tmpItemtemplets = oneStudent.Itemtemplets;
                     // The update call gets the record with its item map detached, and the map is
                     // put back before scoring, because GradeTool reads the item results from
-                    // oneStudent. If updateStudents throws, the next line is skipped and
-                    // oneStudent.Itemtemplets stays null for the rest of this form's life.
+                    // oneStudent. It is put back even when updateStudents throws.
                     oneStudent.Itemtemplets = null;
-                    StudentsDao.updateStudents(oldStudent, oneStudent, true, conn);
-                    oneStudent.Itemtemplets = tmpItemtemplets;
+                    try
+                    {
+                        StudentsDao.updateStudents(oldStudent, oneStudent, true, conn);
+                    }
+                    finally
+                    {
+                        oneStudent.Itemtemplets = tmpItemtemplets;
+                    }
 
                     //计算成绩
                     GradeTool.gradeAction(oneStudent, tmpConn, conn);
