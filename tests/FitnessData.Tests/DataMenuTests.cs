@@ -157,6 +157,24 @@ namespace FitnessData.Tests
         }
 
         [Fact]
+        public void AnExportWhoseFileIsOpenInAnotherProgramSaysItFailed()
+        {
+            TestEnv.FreshDatabases();
+            StartTests.AddPerson("A01", "张三", "男", "一年级");
+            string folder = TestEnv.TempFolder();
+            string file = Path.Combine(folder, "人员基本信息.xls");
+            using (MainBody main = Open())
+            using (new FileStream(file, FileMode.Create, FileAccess.ReadWrite, FileShare.None))
+            {
+                Assert.False(main.exportPersonInfo(file, "PC端"));
+                Assert.False(main.exportTestData(file));
+                // the national report writes a file of that name into the folder
+                Assert.False(main.exportCountryReportData(folder));
+                Assert.True(main.Enabled);
+            }
+        }
+
+        [Fact]
         public void ACardsQRImageDecodesToThatPersonsJson()
         {
             TestEnv.FreshDatabases();

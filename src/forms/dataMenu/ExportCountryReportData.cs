@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Threading;
 using System.Data;
+using System.IO;
 
 using com.eldenix.www.biz;
 using com.eldenix.www.controls.userContrl;
@@ -87,13 +88,18 @@ namespace com.eldenix.www.forms.dataMenu
             titleRowList.Add("测试器材");
             titleRowList.Add("测试方式(手工/仪器)");
             // Writes the header row first, so the file exists with a title row even when no data
-            // matches. Data rows are then written from sheet row 2 by rowUpdate.
-            NpoiOperateExcel.rowCreate(contentList, folderName + "\\测试环境.xls", 1, 1, null);
+            // matches. Data rows are then written from sheet row 2 by rowUpdate. rowCreate returns
+            // false instead of throwing, for example when the file is open in another program, so
+            // a file that can't be written is thrown here and ends the export.
+            if (!NpoiOperateExcel.rowCreate(contentList, folderName + "\\测试环境.xls", 1, 1, null))
+            {
+                throw new IOException("写入文件失败：" + folderName + "\\测试环境.xls");
+            }
 
             // The grade and class columns in the students table have names the user configures.
             // These look up the actual column names by their fixed Chinese labels. A missing label
-            // throws KeyNotFoundException, which DoWork's catch swallows, so this file and every
-            // later file are silently skipped.
+            // throws KeyNotFoundException, which ends the export, so this file and every later file
+            // are not written and the form closes with Abort.
             Dictionary<String, Groupnames> labelForDynamicGroupsDict = DynamicGroups.getDynamicGroupsForLabel(false, oleDbConnection);
             String gradeStr = labelForDynamicGroupsDict["年级编号"].GroupName;
             String classIdStr = labelForDynamicGroupsDict["班级编号"].GroupName;
@@ -239,6 +245,7 @@ namespace com.eldenix.www.forms.dataMenu
                             }
                         }
                     }
+                    reader.Close();
 
                     // rowUpdate writes from sheet row 2, right under the header.
                     if (contentList.Count > 0)
@@ -259,7 +266,10 @@ namespace com.eldenix.www.forms.dataMenu
             titleRowList.Add("年级编号");
             titleRowList.Add("男选测项目编号");
             titleRowList.Add("女选测项目编号");
-            NpoiOperateExcel.rowCreate(contentList, folderName + "\\选测项目编号.xls", 1, 1, null);
+            if (!NpoiOperateExcel.rowCreate(contentList, folderName + "\\选测项目编号.xls", 1, 1, null))
+            {
+                throw new IOException("写入文件失败：" + folderName + "\\选测项目编号.xls");
+            }
 
             Dictionary<String, Groupnames> labelForDynamicGroupsDict = DynamicGroups.getDynamicGroupsForLabel(false, oleDbConnection);
             String gradeStr = labelForDynamicGroupsDict["年级编号"].GroupName;
@@ -362,6 +372,7 @@ namespace com.eldenix.www.forms.dataMenu
                             }
                         }
                     }
+                    reader.Close();
 
                     if (contentList.Count > 0)
                     {
@@ -381,7 +392,10 @@ namespace com.eldenix.www.forms.dataMenu
             titleRowList.Add("年级编号");
             titleRowList.Add("班级编号");
             titleRowList.Add("班级名称");
-            NpoiOperateExcel.rowCreate(contentList, folderName + "\\分组信息.xls", 1, 1, null);
+            if (!NpoiOperateExcel.rowCreate(contentList, folderName + "\\分组信息.xls", 1, 1, null))
+            {
+                throw new IOException("写入文件失败：" + folderName + "\\分组信息.xls");
+            }
 
             Dictionary<String, Groupnames> labelForDynamicGroupsDict = DynamicGroups.getDynamicGroupsForLabel(false, oleDbConnection);
             String gradeStr = labelForDynamicGroupsDict["年级编号"].GroupName;
@@ -446,6 +460,7 @@ namespace com.eldenix.www.forms.dataMenu
                         rowValues.Add(classNameValue);
                         contentList.Add(rowValues);
                     }
+                    reader.Close();
 
                     if (contentList.Count > 0)
                     {
@@ -489,7 +504,10 @@ namespace com.eldenix.www.forms.dataMenu
                 titleRowList.Add("学生来源");
                 titleRowList.Add("身份证号");
                 titleRowList.Add("家庭住址");
-                NpoiOperateExcel.rowCreate(contentList, folderName + "\\人员基本信息.xls", 1, 1, null);
+                if (!NpoiOperateExcel.rowCreate(contentList, folderName + "\\人员基本信息.xls", 1, 1, null))
+                {
+                    throw new IOException("写入文件失败：" + folderName + "\\人员基本信息.xls");
+                }
 
                 Dictionary<String, Groupnames> labelForDynamicGroupsDict = DynamicGroups.getDynamicGroupsForLabel(false, oleDbConnection);
                 Dictionary<String, Expandlabel> expandLabelDict = ExpandlabelEnList.getExpandlabelEnListForName(true, oleDbConnection);
@@ -674,7 +692,10 @@ namespace com.eldenix.www.forms.dataMenu
                 titleRowList.Add("右眼屈光不正");
                 // The order of the header columns must match the order of the rowList.Add calls
                 // below, column for column.
-                NpoiOperateExcel.rowCreate(contentList, folderName + "\\人员测试数据.xls", 1, 1, null);
+                if (!NpoiOperateExcel.rowCreate(contentList, folderName + "\\人员测试数据.xls", 1, 1, null))
+                {
+                    throw new IOException("写入文件失败：" + folderName + "\\人员测试数据.xls");
+                }
 
                 Dictionary<String, Groupnames> labelForDynamicGroupsDict = DynamicGroups.getDynamicGroupsForLabel(false, oleDbConnection);
                 Dictionary<String, Expandlabel> expandLabelDict = ExpandlabelEnList.getExpandlabelEnListForName(true, oleDbConnection);
@@ -982,9 +1003,8 @@ namespace com.eldenix.www.forms.dataMenu
         }
 
         /// <summary>
-        /// Runs the five file exports in order on the worker thread. Any exception ends the rest
-        /// without a message, and the worker then completes normally, so the form closes as if the
-        /// export had succeeded.
+        /// Runs the five file exports in order on the worker thread. Any exception ends the rest and
+        /// is passed on to RunWorkerCompleted as the error of the run.
         /// </summary>
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -1003,7 +1023,7 @@ namespace com.eldenix.www.forms.dataMenu
                 }
                 catch (Exception)
                 {
-
+                    throw;
                 }
             }
         }
@@ -1024,12 +1044,13 @@ namespace com.eldenix.www.forms.dataMenu
 
         /// <summary>
         /// Both branches dispose and close the form, so it goes away whether the export fails or
-        /// succeeds.
+        /// succeeds. A failed run closes it with Abort, so the caller can tell the user.
         /// </summary>
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             if (e.Cancelled || (e.Error != null))
             {
+                this.DialogResult = DialogResult.Abort;
                 this.Dispose();
                 this.Close();
             }

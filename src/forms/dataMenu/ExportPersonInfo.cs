@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.OleDb;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -120,7 +121,12 @@ namespace com.eldenix.www.forms.dataMenu
                                 topList.Add(pair.Key);
                             }
                         }
-                        NpoiOperateExcel.rowCreate(writeContentList, saveFileName, 1, 1, "人员基本信息");
+                        // The spreadsheet calls return false instead of throwing, for example when
+                        // the file is open in another program, so a failed write is thrown here.
+                        if (!NpoiOperateExcel.rowCreate(writeContentList, saveFileName, 1, 1, "人员基本信息"))
+                        {
+                            throw new IOException("写入文件失败：" + saveFileName);
+                        }
                         int writeRow = 2;
                         for (int i = 1; i <= qrPageCnt; i++)
                         {
@@ -221,13 +227,17 @@ namespace com.eldenix.www.forms.dataMenu
                                 // Each page is written as one block, starting at the row of its
                                 // first person. For a full first page, writeRow is 502, so the
                                 // block starts at 502 - 500 = 2, just below the header row.
-                                NpoiOperateExcel.rowUpdate(writeContentList, saveFileName, writeRow - writeContentList.Count, 1, 1);
+                                if (!NpoiOperateExcel.rowUpdate(writeContentList, saveFileName, writeRow - writeContentList.Count, 1, 1))
+                                {
+                                    throw new IOException("写入文件失败：" + saveFileName);
+                                }
                             }
                         }
                     }
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
         }
@@ -249,8 +259,8 @@ namespace com.eldenix.www.forms.dataMenu
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Cancelled, failed and finished runs all end the same way, by disposing and closing
-            // the dialog.
+            // Cancelled, failed and finished runs all end by disposing and closing the dialog. A
+            // failed run closes it with Abort, so the caller can tell the user.
             if ((e.Cancelled == true))
             {
                 Dispose();
@@ -258,6 +268,7 @@ namespace com.eldenix.www.forms.dataMenu
             }
             else if (!(e.Error == null))
             {
+                DialogResult = DialogResult.Abort;
                 Dispose();
                 Close();
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -156,8 +157,13 @@ namespace com.eldenix.www.forms.dataMenu
 
                         // Writes the heading row first, so the file exists before data rows are
                         // added. The headings for result slots are not known yet and are written
-                        // again at the end.
-                        NpoiOperateExcel.rowCreate(RowList, saveFileName, 1, 1, "人员测试数据");
+                        // again at the end. The spreadsheet calls return false instead of
+                        // throwing, for example when the file is open in another program, so a
+                        // failed write is thrown here.
+                        if (!NpoiOperateExcel.rowCreate(RowList, saveFileName, 1, 1, "人员测试数据"))
+                        {
+                            throw new IOException("写入文件失败：" + saveFileName);
+                        }
 
                         // curCell is the next spreadsheet row to write. Row 1 holds the headings,
                         // so data starts at row 2.
@@ -327,7 +333,10 @@ namespace com.eldenix.www.forms.dataMenu
 
                                 // Writes this page starting at the row of its first person:
                                 // curCell minus the number of rows buffered for this page.
-                                NpoiOperateExcel.rowUpdate(RowList, saveFileName, curCell - RowList.Count, 1, 1);
+                                if (!NpoiOperateExcel.rowUpdate(RowList, saveFileName, curCell - RowList.Count, 1, 1))
+                                {
+                                    throw new IOException("写入文件失败：" + saveFileName);
+                                }
                             }
                         }
 
@@ -336,7 +345,10 @@ namespace com.eldenix.www.forms.dataMenu
                         // result-slot headings added while the rows were read.
                         RowList.Clear();
                         RowList.Add(titleList);
-                        NpoiOperateExcel.rowUpdate(RowList, saveFileName, 1, 1, 1);
+                        if (!NpoiOperateExcel.rowUpdate(RowList, saveFileName, 1, 1, 1))
+                        {
+                            throw new IOException("写入文件失败：" + saveFileName);
+                        }
                     }
                 }
                 catch (Exception)
@@ -366,8 +378,8 @@ namespace com.eldenix.www.forms.dataMenu
         }
 
         /// <summary>
-        /// Every outcome, including an error, disposes and closes the form, so the caller gets no
-        /// sign of failure.
+        /// Every outcome disposes and closes the form. An error closes it with Abort, so the caller
+        /// can tell the user that the export failed.
         /// </summary>
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
