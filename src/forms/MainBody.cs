@@ -642,23 +642,24 @@ namespace com.eldenix.www.forms
             }
         }
 
-        internal void exportMakeItem(string fileName)
+        internal bool exportMakeItem(string fileName)
         {
             OleDbConnection conn = AccessOperateTool.getConnection(GlobalData.GlobalDataBaseName);
-            if (conn != null)
+            if (conn == null)
             {
-                object count = AccessOperateTool.dataSingle("SELECT COUNT(*) FROM customitems", conn);
-                new ExportMakeItem(fileName, count == null ? 0 : (int)count, conn).ShowDialog(this);
-                AccessOperateTool.closeConnection(conn);
+                return false;
             }
+            object count = AccessOperateTool.dataSingle("SELECT COUNT(*) FROM customitems", conn);
+            DialogResult result = new ExportMakeItem(fileName, count == null ? 0 : (int)count, conn).ShowDialog(this);
+            AccessOperateTool.closeConnection(conn);
+            return result != DialogResult.Abort;
         }
 
         private void exportMakeItemMenuItem_Click(object sender, EventArgs e)
         {
             if (saveExcelFileDialog.ShowDialog(this) == DialogResult.OK)
             {
-                exportMakeItem(saveExcelFileDialog.FileName);
-                new Alert("导出完成！").ShowDialog(this);
+                new Alert(exportResultMessage(exportMakeItem(saveExcelFileDialog.FileName))).ShowDialog(this);
             }
         }
 

@@ -126,6 +126,19 @@ namespace FitnessData.Tests
         }
 
         [Fact]
+        public void ExportingRulesToAFileOpenInAnotherProgramSaysItFailed()
+        {
+            MainBody mainBody = Start();
+            AddRule(null, "男", "0", "[{\"ItemName\":\"身高\"}]", null, null, null);
+            string file = Path.Combine(TestEnv.TempFolder(), "定制项目.xls");
+            using (new FileStream(file, FileMode.Create, FileAccess.ReadWrite, FileShare.None))
+            {
+                Assert.False(mainBody.exportMakeItem(file));
+            }
+            Done(mainBody);
+        }
+
+        [Fact]
         public void CustomItemSheetWithABadRowImportsTheOthersAndSaysSo()
         {
             MainBody mainBody = Start();

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Data.OleDb;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
@@ -75,7 +76,11 @@ namespace com.eldenix.www.forms.itemMakeMenu
                         titleList.Add("学生选测项目种类");
                         titleList.Add("学生选测项目个数");
                         dataList.Add(titleList);
-                        NpoiOperateExcel.rowCreate(dataList, saveFileName, 1, 1, "定制项目");
+                        //写入失败时（如文件被其他程序打开）Npoi 返回 false 而不抛出异常，这里抛出
+                        if (!NpoiOperateExcel.rowCreate(dataList, saveFileName, 1, 1, "定制项目"))
+                        {
+                            throw new IOException("写入文件失败：" + saveFileName);
+                        }
                         int allExcelRowCnt = 2;
                         for (int i = 1; i <= pageCount; i++)//分页导出
                         {
@@ -160,14 +165,19 @@ namespace com.eldenix.www.forms.itemMakeMenu
                                     //通知后台程序更新文本提示和进度条
                                     updateExportMakeItemPrompt(i, pageCount, (allExcelRowCnt - 2) * 100 / allCustomitemsInfoCnt);
                                 }
+                                customitemsInfoDataReader.Close();
                                 //更新excel文档，插入数据
-                                NpoiOperateExcel.rowUpdate(dataList, saveFileName, allExcelRowCnt - dataList.Count, 1, 1);
+                                if (!NpoiOperateExcel.rowUpdate(dataList, saveFileName, allExcelRowCnt - dataList.Count, 1, 1))
+                                {
+                                    throw new IOException("写入文件失败：" + saveFileName);
+                                }
                             }
                         }
                     }
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
 
                 List<Object> objs2 = new List<object>();
@@ -201,6 +211,7 @@ namespace com.eldenix.www.forms.itemMakeMenu
             }
             else
             {
+                this.DialogResult = DialogResult.Abort;//导出失败，由调用者提示
                 this.Dispose();
                 this.Close();
             }
