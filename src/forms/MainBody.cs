@@ -591,7 +591,10 @@ namespace com.eldenix.www.forms
         //清空当前查询条件选出人员的评分
         internal void emptyGrade()
         {
-            new EmptyGrade(conditions).ShowDialog(this);
+            if (new EmptyGrade(conditions).ShowDialog(this) == DialogResult.Abort)
+            {
+                new Alert("清空评分失败！").ShowDialog(this);
+            }
             refreshStudentsList();
         }
 

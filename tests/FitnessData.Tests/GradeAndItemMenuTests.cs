@@ -102,6 +102,17 @@ namespace FitnessData.Tests
         }
 
         [Fact]
+        public void ClearingGradesWhenTheBatchDatabaseCannotBeOpenedSaysItFailed()
+        {
+            MainBody mainBody = Start();
+            // the batch's database file is gone, or another program holds it
+            GlobalData.LoginDataBaseName = "batch_gone";
+            Assert.Equal(new[] { "清空评分失败！" }, TestEnv.Alerts(() => mainBody.emptyGrade()));
+            GlobalData.LoginDataBaseName = "batch1";
+            Done(mainBody);
+        }
+
+        [Fact]
         public void CustomItemRulesExportedAndImportedComeBackTheSame()
         {
             MainBody mainBody = Start();

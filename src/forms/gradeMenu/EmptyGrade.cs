@@ -50,6 +50,11 @@ namespace com.eldenix.www.forms.gradeMenu
                 OleDbConnection con = AccessOperateTool.getConnection(GlobalData.LoginDataBaseName);
                 try
                 {
+                    //数据库文件丢失或者被其他程序占用时连接为空，清空失败
+                    if (con == null)
+                    {
+                        throw new InvalidOperationException("数据库文件丢失或者被其他程序占用");
+                    }
                     string updateSql = "UPDATE students SET synthesize=NULL,sumScore=NULL,syRank=NULL,sumRank=NULL,syResult=NULL,gradeFlag='否'";
                     if (!string.IsNullOrEmpty(conditions))
                     {
@@ -74,6 +79,7 @@ namespace com.eldenix.www.forms.gradeMenu
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
                 finally
                 {
@@ -103,6 +109,7 @@ namespace com.eldenix.www.forms.gradeMenu
             }
             else
             {
+                this.DialogResult = DialogResult.Abort;//清空失败，由调用者提示
                 this.Dispose();
                 this.Close();
             }
