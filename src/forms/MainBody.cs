@@ -669,7 +669,10 @@ namespace com.eldenix.www.forms
         //把定制项目设置到当前查询条件选出的人员
         internal void oneKeySetItem()
         {
-            new OneKeySetItem(getConditionStudents()).ShowDialog(this);
+            if (new OneKeySetItem(getConditionStudents()).ShowDialog(this) == DialogResult.Abort)
+            {
+                new Alert("设置定制项目失败！").ShowDialog(this);
+            }
             refreshStudentsList();
         }
 

@@ -198,6 +198,16 @@ namespace FitnessData.Tests
             Done(mainBody);
         }
 
+        [Fact]
+        public void ARuleWithAnItemOfNoNameStopsTheSettingAndSaysSo()
+        {
+            MainBody mainBody = Start();
+            StartTests.AddPerson("A01", "张三", "男", "一年级");
+            AddRule(null, null, "0", "[{\"Item\":\"身高\"}]", null, null, null);
+            Assert.Equal(new[] { "设置定制项目失败！" }, TestEnv.Alerts(() => mainBody.oneKeySetItem()));
+            Done(mainBody);
+        }
+
         static MainBody Start()
         {
             TestEnv.FreshDatabases();

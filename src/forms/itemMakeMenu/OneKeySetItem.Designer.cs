@@ -235,9 +235,9 @@ namespace com.eldenix.www.forms.itemMakeMenu
             string formName = (string)dataList.ElementAt(0);
             if ("设置定制项目".Equals(formName))
             {
+                OleDbConnection batchOleDbConnection = null;
                 try 
                 {
-                    OleDbConnection batchOleDbConnection;
                     OleDbConnection batchUpdateOleDbConnection;
                     batchOleDbConnection = AccessOperateTool.getConnection(GlobalData.LoginDataBaseName);
                     if (batchOleDbConnection != null)
@@ -248,6 +248,11 @@ namespace com.eldenix.www.forms.itemMakeMenu
                         {
                             customitemsList = CustomitemsDao.queryCustomitems(new Customitems(), batchUpdateOleDbConnection);
                             AccessOperateTool.closeConnection(batchUpdateOleDbConnection);
+                        }
+                        else
+                        {
+                            //数据库文件丢失或者被其他程序占用，设置失败
+                            throw new InvalidOperationException("数据库文件丢失或者被其他程序占用");
                         }
                         int allPage = GlobalData.MaxItemID + customitemsList.Count;
                         int allCurrentPage;
@@ -378,9 +383,20 @@ namespace com.eldenix.www.forms.itemMakeMenu
                         }
                         AccessOperateTool.closeConnection(batchOleDbConnection);
                     }
+                    else
+                    {
+                        //数据库文件丢失或者被其他程序占用，设置失败
+                        throw new InvalidOperationException("数据库文件丢失或者被其他程序占用");
+                    }
                 } 
                 catch(Exception) 
                 {
+                    throw;
+                }
+                finally
+                {
+                    //出错时也关闭连接
+                    AccessOperateTool.closeConnection(batchOleDbConnection);
                 }
             }
         }
@@ -406,6 +422,7 @@ namespace com.eldenix.www.forms.itemMakeMenu
             }
             else if (e.Error != null)
             {
+                this.DialogResult = DialogResult.Abort;
                 base.Dispose();
                 this.Close();
             }
