@@ -218,7 +218,10 @@ namespace com.eldenix.www.forms
         //删除当前查询条件选出人员的“测试数据”或“人员信息”
         internal void deleteAction(string deleteContentType)
         {
-            new DeleteAction(deleteContentType, conditions).ShowDialog(this);
+            if (new DeleteAction(deleteContentType, conditions).ShowDialog(this) == DialogResult.Abort)
+            {
+                new Alert("删除失败！").ShowDialog(this);
+            }
             refreshStudentsList();
         }
 

@@ -154,6 +154,19 @@ namespace FitnessData.Tests
             mainBody.Close();
         }
 
+        [Fact]
+        public void DeletingWhenTheBatchDatabaseCannotBeOpenedSaysItFailed()
+        {
+            TestEnv.FreshDatabases();
+            MainBody mainBody = new MainBody();
+            mainBody.Show();
+            // the batch's database file is gone, or another program holds it
+            GlobalData.LoginDataBaseName = "batch_gone";
+            Assert.Equal(new[] { "删除失败！" }, TestEnv.Alerts(() => mainBody.deleteAction("人员信息")));
+            GlobalData.LoginDataBaseName = "batch1";
+            mainBody.Close();
+        }
+
         /// <summary>
         /// Opens the person's editor as a double-click in the main window does, types the boxes
         /// (pairs of box name and text), clicks 更新, hands the editor to afterSave and closes it.

@@ -190,9 +190,15 @@ namespace com.eldenix.www.forms.testDataTabEvent
                         AccessOperateTool.executeNonQuery(sql, conn);
                         AccessOperateTool.closeConnection(conn);
                     }
+                    else
+                    {
+                        //数据库文件丢失或者被其他程序占用，删除失败
+                        throw new InvalidOperationException("数据库文件丢失或者被其他程序占用");
+                    }
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
         }
@@ -220,6 +226,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
                 }
                 else
                 {
+                    this.DialogResult = DialogResult.Abort;
                     base.Dispose();
                     this.Close();
                 }
