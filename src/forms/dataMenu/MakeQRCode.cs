@@ -303,8 +303,10 @@ namespace com.eldenix.www.forms.dataMenu
                                         // Cached image is named by test id, so producing codes
                                         // again for the same person overwrites the earlier file.
                                         string qrCodeSavePath = GlobalData.AppBaseDirectory + "resources\\cacheFiles\\QRCodePictureCache\\" + s.Id + ".png";
-                                        System.Drawing.Bitmap bm2d = MyZxingTool.encodeQRCode(text, 256, 256);
-                                        MyZxingTool.saveImageToFile(bm2d, qrCodeSavePath, ImageFormat.Png);
+                                        using (System.Drawing.Bitmap bm2d = MyZxingTool.encodeQRCode(text, 256, 256))
+                                        {
+                                            MyZxingTool.saveImageToFile(bm2d, qrCodeSavePath, ImageFormat.Png);
+                                        }
 
                                         // The path is set only when the image file was really
                                         // written.
@@ -319,8 +321,10 @@ namespace com.eldenix.www.forms.dataMenu
                                         // A barcode holds only the test id, not the JSON text, and
                                         // is 256 x 128 pixels. It shares the cache folder and file
                                         // name with the QR code.
-                                        System.Drawing.Bitmap bmBarCode = MyZxingTool.encodeBarCode(s.Id, 256, 128);                                        
-                                        MyZxingTool.saveImageToFile(bmBarCode, qrCodeSavePath, ImageFormat.Png);
+                                        using (System.Drawing.Bitmap bmBarCode = MyZxingTool.encodeBarCode(s.Id, 256, 128))
+                                        {
+                                            MyZxingTool.saveImageToFile(bmBarCode, qrCodeSavePath, ImageFormat.Png);
+                                        }
 
                                         if (File.Exists(qrCodeSavePath))
                                         {
