@@ -218,7 +218,10 @@ namespace com.eldenix.www.forms
         //删除当前查询条件选出人员的“测试数据”或“人员信息”
         internal void deleteAction(string deleteContentType)
         {
-            new DeleteAction(deleteContentType, conditions).ShowDialog(this);
+            if (new DeleteAction(deleteContentType, conditions).ShowDialog(this) == DialogResult.Abort)
+            {
+                new Alert("删除失败！").ShowDialog(this);
+            }
             refreshStudentsList();
         }
 
@@ -591,7 +594,10 @@ namespace com.eldenix.www.forms
         //清空当前查询条件选出人员的评分
         internal void emptyGrade()
         {
-            new EmptyGrade(conditions).ShowDialog(this);
+            if (new EmptyGrade(conditions).ShowDialog(this) == DialogResult.Abort)
+            {
+                new Alert("清空评分失败！").ShowDialog(this);
+            }
             refreshStudentsList();
         }
 
@@ -642,30 +648,34 @@ namespace com.eldenix.www.forms
             }
         }
 
-        internal void exportMakeItem(string fileName)
+        internal bool exportMakeItem(string fileName)
         {
             OleDbConnection conn = AccessOperateTool.getConnection(GlobalData.GlobalDataBaseName);
-            if (conn != null)
+            if (conn == null)
             {
-                object count = AccessOperateTool.dataSingle("SELECT COUNT(*) FROM customitems", conn);
-                new ExportMakeItem(fileName, count == null ? 0 : (int)count, conn).ShowDialog(this);
-                AccessOperateTool.closeConnection(conn);
+                return false;
             }
+            object count = AccessOperateTool.dataSingle("SELECT COUNT(*) FROM customitems", conn);
+            DialogResult result = new ExportMakeItem(fileName, count == null ? 0 : (int)count, conn).ShowDialog(this);
+            AccessOperateTool.closeConnection(conn);
+            return result != DialogResult.Abort;
         }
 
         private void exportMakeItemMenuItem_Click(object sender, EventArgs e)
         {
             if (saveExcelFileDialog.ShowDialog(this) == DialogResult.OK)
             {
-                exportMakeItem(saveExcelFileDialog.FileName);
-                new Alert("导出完成！").ShowDialog(this);
+                new Alert(exportResultMessage(exportMakeItem(saveExcelFileDialog.FileName))).ShowDialog(this);
             }
         }
 
         //把定制项目设置到当前查询条件选出的人员
         internal void oneKeySetItem()
         {
-            new OneKeySetItem(getConditionStudents()).ShowDialog(this);
+            if (new OneKeySetItem(getConditionStudents()).ShowDialog(this) == DialogResult.Abort)
+            {
+                new Alert("设置定制项目失败！").ShowDialog(this);
+            }
             refreshStudentsList();
         }
 

@@ -125,6 +125,17 @@ namespace FitnessData.Tests
         }
 
         [Fact]
+        public void ClearingGradesWhenTheBatchDatabaseCannotBeOpenedSaysItFailed()
+        {
+            MainBody mainBody = Start();
+            // the batch's database file is gone, or another program holds it
+            GlobalData.LoginDataBaseName = "batch_gone";
+            Assert.Equal(new[] { "清空评分失败！" }, TestEnv.Alerts(() => mainBody.emptyGrade()));
+            GlobalData.LoginDataBaseName = "batch1";
+            Done(mainBody);
+        }
+
+        [Fact]
         public void CustomItemRulesExportedAndImportedComeBackTheSame()
         {
             MainBody mainBody = Start();
@@ -145,6 +156,19 @@ namespace FitnessData.Tests
             // the same sheet again adds nothing
             Assert.Equal("导入完成！", mainBody.importMakeItem(file));
             Assert.Equal(rules, TestEnv.Rows(GlobalData.GlobalDataBaseName, sql));
+            Done(mainBody);
+        }
+
+        [Fact]
+        public void ExportingRulesToAFileOpenInAnotherProgramSaysItFailed()
+        {
+            MainBody mainBody = Start();
+            AddRule(null, "男", "0", "[{\"ItemName\":\"身高\"}]", null, null, null);
+            string file = Path.Combine(TestEnv.TempFolder(), "定制项目.xls");
+            using (new FileStream(file, FileMode.Create, FileAccess.ReadWrite, FileShare.None))
+            {
+                Assert.False(mainBody.exportMakeItem(file));
+            }
             Done(mainBody);
         }
 
@@ -194,6 +218,16 @@ namespace FitnessData.Tests
             Assert.Equal(new[] { "A01|1|否|1", "A02|1|否|1" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id,weight,interimLog,mustSelectFlag FROM itemtemplet7 ORDER BY id"));
             // an item no rule of the filtered persons names is marked interim; the other person's stays
             Assert.Equal(new[] { "A02|是", "A03|否" }, TestEnv.Rows(GlobalData.LoginDataBaseName, "SELECT id,interimLog FROM itemtemplet4 ORDER BY id"));
+            Done(mainBody);
+        }
+
+        [Fact]
+        public void ARuleWithAnItemOfNoNameStopsTheSettingAndSaysSo()
+        {
+            MainBody mainBody = Start();
+            StartTests.AddPerson("A01", "张三", "男", "一年级");
+            AddRule(null, null, "0", "[{\"Item\":\"身高\"}]", null, null, null);
+            Assert.Equal(new[] { "设置定制项目失败！" }, TestEnv.Alerts(() => mainBody.oneKeySetItem()));
             Done(mainBody);
         }
 
