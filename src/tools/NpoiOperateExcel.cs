@@ -63,8 +63,8 @@ namespace com.eldenix.www.tools
                         start_row_index++;
                     }
                     // The extension is appended only when it is missing. "out" becomes "out.xls",
-                    // while "out.xls" is left as it is.
-                    if (!save_address.EndsWith(".xls"))
+                    // while "out.xls" and "out.XLS" are left as they are.
+                    if (!save_address.EndsWith(".xls", StringComparison.OrdinalIgnoreCase))
                     {
                         save_address = save_address + ".xls";
                     }
@@ -141,7 +141,7 @@ namespace com.eldenix.www.tools
                         }
                         start_column_index++;
                     }
-                    if (!save_address.EndsWith(".xls"))
+                    if (!save_address.EndsWith(".xls", StringComparison.OrdinalIgnoreCase))
                     {
                         save_address = save_address + ".xls";
                     }

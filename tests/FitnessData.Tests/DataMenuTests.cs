@@ -78,10 +78,10 @@ namespace FitnessData.Tests
             const string scores = "SELECT itemtemplet1.id, itemtemplet1.score AS height, itemtemplet1.scoreUpdateTime, itemtemplet2.score AS weight"
                 + " FROM itemtemplet1, itemtemplet2 WHERE itemtemplet1.id = itemtemplet2.id ORDER BY itemtemplet1.id";
             List<string> before = TestEnv.Rows(GlobalData.LoginDataBaseName, scores);
-            string file = Path.Combine(TestEnv.TempFolder(), "scores.xls");
+            string file = Path.Combine(TestEnv.TempFolder(), "scores.XLS"); // a name the user typed in capitals
             using (MainBody main = Open())
             {
-                main.exportTestData(file);
+                Assert.True(main.exportTestData(file));
                 Execute("DELETE FROM itemtemplet1");
                 Execute("DELETE FROM itemtemplet2");
                 Assert.Equal(Done, main.importTestData(file));
