@@ -11,15 +11,15 @@ namespace com.eldenix.www.tools
     {
         /// <summary>
         /// 把图片画满 rect；image 为 null 时不画。
-        /// flag 为 true 时按九宫格绘制：四角原样，四边和中间拉伸，边框不变形；为 false 时整张拉伸。
+        /// nineSlice 为 true 时按九宫格绘制：四角原样，四边和中间拉伸，边框不变形；为 false 时整张拉伸。
         /// </summary>
-        public static void RendererBackground(Graphics g, Rectangle rect, Image image, bool flag)
+        public static void RendererBackground(Graphics g, Rectangle rect, Image image, bool nineSlice)
         {
             if (image == null)
             {
                 return;
             }
-            if (!flag)
+            if (!nineSlice)
             {
                 g.DrawImage(image, rect);
                 return;
