@@ -38,9 +38,7 @@ namespace com.eldenix.www.tools
                 object o = serializer.Deserialize(new JsonTextReader(sr), typeof(T));
                 // "as" yields null when the result is not a T, so a type mismatch also ends in
                 // null.
-                T student = o as T;
-
-                return student;
+                return o as T;
             }
             catch (Exception e)
             {
