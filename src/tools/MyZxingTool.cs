@@ -151,16 +151,16 @@ namespace com.eldenix.www.tools {
         /// <param name="imageFormat">图片格式，类型于System.Drawing.Imaging.ImageFormat.Icon</param>
         /// <returns>保存成功结果为true，保存失败结果为false</returns>
         public static bool saveImageToFile(Bitmap bitmap, string imageFilePath, ImageFormat imageFormat) {
-            bool flag = false;
+            bool saved = false;
             try {
                 using (FileStream stream = new FileStream(imageFilePath, FileMode.Create)) {
                     bitmap.Save(stream, imageFormat);
                 }
-                flag = true;
+                saved = true;
             } catch (Exception e) {
                 Console.WriteLine(e.Message);
             }
-            return flag;
+            return saved;
         }
 
         /// <summary>
