@@ -175,8 +175,7 @@ namespace com.eldenix.www.tools {
             try {
                 ms = new MemoryStream();
                 bitmap.Save(ms, imageFormat);
-                byte[] arr = new byte[ms.Length];
-                arr = ms.ToArray();
+                byte[] arr = ms.ToArray();
                 base64String = Convert.ToBase64String(arr);
             } catch (Exception e) {
                 Console.WriteLine(e.Message);
