@@ -126,16 +126,16 @@ namespace com.eldenix.www.tools {
         /// <param name="fileAddress">写入文件地址</param>
         /// <returns>写入成功则返回true;失败则返回false</returns>
         public static bool saveXmlDocumentToFile(XmlDocument xmlDoc, string fileAddress) {
-            bool flag = false;
+            bool saved = false;
             if (xmlDoc != null) {
                 if (fileAddress != null && !"".Equals(fileAddress)) {
                     try {
                         xmlDoc.Save(fileAddress);
-                        flag = true;
+                        saved = true;
                     } catch (Exception) { Console.WriteLine("将xml信息写文件时产生了异常！"); }
                 }
             }
-            return flag;
+            return saved;
         }
 
         /// <summary>
