@@ -72,9 +72,9 @@ namespace com.eldenix.www.tools
                         aes.Mode = CipherMode.ECB;//加密模式为ECB
                         aes.Padding = PaddingMode.PKCS7;//填充模式为 PKCS7
                         byte[] encryptBytes = Encoding.UTF8.GetBytes(encryptStr);
-                        using (ICryptoTransform encryptAES = aes.CreateEncryptor())
+                        using (ICryptoTransform encryptor = aes.CreateEncryptor())
                         {
-                            byte[] resultBytes = encryptAES.TransformFinalBlock(encryptBytes, 0, encryptBytes.Length);
+                            byte[] resultBytes = encryptor.TransformFinalBlock(encryptBytes, 0, encryptBytes.Length);
                             encryptString = Convert.ToBase64String(resultBytes);
                         }
                     }
@@ -106,9 +106,9 @@ namespace com.eldenix.www.tools
                         aes.Mode = CipherMode.ECB;
                         aes.Padding = PaddingMode.PKCS7;
                         byte[] decryptBytes = Convert.FromBase64String(decryptStr);
-                        using (ICryptoTransform decryptAES = aes.CreateDecryptor())
+                        using (ICryptoTransform decryptor = aes.CreateDecryptor())
                         {
-                            byte[] resultBytes = decryptAES.TransformFinalBlock(decryptBytes, 0, decryptBytes.Length);
+                            byte[] resultBytes = decryptor.TransformFinalBlock(decryptBytes, 0, decryptBytes.Length);
                             decryptString = Encoding.UTF8.GetString(resultBytes);
                         }
                     }
