@@ -1,4 +1,4 @@
-// Stand-in for the Microsoft Jet 4.0 OLE DB provider (Access database engine), part 1 of 2.
+// Stand-in for the Microsoft Jet 4.0 OLE DB provider (Access database engine): its OleDb classes.
 // Mono's System.Data.OleDb throws NotImplementedException on every call and its finalizer then
 // kills the process, so these source types take the place of System.Data's OleDb classes
 // (warning CS0436) and hand on to SQLite through Mono.Data.Sqlite. Only the members the

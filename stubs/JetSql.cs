@@ -1,4 +1,4 @@
-// Stand-in for the Microsoft Jet 4.0 OLE DB provider (Access database engine), part 2 of 2:
+// Stand-in for the Microsoft Jet 4.0 OLE DB provider (Access database engine), its SQL translation:
 // turns the Jet SQL that the program sends into SQLite SQL (see JetOleDb.cs).
 // Only what the program's code sends is translated: #date# literals, TOP n at any depth,
 // FORMAT(col,'YYYY-MM-DD'), [bracketed] names, a trailing ';', qualified SET targets and the
