@@ -13,7 +13,6 @@ namespace com.eldenix.www
         [STAThread]
         static void Main()
         {
-            GlobalData globalObject = new GlobalData();
             //程序启动
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
