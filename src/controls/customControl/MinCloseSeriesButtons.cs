@@ -282,21 +282,21 @@ namespace com.eldenix.www.controls.customControl
         /// </summary>
         private void initButtonItems()
         {
-            ButtonItem b2 = new ButtonItem();
-            FunctionItem function4 = new FunctionItem();
-            function4.NormalImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_mini_normal.png");
-            function4.HoverImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_mini_highlight.png");
-            function4.PushedImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_mini_down.png");
-            b2.FunctionItemCollection.Add(function4);
-            this.ButtonItems.Add(b2);
+            ButtonItem buttonMini = new ButtonItem();
+            FunctionItem miniFunction = new FunctionItem();
+            miniFunction.NormalImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_mini_normal.png");
+            miniFunction.HoverImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_mini_highlight.png");
+            miniFunction.PushedImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_mini_down.png");
+            buttonMini.FunctionItemCollection.Add(miniFunction);
+            this.ButtonItems.Add(buttonMini);
 
-            ButtonItem b3 = new ButtonItem();
-            FunctionItem function5 = new FunctionItem();
-            function5.NormalImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_close_normal.png");
-            function5.HoverImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_close_highlight.png");
-            function5.PushedImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_close_down.png");
-            b3.FunctionItemCollection.Add(function5);
-            this.ButtonItems.Add(b3);
+            ButtonItem buttonClose = new ButtonItem();
+            FunctionItem closeFunction = new FunctionItem();
+            closeFunction.NormalImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_close_normal.png");
+            closeFunction.HoverImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_close_highlight.png");
+            closeFunction.PushedImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_close_down.png");
+            buttonClose.FunctionItemCollection.Add(closeFunction);
+            this.ButtonItems.Add(buttonClose);
         }
 
         /// <summary>
