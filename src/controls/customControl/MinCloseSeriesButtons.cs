@@ -121,7 +121,7 @@ namespace com.eldenix.www.controls.customControl
 
             int xIndent = this.Padding.Left;
             int yIndent = this.Padding.Top;
-            bool exitFlag = false;
+            bool buttonEntered = false;
 
             foreach (seriesButtons.ButtonItem item in this.ButtonItems)
             {
@@ -133,7 +133,7 @@ namespace com.eldenix.www.controls.customControl
                 Point point = this.PointToClient(Control.MousePosition);
                 if (item.Enabled && item.Rectangle.Contains(point))
                 {
-                    exitFlag = true;
+                    buttonEntered = true;
                 }
                 try
                 {
@@ -167,8 +167,8 @@ namespace com.eldenix.www.controls.customControl
                     }
                     if (!string.IsNullOrEmpty(functionItem.Text))
                     {
-                        TextFormatFlags flag = TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter;
-                        TextRenderer.DrawText(g, functionItem.Text, this.Font, item.Rectangle, this.ForeColor, flag);
+                        TextFormatFlags flags = TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter;
+                        TextRenderer.DrawText(g, functionItem.Text, this.Font, item.Rectangle, this.ForeColor, flags);
                     }
                 }
                 catch (Exception)
@@ -179,7 +179,7 @@ namespace com.eldenix.www.controls.customControl
                 xIndent += rect.Width + itemSpace;
             }
 
-            if (exitFlag)
+            if (buttonEntered)
             {
                 this.Cursor = Cursors.Hand;
             }
