@@ -306,7 +306,7 @@ namespace com.eldenix.www.controls.customControl
         private Bitmap getGrayImage(Image img)
         {
             int level = 2;
-            Bitmap bm = new Bitmap(img.Width, img.Height);
+            Bitmap bitmapGray = new Bitmap(img.Width, img.Height);
             // The cast throws for images that are not Bitmaps; in OnPaint the catch then skips the
             // button.
             Bitmap bitmap = (Bitmap)img;
@@ -334,10 +334,10 @@ namespace com.eldenix.www.controls.customControl
                             gray = (int)(0.7 * r) + (int)(0.2 * g) + (int)(0.1 * b);
                             break;
                     }
-                    bm.SetPixel(x, y, Color.FromArgb(color.A, gray, gray, gray));
+                    bitmapGray.SetPixel(x, y, Color.FromArgb(color.A, gray, gray, gray));
                 }
             }
-            return bm;
+            return bitmapGray;
         }
     }
 }
