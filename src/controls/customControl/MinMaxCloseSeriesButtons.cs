@@ -364,26 +364,26 @@ namespace com.eldenix.www.controls.customControl
                 for (int j = 0; j < img.Height; j++)
                 {
                     Color color = bitmap.GetPixel(i, j);
-                    int gray = 0, cs1 = 0, cs2 = 0, cs3 = 0;
-                    cs1 = color.R;
-                    cs2 = color.G;
-                    cs3 = color.B;
+                    int gray = 0, red = 0, green = 0, blue = 0;
+                    red = color.R;
+                    green = color.G;
+                    blue = color.B;
                     // The constant 2 always selects the weighted branch, so cases 0 and 1 never
                     // run.
                     switch (2)
                     {
                         case 0://平均值法
-                            gray = (cs1 + cs2 + cs3) / 3;
+                            gray = (red + green + blue) / 3;
                             break;
                         case 1://最大值法
-                            gray = cs1 > cs2 ? cs1 : cs2;
-                            gray = (gray > cs3) ? gray : cs3;
+                            gray = red > green ? red : green;
+                            gray = (gray > blue) ? gray : blue;
                             break;
                         case 2://加权平均值法
                             // The weights add up to 1.0 and each part is truncated separately, so
                             // the result stays between 0 and 255. For example, white (255,255,255)
                             // gives 178+51+25 = 254.
-                            gray = (int)(cs1 * 0.7) + (int)(cs2 * 0.2) + (int)(cs3 * 0.1);
+                            gray = (int)(red * 0.7) + (int)(green * 0.2) + (int)(blue * 0.1);
                             break;
                     }
                     bitmapGray.SetPixel(i, j, Color.FromArgb(color.A, gray, gray, gray));
