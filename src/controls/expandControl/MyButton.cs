@@ -230,7 +230,7 @@ namespace com.eldenix.www.controls.expandControl
         /// </summary>
         private Bitmap getGrayImage(Image img)
         {
-            Bitmap bitm = new Bitmap(img.Width, img.Height);
+            Bitmap bitmapGray = new Bitmap(img.Width, img.Height);
             // The cast throws InvalidCastException for any Image that is not a Bitmap, such as a
             // Metafile, so a disabled button only works with raster images.
             Bitmap bitmap = (Bitmap)img;
@@ -266,10 +266,10 @@ namespace com.eldenix.www.controls.expandControl
                     }
                     // The source alpha is kept, so transparent pixels stay transparent and only
                     // the colour is replaced by grey.
-                    bitm.SetPixel(i, j, Color.FromArgb(color.A, value, value, value));
+                    bitmapGray.SetPixel(i, j, Color.FromArgb(color.A, value, value, value));
                 }
             }
-            return bitm;
+            return bitmapGray;
         }
         #endregion
         //
