@@ -388,9 +388,9 @@ namespace com.eldenix.www.controls.expandControl
             {
                 // When disabled, only the grey background is drawn. The focus glow and the mouse
                 // state images are skipped whatever MouseState holds.
-                using (Image bgg = AssemblyHelper.GetImage("resources.button.gray.png"))
+                using (Image grayBackground = AssemblyHelper.GetImage("resources.button.gray.png"))
                 {
-                    DrawHelper.RendererBackground(g, AllRect, bgg, true);
+                    DrawHelper.RendererBackground(g, AllRect, grayBackground, true);
                 }
             }
             if (img != null)
