@@ -291,8 +291,8 @@ namespace com.eldenix.www.controls.expandControl
         private Bitmap getGrayImage(Image img)
         {
             // A fresh bitmap, so the source image shared by every state is never changed.
-            Bitmap bitmap = new Bitmap(img.Width, img.Height);
-            Bitmap bm = (Bitmap)img;
+            Bitmap bitmapGray = new Bitmap(img.Width, img.Height);
+            Bitmap bitmap = (Bitmap)img;
             Color c;
             for (int i = 0; i < img.Width; i++)
             {
@@ -300,7 +300,7 @@ namespace com.eldenix.www.controls.expandControl
                 {
                     // GetPixel and SetPixel are per-pixel calls. The cost grows with image area
                     // and is paid on every paint while the control is disabled.
-                    c = bm.GetPixel(i, j);
+                    c = bitmap.GetPixel(i, j);
                     int Red, Green, Blue, Result = 0;
                     Red = c.R;
                     Green = c.G;
@@ -324,10 +324,10 @@ namespace com.eldenix.www.controls.expandControl
                     }
                     // The original alpha is copied so antialiased edges keep their blending
                     // against the background.
-                    bitmap.SetPixel(i, j, Color.FromArgb(c.A, Result, Result, Result));
+                    bitmapGray.SetPixel(i, j, Color.FromArgb(c.A, Result, Result, Result));
                 }
             }
-            return bitmap;
+            return bitmapGray;
         }
 
         #region 重写的事件函数
