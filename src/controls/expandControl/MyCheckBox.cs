@@ -354,7 +354,7 @@ namespace com.eldenix.www.controls.expandControl
             }
             Rectangle textRect = new Rectangle();
             Rectangle imgRect = new Rectangle();
-            int x, y;
+            int textWidth, textHeight;
             // Stays null only for a state not listed below. The layout is then skipped and the
             // text gets the whole control.
             Image img = null;
@@ -435,18 +435,18 @@ namespace com.eldenix.www.controls.expandControl
                                 // MeasureString is called twice for the same string. Only the
                                 // height is used in this branch. Both values are truncated to int,
                                 // so the text band can be up to a pixel short.
-                                x = (int)g.MeasureString(this.Text, this.Font).Width;
-                                y = (int)g.MeasureString(this.Text, this.Font).Height;
-                                textRect = new Rectangle(0, 0, Width, y);
-                                imgRect = new Rectangle(0, y + 3, img.Width, img.Height);
+                                textWidth = (int)g.MeasureString(this.Text, this.Font).Width;
+                                textHeight = (int)g.MeasureString(this.Text, this.Font).Height;
+                                textRect = new Rectangle(0, 0, Width, textHeight);
+                                imgRect = new Rectangle(0, textHeight + 3, img.Width, img.Height);
                                 break;
                             case System.Windows.Forms.TextImageRelation.TextBeforeImage:
-                                x = (int)g.MeasureString(this.Text, this.Font).Width;
-                                y = (int)g.MeasureString(this.Text, this.Font).Height;
-                                textRect = new Rectangle(0, 0, x, Height);
+                                textWidth = (int)g.MeasureString(this.Text, this.Font).Width;
+                                textHeight = (int)g.MeasureString(this.Text, this.Font).Height;
+                                textRect = new Rectangle(0, 0, textWidth, Height);
                                 // The image follows the measured text width plus 3 px. With long
                                 // text it can fall partly or wholly outside the control.
-                                imgRect = new Rectangle(x + 3, 0, img.Width, img.Height);
+                                imgRect = new Rectangle(textWidth + 3, 0, img.Width, img.Height);
                                 break;
                         }
                         break;
@@ -474,27 +474,27 @@ namespace com.eldenix.www.controls.expandControl
                                         Width - img.Width - 3 > 0 ? Width - img.Width - 3 : 0, Height);
                                 break;
                             case System.Windows.Forms.TextImageRelation.TextAboveImage:
-                                x = (int)g.MeasureString(this.Text, this.Font).Width;
-                                y = (int)g.MeasureString(this.Text, this.Font).Height;
-                                textRect = new Rectangle(0, 0, Width, y);
-                                imgRect = new Rectangle((Width - img.Width) / 2, y + 3, img.Width, img.Height);
+                                textWidth = (int)g.MeasureString(this.Text, this.Font).Width;
+                                textHeight = (int)g.MeasureString(this.Text, this.Font).Height;
+                                textRect = new Rectangle(0, 0, Width, textHeight);
+                                imgRect = new Rectangle((Width - img.Width) / 2, textHeight + 3, img.Width, img.Height);
                                 break;
                             case System.Windows.Forms.TextImageRelation.TextBeforeImage:
-                                x = (int)g.MeasureString(this.Text, this.Font).Width;
-                                y = (int)g.MeasureString(this.Text, this.Font).Height;
-                                textRect = new Rectangle(0, 0, x, Height);
+                                textWidth = (int)g.MeasureString(this.Text, this.Font).Width;
+                                textHeight = (int)g.MeasureString(this.Text, this.Font).Height;
+                                textRect = new Rectangle(0, 0, textWidth, Height);
 
                                 // The image is centred in the space right of the text only when
                                 // that space is wider than the image. Otherwise it sits 3 px after
                                 // the text. For example, with Width 100, text 40 and an image 16
                                 // wide, the space is 57, so x = 43 + 20 = 63.
-                                if (Width - x - 3 > img.Width)
+                                if (Width - textWidth - 3 > img.Width)
                                 {
-                                    imgRect = new Rectangle(x + 3 + (Width - x - 3 - img.Width) / 2, 0, img.Width, img.Height);
+                                    imgRect = new Rectangle(textWidth + 3 + (Width - textWidth - 3 - img.Width) / 2, 0, img.Width, img.Height);
                                 }
                                 else
                                 {
-                                    imgRect = new Rectangle(x + 3, 0, img.Width, img.Height);
+                                    imgRect = new Rectangle(textWidth + 3, 0, img.Width, img.Height);
                                 }
                                 break;
                         }
@@ -517,25 +517,25 @@ namespace com.eldenix.www.controls.expandControl
                                         Width - img.Width - 3 > 0 ? Width - img.Width - 3 : 0, Height);
                                 break;
                             case System.Windows.Forms.TextImageRelation.TextAboveImage:
-                                x = (int)g.MeasureString(this.Text, this.Font).Width;
-                                y = (int)g.MeasureString(this.Text, this.Font).Height;
-                                textRect = new Rectangle(0, 0, Width, y);
-                                imgRect = new Rectangle(Width - img.Width, y + 3, img.Width, img.Height);
+                                textWidth = (int)g.MeasureString(this.Text, this.Font).Width;
+                                textHeight = (int)g.MeasureString(this.Text, this.Font).Height;
+                                textRect = new Rectangle(0, 0, Width, textHeight);
+                                imgRect = new Rectangle(Width - img.Width, textHeight + 3, img.Width, img.Height);
                                 break;
                             case System.Windows.Forms.TextImageRelation.TextBeforeImage:
-                                x = (int)g.MeasureString(this.Text, this.Font).Width;
-                                y = (int)g.MeasureString(this.Text, this.Font).Height;
-                                textRect = new Rectangle(0, 0, x, Height);
+                                textWidth = (int)g.MeasureString(this.Text, this.Font).Width;
+                                textHeight = (int)g.MeasureString(this.Text, this.Font).Height;
+                                textRect = new Rectangle(0, 0, textWidth, Height);
 
                                 // When there is room, the image is pinned to the right edge.
                                 // Otherwise it follows the text and may spill past the edge.
-                                if (Width - x - 3 > img.Width)
+                                if (Width - textWidth - 3 > img.Width)
                                 {
                                     imgRect = new Rectangle(Width - img.Width, 0, img.Width, img.Height);
                                 }
                                 else
                                 {
-                                    imgRect = new Rectangle(x + 3, 0, img.Width, img.Height);
+                                    imgRect = new Rectangle(textWidth + 3, 0, img.Width, img.Height);
                                 }
                                 break;
                         }
@@ -562,28 +562,28 @@ namespace com.eldenix.www.controls.expandControl
                                         Width - img.Width - 3 > 0 ? Width - img.Width - 3 : 0, Height);
                                 break;
                             case System.Windows.Forms.TextImageRelation.TextAboveImage:
-                                x = (int)g.MeasureString(this.Text, this.Font).Width;
-                                y = (int)g.MeasureString(this.Text, this.Font).Height;
-                                textRect = new Rectangle(0, 0, Width, y);
+                                textWidth = (int)g.MeasureString(this.Text, this.Font).Width;
+                                textHeight = (int)g.MeasureString(this.Text, this.Font).Height;
+                                textRect = new Rectangle(0, 0, Width, textHeight);
 
                                 // The image is centred in the band below the text only when that
                                 // band is taller than the image. Otherwise it starts 3 px below
                                 // the text. For example, with Height 60, text 15 and a 16 px
                                 // image, the band is 42, so y = 18 + 13 = 31.
-                                if (Height - y - 3 > img.Height)
+                                if (Height - textHeight - 3 > img.Height)
                                 {
-                                    imgRect = new Rectangle(0, y + 3 + (Height - y - 3 - img.Height) / 2, img.Width, img.Height);
+                                    imgRect = new Rectangle(0, textHeight + 3 + (Height - textHeight - 3 - img.Height) / 2, img.Width, img.Height);
                                 }
                                 else
                                 {
-                                    imgRect = new Rectangle(0, y + 3, img.Width, img.Height);
+                                    imgRect = new Rectangle(0, textHeight + 3, img.Width, img.Height);
                                 }
                                 break;
                             case System.Windows.Forms.TextImageRelation.TextBeforeImage:
-                                x = (int)g.MeasureString(this.Text, this.Font).Width;
-                                y = (int)g.MeasureString(this.Text, this.Font).Height;
-                                textRect = new Rectangle(0, 0, x, Height);
-                                imgRect = new Rectangle(x + 3, (Height - img.Height) / 2, img.Width, img.Height);
+                                textWidth = (int)g.MeasureString(this.Text, this.Font).Width;
+                                textHeight = (int)g.MeasureString(this.Text, this.Font).Height;
+                                textRect = new Rectangle(0, 0, textWidth, Height);
+                                imgRect = new Rectangle(textWidth + 3, (Height - img.Height) / 2, img.Width, img.Height);
                                 break;
                         }
                         break;
@@ -605,31 +605,31 @@ namespace com.eldenix.www.controls.expandControl
                                         Width - img.Width - 3 > 0 ? Width - img.Width - 3 : 0, Height);
                                 break;
                             case System.Windows.Forms.TextImageRelation.TextAboveImage:
-                                x = (int)g.MeasureString(this.Text, this.Font).Width;
-                                y = (int)g.MeasureString(this.Text, this.Font).Height;
-                                textRect = new Rectangle(0, 0, Width, y);
+                                textWidth = (int)g.MeasureString(this.Text, this.Font).Width;
+                                textHeight = (int)g.MeasureString(this.Text, this.Font).Height;
+                                textRect = new Rectangle(0, 0, Width, textHeight);
 
-                                if (Height - y - 3 > img.Height)
+                                if (Height - textHeight - 3 > img.Height)
                                 {
-                                    imgRect = new Rectangle((Width - img.Width) / 2, y + 3 + (Height - y - 3 - img.Height) / 2, img.Width, img.Height);
+                                    imgRect = new Rectangle((Width - img.Width) / 2, textHeight + 3 + (Height - textHeight - 3 - img.Height) / 2, img.Width, img.Height);
                                 }
                                 else
                                 {
-                                    imgRect = new Rectangle((Width - img.Width) / 2, y + 3, img.Width, img.Height);
+                                    imgRect = new Rectangle((Width - img.Width) / 2, textHeight + 3, img.Width, img.Height);
                                 }
                                 break;
                             case System.Windows.Forms.TextImageRelation.TextBeforeImage:
-                                x = (int)g.MeasureString(this.Text, this.Font).Width;
-                                y = (int)g.MeasureString(this.Text, this.Font).Height;
-                                textRect = new Rectangle(0, 0, x, Height);
+                                textWidth = (int)g.MeasureString(this.Text, this.Font).Width;
+                                textHeight = (int)g.MeasureString(this.Text, this.Font).Height;
+                                textRect = new Rectangle(0, 0, textWidth, Height);
 
-                                if (Width - x - 3 > img.Width)
+                                if (Width - textWidth - 3 > img.Width)
                                 {
-                                    imgRect = new Rectangle(x + 3 + (Width - x - 3 - img.Width) / 2, (Height - img.Height) / 2, img.Width, img.Height);
+                                    imgRect = new Rectangle(textWidth + 3 + (Width - textWidth - 3 - img.Width) / 2, (Height - img.Height) / 2, img.Width, img.Height);
                                 }
                                 else
                                 {
-                                    imgRect = new Rectangle(x + 3, (Height - img.Height) / 2, img.Width, img.Height);
+                                    imgRect = new Rectangle(textWidth + 3, (Height - img.Height) / 2, img.Width, img.Height);
                                 }
                                 break;
                         }
@@ -652,34 +652,34 @@ namespace com.eldenix.www.controls.expandControl
                                         Width - img.Width - 3 > 0 ? Width - img.Width - 3 : 0, Height);
                                 break;
                             case System.Windows.Forms.TextImageRelation.TextAboveImage:
-                                x = (int)g.MeasureString(this.Text, this.Font).Width;
-                                y = (int)g.MeasureString(this.Text, this.Font).Height;
-                                textRect = new Rectangle(0, 0, Width, y);
+                                textWidth = (int)g.MeasureString(this.Text, this.Font).Width;
+                                textHeight = (int)g.MeasureString(this.Text, this.Font).Height;
+                                textRect = new Rectangle(0, 0, Width, textHeight);
 
-                                if (Height - y - 3 > img.Height)
+                                if (Height - textHeight - 3 > img.Height)
                                 {
-                                    imgRect = new Rectangle(Width - img.Width, y + 3 + (Height - y - 3 - img.Height) / 2, img.Width, img.Height);
+                                    imgRect = new Rectangle(Width - img.Width, textHeight + 3 + (Height - textHeight - 3 - img.Height) / 2, img.Width, img.Height);
                                 }
                                 else
                                 {
-                                    imgRect = new Rectangle(Width - img.Width, y + 3, img.Width, img.Height);
+                                    imgRect = new Rectangle(Width - img.Width, textHeight + 3, img.Width, img.Height);
                                 }
                                 break;
                             case System.Windows.Forms.TextImageRelation.TextBeforeImage:
-                                x = (int)g.MeasureString(this.Text, this.Font).Width;
-                                y = (int)g.MeasureString(this.Text, this.Font).Height;
-                                textRect = new Rectangle(0, 0, x, Height);
+                                textWidth = (int)g.MeasureString(this.Text, this.Font).Width;
+                                textHeight = (int)g.MeasureString(this.Text, this.Font).Height;
+                                textRect = new Rectangle(0, 0, textWidth, Height);
 
-                                if (Width - x - 3 > img.Width)
+                                if (Width - textWidth - 3 > img.Width)
                                 {
                                     // Without the halving, this expression simplifies to Width −
                                     // img.Width, so the image sits flush with the right edge when
                                     // there is room.
-                                    imgRect = new Rectangle(x + 3 + (Width - x - 3 - img.Width), (Height - img.Height) / 2, img.Width, img.Height);
+                                    imgRect = new Rectangle(textWidth + 3 + (Width - textWidth - 3 - img.Width), (Height - img.Height) / 2, img.Width, img.Height);
                                 }
                                 else
                                 {
-                                    imgRect = new Rectangle(x + 3, (Height - img.Height) / 2, img.Width, img.Height);
+                                    imgRect = new Rectangle(textWidth + 3, (Height - img.Height) / 2, img.Width, img.Height);
                                 }
                                 break;
                         }
@@ -704,26 +704,26 @@ namespace com.eldenix.www.controls.expandControl
                                         Width - img.Width - 3 > 0 ? Width - img.Width - 3 : 0, Height);
                                 break;
                             case System.Windows.Forms.TextImageRelation.TextAboveImage:
-                                x = (int)g.MeasureString(this.Text, this.Font).Width;
-                                y = (int)g.MeasureString(this.Text, this.Font).Height;
-                                textRect = new Rectangle(0, 0, Width, y);
+                                textWidth = (int)g.MeasureString(this.Text, this.Font).Width;
+                                textHeight = (int)g.MeasureString(this.Text, this.Font).Height;
+                                textRect = new Rectangle(0, 0, Width, textHeight);
 
-                                if (Height - y - 3 > img.Height)
+                                if (Height - textHeight - 3 > img.Height)
                                 {
                                     // Without the halving, this simplifies to Height − img.Height,
                                     // which is the bottom edge.
-                                    imgRect = new Rectangle(0, y + 3 + (Height - y - 3 - img.Height), img.Width, img.Height);
+                                    imgRect = new Rectangle(0, textHeight + 3 + (Height - textHeight - 3 - img.Height), img.Width, img.Height);
                                 }
                                 else
                                 {
-                                    imgRect = new Rectangle(0, y + 3, img.Width, img.Height);
+                                    imgRect = new Rectangle(0, textHeight + 3, img.Width, img.Height);
                                 }
                                 break;
                             case System.Windows.Forms.TextImageRelation.TextBeforeImage:
-                                x = (int)g.MeasureString(this.Text, this.Font).Width;
-                                y = (int)g.MeasureString(this.Text, this.Font).Height;
-                                textRect = new Rectangle(0, 0, x, Height);
-                                imgRect = new Rectangle(x + 3, Height - img.Height, img.Width, img.Height);
+                                textWidth = (int)g.MeasureString(this.Text, this.Font).Width;
+                                textHeight = (int)g.MeasureString(this.Text, this.Font).Height;
+                                textRect = new Rectangle(0, 0, textWidth, Height);
+                                imgRect = new Rectangle(textWidth + 3, Height - img.Height, img.Width, img.Height);
                                 break;
                         }
                         break;
@@ -745,11 +745,11 @@ namespace com.eldenix.www.controls.expandControl
                                         Width - img.Width - 3 > 0 ? Width - img.Width - 3 : 0, Height);
                                 break;
                             case System.Windows.Forms.TextImageRelation.TextAboveImage:
-                                x = (int)g.MeasureString(this.Text, this.Font).Width;
-                                y = (int)g.MeasureString(this.Text, this.Font).Height;
-                                textRect = new Rectangle(0, 0, Width, y);
+                                textWidth = (int)g.MeasureString(this.Text, this.Font).Width;
+                                textHeight = (int)g.MeasureString(this.Text, this.Font).Height;
+                                textRect = new Rectangle(0, 0, Width, textHeight);
 
-                                if (Height - y - 3 > img.Height)
+                                if (Height - textHeight - 3 > img.Height)
                                 {
                                     // When there is room, the image goes to the bottom edge rather
                                     // than being centred in the free band.
@@ -757,21 +757,21 @@ namespace com.eldenix.www.controls.expandControl
                                 }
                                 else
                                 {
-                                    imgRect = new Rectangle((Width - img.Width) / 2, y + 3, img.Width, img.Height);
+                                    imgRect = new Rectangle((Width - img.Width) / 2, textHeight + 3, img.Width, img.Height);
                                 }
                                 break;
                             case System.Windows.Forms.TextImageRelation.TextBeforeImage:
-                                x = (int)g.MeasureString(this.Text, this.Font).Width;
-                                y = (int)g.MeasureString(this.Text, this.Font).Height;
-                                textRect = new Rectangle(0, 0, x, Height);
+                                textWidth = (int)g.MeasureString(this.Text, this.Font).Width;
+                                textHeight = (int)g.MeasureString(this.Text, this.Font).Height;
+                                textRect = new Rectangle(0, 0, textWidth, Height);
 
-                                if (Width - x - 3 > img.Width)
+                                if (Width - textWidth - 3 > img.Width)
                                 {
-                                    imgRect = new Rectangle(x + 3 + (Width - x - 3 - img.Width) / 2, Height - img.Height, img.Width, img.Height);
+                                    imgRect = new Rectangle(textWidth + 3 + (Width - textWidth - 3 - img.Width) / 2, Height - img.Height, img.Width, img.Height);
                                 }
                                 else
                                 {
-                                    imgRect = new Rectangle(x + 3, Height - img.Height, img.Width, img.Height);
+                                    imgRect = new Rectangle(textWidth + 3, Height - img.Height, img.Width, img.Height);
                                 }
                                 break;
                         }
@@ -794,33 +794,33 @@ namespace com.eldenix.www.controls.expandControl
                                         Width - img.Width - 3 > 0 ? Width - img.Width - 3 : 0, Height);
                                 break;
                             case System.Windows.Forms.TextImageRelation.TextAboveImage:
-                                x = (int)g.MeasureString(this.Text, this.Font).Width;
-                                y = (int)g.MeasureString(this.Text, this.Font).Height;
-                                textRect = new Rectangle(0, 0, Width, y);
+                                textWidth = (int)g.MeasureString(this.Text, this.Font).Width;
+                                textHeight = (int)g.MeasureString(this.Text, this.Font).Height;
+                                textRect = new Rectangle(0, 0, Width, textHeight);
 
-                                if (Height - y - 3 > img.Height)
+                                if (Height - textHeight - 3 > img.Height)
                                 {
                                     // Simplifies to Height − img.Height, giving the bottom-right
                                     // corner when the band below the text is tall enough.
-                                    imgRect = new Rectangle(Width - img.Width, y + 3 + (Height - y - 3 - img.Height), img.Width, img.Height);
+                                    imgRect = new Rectangle(Width - img.Width, textHeight + 3 + (Height - textHeight - 3 - img.Height), img.Width, img.Height);
                                 }
                                 else
                                 {
-                                    imgRect = new Rectangle(Width - img.Width, y + 3, img.Width, img.Height);
+                                    imgRect = new Rectangle(Width - img.Width, textHeight + 3, img.Width, img.Height);
                                 }
                                 break;
                             case System.Windows.Forms.TextImageRelation.TextBeforeImage:
-                                x = (int)g.MeasureString(this.Text, this.Font).Width;
-                                y = (int)g.MeasureString(this.Text, this.Font).Height;
-                                textRect = new Rectangle(0, 0, x, Height);
+                                textWidth = (int)g.MeasureString(this.Text, this.Font).Width;
+                                textHeight = (int)g.MeasureString(this.Text, this.Font).Height;
+                                textRect = new Rectangle(0, 0, textWidth, Height);
 
-                                if (Width - x - 3 > img.Width)
+                                if (Width - textWidth - 3 > img.Width)
                                 {
-                                    imgRect = new Rectangle(x + 3 + (Width - x - 3 - img.Width), Height - img.Height, img.Width, img.Height);
+                                    imgRect = new Rectangle(textWidth + 3 + (Width - textWidth - 3 - img.Width), Height - img.Height, img.Width, img.Height);
                                 }
                                 else
                                 {
-                                    imgRect = new Rectangle(x + 3, Height - img.Height, img.Width, img.Height);
+                                    imgRect = new Rectangle(textWidth + 3, Height - img.Height, img.Width, img.Height);
                                 }
                                 break;
                         }
