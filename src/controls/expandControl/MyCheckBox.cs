@@ -851,7 +851,7 @@ namespace com.eldenix.www.controls.expandControl
                 if ((img != null) && (!imgRect.IsEmpty))
                     using (Bitmap grayImage = getGrayImage(img))
                     {
-                        g.DrawImage((Image)grayImage, imgRect);
+                        g.DrawImage(grayImage, imgRect);
                     }
                 if (!textRect.IsEmpty)
                     System.Windows.Forms.TextRenderer.DrawText(g, this.Text, this.Font, textRect, Color.Gray, _textAlign);
