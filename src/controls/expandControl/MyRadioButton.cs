@@ -309,42 +309,42 @@ namespace com.eldenix.www.controls.expandControl
             // then skip drawing.
             Rectangle TextRec = new Rectangle();
             Rectangle ImageRec = new Rectangle();
-            Image _tmpImage = null;    //存储当前使用的图片
+            Image currentImage = null;    //存储当前使用的图片
             // Normal and Leave show the state background only when checked. Move, Up and Down
-            // always show it. Any other state leaves _tmpImage null.
+            // always show it. Any other state leaves currentImage null.
             switch (this.MouseState)
             {
                 case MouseState.Normal:
                 case MouseState.Leave:
                     if (this.Checked)
                     {
-                        _tmpImage = this.NormalSelectedImage;
+                        currentImage = this.NormalSelectedImage;
                         DrawHelper.RendererBackground(g, new Rectangle(0, 0, Width, Height), _move_focus, true);
                     }
                     else
                     {
-                        _tmpImage = this.NormalImage;
+                        currentImage = this.NormalImage;
                     }
                     break;
                 case MouseState.Move:
                 case MouseState.Up:
                     if (this.Checked)
                     {
-                        _tmpImage = this.MoveSelectedImage;
+                        currentImage = this.MoveSelectedImage;
                     }
                     else
                     {
-                        _tmpImage = this.MoveImage;
+                        currentImage = this.MoveImage;
                     }
                     DrawHelper.RendererBackground(g, new Rectangle(0, 0, Width, Height), _move_focus, true);
                     break;
                 case MouseState.Down:
-                    _tmpImage = this.DownImage;    //设置默认用点击图片 这样如果选中的点击后还是处于选中状态的  符合了我的需要
+                    currentImage = this.DownImage;    //设置默认用点击图片 这样如果选中的点击后还是处于选中状态的  符合了我的需要
                     DrawHelper.RendererBackground(g, new Rectangle(0, 0, Width, Height), _move_focus, true);
                     break;
             }
             // Without an image, the text gets the full client area.
-            if (_tmpImage != null)
+            if (currentImage != null)
             {
                 // Image placement follows CheckAlign, not TextAlign. TextAlign only places the
                 // text inside TextRec. Image and text are always separated by a 3 pixel gap.
@@ -354,21 +354,21 @@ namespace com.eldenix.www.controls.expandControl
                         switch (this.TextImageRelation)
                         {
                             case TextImageRelation.Overlay:                   //文字与图片重叠
-                                ImageRec = new Rectangle(0, 0, _tmpImage.Width, _tmpImage.Height);
+                                ImageRec = new Rectangle(0, 0, currentImage.Width, currentImage.Height);
                                 TextRec = new Rectangle(0, 0, Width, Height);
                                 break;
                             case TextImageRelation.ImageAboveText:            //图片在文字上方
-                                ImageRec = new Rectangle(0, 0, _tmpImage.Width, _tmpImage.Height);
+                                ImageRec = new Rectangle(0, 0, currentImage.Width, currentImage.Height);
                                 // The remaining height is clamped to zero. With Height 20 and a 16
                                 // pixel image, the text gets y 19 and height 1. With an 18 pixel
                                 // image, 20 - 18 - 3 is -1, so the height becomes 0.
-                                TextRec = new Rectangle(0, _tmpImage.Height + 3, Width, Height - _tmpImage.Height - 3 > 0 ? Height - _tmpImage.Height - 3 : 0);
+                                TextRec = new Rectangle(0, currentImage.Height + 3, Width, Height - currentImage.Height - 3 > 0 ? Height - currentImage.Height - 3 : 0);
                                 break;
                             case TextImageRelation.ImageBeforeText:           //图片在文字左边
-                                ImageRec = new Rectangle(0, 0, _tmpImage.Width, _tmpImage.Height);
+                                ImageRec = new Rectangle(0, 0, currentImage.Width, currentImage.Height);
                                 // In ImageBeforeText the image is always at x 0. Only the vertical
                                 // part of CheckAlign moves it, in every row.
-                                TextRec = new Rectangle(_tmpImage.Width + 3, 0, Width - _tmpImage.Width - 3 > 0 ? Width - _tmpImage.Width - 3 : 0, Height);
+                                TextRec = new Rectangle(currentImage.Width + 3, 0, Width - currentImage.Width - 3 > 0 ? Width - currentImage.Width - 3 : 0, Height);
                                 break;
                             case TextImageRelation.TextAboveImage:            //文字在图片上面
                                 // MeasureString is GDI+ and returns a float size that is truncated
@@ -377,13 +377,13 @@ namespace com.eldenix.www.controls.expandControl
                                 int sizeWidth = (int)g.MeasureString(Text, Font).Width;
                                 int sizeHeight = (int)g.MeasureString(Text, Font).Height;
                                 TextRec = new Rectangle(0, 0, Width, sizeHeight);
-                                ImageRec = new Rectangle(0, sizeHeight + 3, _tmpImage.Width, _tmpImage.Height);
+                                ImageRec = new Rectangle(0, sizeHeight + 3, currentImage.Width, currentImage.Height);
                                 break;
                             case TextImageRelation.TextBeforeImage:           //图片在文字右边
                                 sizeWidth = (int)g.MeasureString(Text, Font).Width;
                                 sizeHeight = (int)g.MeasureString(Text, Font).Height;
                                 TextRec = new Rectangle(0, 0, sizeWidth, Height);
-                                ImageRec = new Rectangle(sizeWidth + 3, 0, _tmpImage.Width, _tmpImage.Height);
+                                ImageRec = new Rectangle(sizeWidth + 3, 0, currentImage.Width, currentImage.Height);
                                 break;
                         }
                         break;
@@ -394,22 +394,22 @@ namespace com.eldenix.www.controls.expandControl
                                 // Integer division truncates toward zero. Width 20 with a 16 pixel
                                 // image gives x 2. An image wider than the control gives zero or a
                                 // negative x and is clipped.
-                                ImageRec = new Rectangle((Width - _tmpImage.Width) / 2, 0, _tmpImage.Width, _tmpImage.Height);
+                                ImageRec = new Rectangle((Width - currentImage.Width) / 2, 0, currentImage.Width, currentImage.Height);
                                 TextRec = new Rectangle(0, 0, Width, Height);
                                 break;
                             case TextImageRelation.ImageAboveText:            //图片在文字上方
-                                ImageRec = new Rectangle((Width - _tmpImage.Width) / 2, 0, _tmpImage.Width, _tmpImage.Height);
-                                TextRec = new Rectangle(0, _tmpImage.Height + 3, Width, Height - _tmpImage.Height - 3 > 0 ? Height - _tmpImage.Height - 3 : 0);
+                                ImageRec = new Rectangle((Width - currentImage.Width) / 2, 0, currentImage.Width, currentImage.Height);
+                                TextRec = new Rectangle(0, currentImage.Height + 3, Width, Height - currentImage.Height - 3 > 0 ? Height - currentImage.Height - 3 : 0);
                                 break;
                             case TextImageRelation.ImageBeforeText:           //图片在文字左边
-                                ImageRec = new Rectangle(0, 0, _tmpImage.Width, _tmpImage.Height);
-                                TextRec = new Rectangle(_tmpImage.Width + 3, 0, Width - _tmpImage.Width - 3 > 0 ? Width - _tmpImage.Width - 3 : 0, Height);
+                                ImageRec = new Rectangle(0, 0, currentImage.Width, currentImage.Height);
+                                TextRec = new Rectangle(currentImage.Width + 3, 0, Width - currentImage.Width - 3 > 0 ? Width - currentImage.Width - 3 : 0, Height);
                                 break;
                             case TextImageRelation.TextAboveImage:            //文字在图片上面
                                 int sizeWidth = (int)g.MeasureString(Text, Font).Width;
                                 int sizeHeight = (int)g.MeasureString(Text, Font).Height;
                                 TextRec = new Rectangle(0, 0, Width, sizeHeight);
-                                ImageRec = new Rectangle((Width - _tmpImage.Width) / 2, sizeHeight + 3, _tmpImage.Width, _tmpImage.Height);
+                                ImageRec = new Rectangle((Width - currentImage.Width) / 2, sizeHeight + 3, currentImage.Width, currentImage.Height);
                                 break;
                             case TextImageRelation.TextBeforeImage:           //图片在文字右边
                                 sizeWidth = (int)g.MeasureString(Text, Font).Width;
@@ -419,13 +419,13 @@ namespace com.eldenix.www.controls.expandControl
                                 // it fits there. Width 100, text 40 and image 16 give 57 > 16, so
                                 // x = 43 + 41 / 2 = 63. Otherwise the image follows the text
                                 // directly.
-                                if ((Width - sizeWidth - 3) > _tmpImage.Width)
+                                if ((Width - sizeWidth - 3) > currentImage.Width)
                                 {
-                                    ImageRec = new Rectangle(sizeWidth + 3 + (Width - sizeWidth - 3 - _tmpImage.Width) / 2, 0, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle(sizeWidth + 3 + (Width - sizeWidth - 3 - currentImage.Width) / 2, 0, currentImage.Width, currentImage.Height);
                                 }
                                 else
                                 {
-                                    ImageRec = new Rectangle(sizeWidth + 3, 0, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle(sizeWidth + 3, 0, currentImage.Width, currentImage.Height);
                                 }
                                 break;
                         }
@@ -434,37 +434,37 @@ namespace com.eldenix.www.controls.expandControl
                         switch (this.TextImageRelation)
                         {
                             case TextImageRelation.Overlay:                   //文字与图片重叠
-                                ImageRec = new Rectangle(Width - _tmpImage.Width, 0, _tmpImage.Width, _tmpImage.Height);
+                                ImageRec = new Rectangle(Width - currentImage.Width, 0, currentImage.Width, currentImage.Height);
                                 TextRec = new Rectangle(0, 0, Width, Height);
                                 break;
                             case TextImageRelation.ImageAboveText:            //图片在文字上方
-                                ImageRec = new Rectangle(Width - _tmpImage.Width, 0, _tmpImage.Width, _tmpImage.Height);
-                                TextRec = new Rectangle(0, _tmpImage.Height + 3, Width, Height - _tmpImage.Height - 3 > 0 ? Height - _tmpImage.Height - 3 : 0);
+                                ImageRec = new Rectangle(Width - currentImage.Width, 0, currentImage.Width, currentImage.Height);
+                                TextRec = new Rectangle(0, currentImage.Height + 3, Width, Height - currentImage.Height - 3 > 0 ? Height - currentImage.Height - 3 : 0);
                                 break;
                             case TextImageRelation.ImageBeforeText:           //图片在文字左边
-                                ImageRec = new Rectangle(0, 0, _tmpImage.Width, _tmpImage.Height);
-                                TextRec = new Rectangle(_tmpImage.Width + 3, 0, Width - _tmpImage.Width - 3 > 0 ? Width - _tmpImage.Width - 3 : 0, Height);
+                                ImageRec = new Rectangle(0, 0, currentImage.Width, currentImage.Height);
+                                TextRec = new Rectangle(currentImage.Width + 3, 0, Width - currentImage.Width - 3 > 0 ? Width - currentImage.Width - 3 : 0, Height);
                                 break;
                             case TextImageRelation.TextAboveImage:            //文字在图片上面
                                 int sizeWidth = (int)g.MeasureString(Text, Font).Width;
                                 int sizeHeight = (int)g.MeasureString(Text, Font).Height;
                                 TextRec = new Rectangle(0, 0, Width, sizeHeight);
-                                ImageRec = new Rectangle(Width - _tmpImage.Width, sizeHeight + 3, _tmpImage.Width, _tmpImage.Height);
+                                ImageRec = new Rectangle(Width - currentImage.Width, sizeHeight + 3, currentImage.Width, currentImage.Height);
                                 break;
                             case TextImageRelation.TextBeforeImage:           //图片在文字右边
                                 sizeWidth = (int)g.MeasureString(Text, Font).Width;
                                 sizeHeight = (int)g.MeasureString(Text, Font).Height;
                                 TextRec = new Rectangle(0, 0, sizeWidth, Height);
-                                if ((Width - sizeWidth - 3) > _tmpImage.Width)
+                                if ((Width - sizeWidth - 3) > currentImage.Width)
                                 {
                                     // The image is pushed against the right edge when it fits
                                     // after the text. Otherwise it follows the text and may extend
                                     // past the edge.
-                                    ImageRec = new Rectangle(Width - _tmpImage.Width, 0, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle(Width - currentImage.Width, 0, currentImage.Width, currentImage.Height);
                                 }
                                 else
                                 {
-                                    ImageRec = new Rectangle(sizeWidth + 3, 0, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle(sizeWidth + 3, 0, currentImage.Width, currentImage.Height);
                                 }
                                 break;
                         }
@@ -473,16 +473,16 @@ namespace com.eldenix.www.controls.expandControl
                         switch (this.TextImageRelation)
                         {
                             case TextImageRelation.Overlay:                   //文字与图片重叠
-                                ImageRec = new Rectangle(0, (Height - _tmpImage.Height) / 2, _tmpImage.Width, _tmpImage.Height);
+                                ImageRec = new Rectangle(0, (Height - currentImage.Height) / 2, currentImage.Width, currentImage.Height);
                                 TextRec = new Rectangle(0, 0, Width, Height);
                                 break;
                             case TextImageRelation.ImageAboveText:            //图片在文字上方
-                                ImageRec = new Rectangle(0, 0, _tmpImage.Width, _tmpImage.Height);
-                                TextRec = new Rectangle(0, _tmpImage.Height + 3, Width, Height - _tmpImage.Height - 3 > 0 ? Height - _tmpImage.Height - 3 : 0);
+                                ImageRec = new Rectangle(0, 0, currentImage.Width, currentImage.Height);
+                                TextRec = new Rectangle(0, currentImage.Height + 3, Width, Height - currentImage.Height - 3 > 0 ? Height - currentImage.Height - 3 : 0);
                                 break;
                             case TextImageRelation.ImageBeforeText:           //图片在文字左边
-                                ImageRec = new Rectangle(0, (Height - _tmpImage.Height) / 2, _tmpImage.Width, _tmpImage.Height);
-                                TextRec = new Rectangle(_tmpImage.Width + 3, 0, Width - _tmpImage.Width - 3 > 0 ? Width - _tmpImage.Width - 3 : 0, Height);
+                                ImageRec = new Rectangle(0, (Height - currentImage.Height) / 2, currentImage.Width, currentImage.Height);
+                                TextRec = new Rectangle(currentImage.Width + 3, 0, Width - currentImage.Width - 3 > 0 ? Width - currentImage.Width - 3 : 0, Height);
                                 break;
                             case TextImageRelation.TextAboveImage:            //文字在图片上面
                                 int sizeWidth = (int)g.MeasureString(Text, Font).Width;
@@ -491,20 +491,20 @@ namespace com.eldenix.www.controls.expandControl
                                 // The image is centred in the height below the text when it fits.
                                 // Height 60, text 15 and image 16 give 42 > 16, so y = 18 + 26 / 2
                                 // = 31.
-                                if ((Height - sizeHeight - 3) > _tmpImage.Height)
+                                if ((Height - sizeHeight - 3) > currentImage.Height)
                                 {
-                                    ImageRec = new Rectangle(0, sizeHeight + 3 + (Height - sizeHeight - 3 - _tmpImage.Height) / 2, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle(0, sizeHeight + 3 + (Height - sizeHeight - 3 - currentImage.Height) / 2, currentImage.Width, currentImage.Height);
                                 }
                                 else
                                 {
-                                    ImageRec = new Rectangle(0, sizeHeight + 3, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle(0, sizeHeight + 3, currentImage.Width, currentImage.Height);
                                 }
                                 break;
                             case TextImageRelation.TextBeforeImage:           //图片在文字右边
                                 sizeWidth = (int)g.MeasureString(Text, Font).Width;
                                 sizeHeight = (int)g.MeasureString(Text, Font).Height;
                                 TextRec = new Rectangle(0, 0, sizeWidth, Height);
-                                ImageRec = new Rectangle(sizeWidth + 3, (Height - _tmpImage.Height) / 2, _tmpImage.Width, _tmpImage.Height);
+                                ImageRec = new Rectangle(sizeWidth + 3, (Height - currentImage.Height) / 2, currentImage.Width, currentImage.Height);
                                 break;
                         }
                         break;
@@ -512,41 +512,41 @@ namespace com.eldenix.www.controls.expandControl
                         switch (this.TextImageRelation)
                         {
                             case TextImageRelation.Overlay:                   //文字与图片重叠
-                                ImageRec = new Rectangle((Width - _tmpImage.Width) / 2, (Height - _tmpImage.Height) / 2, _tmpImage.Width, _tmpImage.Height);
+                                ImageRec = new Rectangle((Width - currentImage.Width) / 2, (Height - currentImage.Height) / 2, currentImage.Width, currentImage.Height);
                                 TextRec = new Rectangle(0, 0, Width, Height);
                                 break;
                             case TextImageRelation.ImageAboveText:            //图片在文字上方
-                                ImageRec = new Rectangle((Width - _tmpImage.Width) / 2, 0, _tmpImage.Width, _tmpImage.Height);
-                                TextRec = new Rectangle(0, _tmpImage.Height + 3, Width, Height - _tmpImage.Height - 3 > 0 ? Height - _tmpImage.Height - 3 : 0);
+                                ImageRec = new Rectangle((Width - currentImage.Width) / 2, 0, currentImage.Width, currentImage.Height);
+                                TextRec = new Rectangle(0, currentImage.Height + 3, Width, Height - currentImage.Height - 3 > 0 ? Height - currentImage.Height - 3 : 0);
                                 break;
                             case TextImageRelation.ImageBeforeText:           //图片在文字左边
-                                ImageRec = new Rectangle(0, (Height - _tmpImage.Height) / 2, _tmpImage.Width, _tmpImage.Height);
-                                TextRec = new Rectangle(_tmpImage.Width + 3, 0, Width - _tmpImage.Width - 3 > 0 ? Width - _tmpImage.Width - 3 : 0, Height);
+                                ImageRec = new Rectangle(0, (Height - currentImage.Height) / 2, currentImage.Width, currentImage.Height);
+                                TextRec = new Rectangle(currentImage.Width + 3, 0, Width - currentImage.Width - 3 > 0 ? Width - currentImage.Width - 3 : 0, Height);
                                 break;
                             case TextImageRelation.TextAboveImage:            //文字在图片上面
                                 int sizeWidth = (int)g.MeasureString(Text, Font).Width;
                                 int sizeHeight = (int)g.MeasureString(Text, Font).Height;
                                 TextRec = new Rectangle(0, 0, Width, sizeHeight);
-                                if ((Height - sizeHeight - 3) > _tmpImage.Height)
+                                if ((Height - sizeHeight - 3) > currentImage.Height)
                                 {
-                                    ImageRec = new Rectangle((Width - _tmpImage.Width) / 2, sizeHeight + 3 + (Height - sizeHeight - 3 - _tmpImage.Height) / 2, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle((Width - currentImage.Width) / 2, sizeHeight + 3 + (Height - sizeHeight - 3 - currentImage.Height) / 2, currentImage.Width, currentImage.Height);
                                 }
                                 else
                                 {
-                                    ImageRec = new Rectangle((Width - _tmpImage.Width) / 2, sizeHeight + 3, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle((Width - currentImage.Width) / 2, sizeHeight + 3, currentImage.Width, currentImage.Height);
                                 }
                                 break;
                             case TextImageRelation.TextBeforeImage:           //图片在文字右边
                                 sizeWidth = (int)g.MeasureString(Text, Font).Width;
                                 sizeHeight = (int)g.MeasureString(Text, Font).Height;
                                 TextRec = new Rectangle(0, 0, sizeWidth, Height);
-                                if ((Width - sizeWidth - 3) > _tmpImage.Width)
+                                if ((Width - sizeWidth - 3) > currentImage.Width)
                                 {
-                                    ImageRec = new Rectangle(sizeWidth + 3 + (Width - sizeWidth - 3 - _tmpImage.Width) / 2, (Height - _tmpImage.Height) / 2, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle(sizeWidth + 3 + (Width - sizeWidth - 3 - currentImage.Width) / 2, (Height - currentImage.Height) / 2, currentImage.Width, currentImage.Height);
                                 }
                                 else
                                 {
-                                    ImageRec = new Rectangle(sizeWidth + 3, (Height - _tmpImage.Height) / 2, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle(sizeWidth + 3, (Height - currentImage.Height) / 2, currentImage.Width, currentImage.Height);
                                 }
                                 break;
                         }
@@ -555,44 +555,44 @@ namespace com.eldenix.www.controls.expandControl
                         switch (this.TextImageRelation)
                         {
                             case TextImageRelation.Overlay:                   //文字与图片重叠
-                                ImageRec = new Rectangle(Width - _tmpImage.Width, (Height - _tmpImage.Height) / 2, _tmpImage.Width, _tmpImage.Height);
+                                ImageRec = new Rectangle(Width - currentImage.Width, (Height - currentImage.Height) / 2, currentImage.Width, currentImage.Height);
                                 TextRec = new Rectangle(0, 0, Width, Height);
                                 break;
                             case TextImageRelation.ImageAboveText:            //图片在文字上方
-                                ImageRec = new Rectangle(Width - _tmpImage.Width, 0, _tmpImage.Width, _tmpImage.Height);
-                                TextRec = new Rectangle(0, _tmpImage.Height + 3, Width, Height - _tmpImage.Height - 3 > 0 ? Height - _tmpImage.Height - 3 : 0);
+                                ImageRec = new Rectangle(Width - currentImage.Width, 0, currentImage.Width, currentImage.Height);
+                                TextRec = new Rectangle(0, currentImage.Height + 3, Width, Height - currentImage.Height - 3 > 0 ? Height - currentImage.Height - 3 : 0);
                                 break;
                             case TextImageRelation.ImageBeforeText:           //图片在文字左边
-                                ImageRec = new Rectangle(0, (Height - _tmpImage.Height) / 2, _tmpImage.Width, _tmpImage.Height);
-                                TextRec = new Rectangle(_tmpImage.Width + 3, 0, Width - _tmpImage.Width - 3 > 0 ? Width - _tmpImage.Width - 3 : 0, Height);
+                                ImageRec = new Rectangle(0, (Height - currentImage.Height) / 2, currentImage.Width, currentImage.Height);
+                                TextRec = new Rectangle(currentImage.Width + 3, 0, Width - currentImage.Width - 3 > 0 ? Width - currentImage.Width - 3 : 0, Height);
                                 break;
                             case TextImageRelation.TextAboveImage:            //文字在图片上面
                                 int sizeWidth = (int)g.MeasureString(Text, Font).Width;
                                 int sizeHeight = (int)g.MeasureString(Text, Font).Height;
                                 TextRec = new Rectangle(0, 0, Width, sizeHeight);
-                                if ((Height - sizeHeight - 3) > _tmpImage.Height)
+                                if ((Height - sizeHeight - 3) > currentImage.Height)
                                 {
-                                    ImageRec = new Rectangle(Width - _tmpImage.Width, sizeHeight + 3 + (Height - sizeHeight - 3 - _tmpImage.Height) / 2, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle(Width - currentImage.Width, sizeHeight + 3 + (Height - sizeHeight - 3 - currentImage.Height) / 2, currentImage.Width, currentImage.Height);
                                 }
                                 else
                                 {
-                                    ImageRec = new Rectangle(Width - _tmpImage.Width, sizeHeight + 3, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle(Width - currentImage.Width, sizeHeight + 3, currentImage.Width, currentImage.Height);
                                 }
                                 break;
                             case TextImageRelation.TextBeforeImage:           //图片在文字右边
                                 sizeWidth = (int)g.MeasureString(Text, Font).Width;
                                 sizeHeight = (int)g.MeasureString(Text, Font).Height;
                                 TextRec = new Rectangle(0, 0, sizeWidth, Height);
-                                if ((Width - sizeWidth - 3) > _tmpImage.Width)
+                                if ((Width - sizeWidth - 3) > currentImage.Width)
                                 {
-                                    // This sum reduces to Width - _tmpImage.Width, so the image
+                                    // This sum reduces to Width - currentImage.Width, so the image
                                     // lands on the right edge. Width 100, text 40 and image 16
                                     // give x 84.
-                                    ImageRec = new Rectangle(sizeWidth + 3 + (Width - sizeWidth - 3 - _tmpImage.Width), (Height - _tmpImage.Height) / 2, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle(sizeWidth + 3 + (Width - sizeWidth - 3 - currentImage.Width), (Height - currentImage.Height) / 2, currentImage.Width, currentImage.Height);
                                 }
                                 else
                                 {
-                                    ImageRec = new Rectangle(sizeWidth + 3, (Height - _tmpImage.Height) / 2, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle(sizeWidth + 3, (Height - currentImage.Height) / 2, currentImage.Width, currentImage.Height);
                                 }
                                 break;
                         }
@@ -601,37 +601,37 @@ namespace com.eldenix.www.controls.expandControl
                         switch (this.TextImageRelation)
                         {
                             case TextImageRelation.Overlay:                   //文字与图片重叠
-                                ImageRec = new Rectangle(0, Height - _tmpImage.Height, _tmpImage.Width, _tmpImage.Height);
+                                ImageRec = new Rectangle(0, Height - currentImage.Height, currentImage.Width, currentImage.Height);
                                 TextRec = new Rectangle(0, 0, Width, Height);
                                 break;
                             case TextImageRelation.ImageAboveText:            //图片在文字上方
-                                ImageRec = new Rectangle(0, 0, _tmpImage.Width, _tmpImage.Height);
-                                TextRec = new Rectangle(0, _tmpImage.Height + 3, Width, Height - _tmpImage.Height - 3 > 0 ? Height - _tmpImage.Height - 3 : 0);
+                                ImageRec = new Rectangle(0, 0, currentImage.Width, currentImage.Height);
+                                TextRec = new Rectangle(0, currentImage.Height + 3, Width, Height - currentImage.Height - 3 > 0 ? Height - currentImage.Height - 3 : 0);
                                 break;
                             case TextImageRelation.ImageBeforeText:           //图片在文字左边
-                                ImageRec = new Rectangle(0, Height - _tmpImage.Height, _tmpImage.Width, _tmpImage.Height);
-                                TextRec = new Rectangle(_tmpImage.Width + 3, 0, Width - _tmpImage.Width - 3 > 0 ? Width - _tmpImage.Width - 3 : 0, Height);
+                                ImageRec = new Rectangle(0, Height - currentImage.Height, currentImage.Width, currentImage.Height);
+                                TextRec = new Rectangle(currentImage.Width + 3, 0, Width - currentImage.Width - 3 > 0 ? Width - currentImage.Width - 3 : 0, Height);
                                 break;
                             case TextImageRelation.TextAboveImage:            //文字在图片上面
                                 int sizeWidth = (int)g.MeasureString(Text, Font).Width;
                                 int sizeHeight = (int)g.MeasureString(Text, Font).Height;
                                 TextRec = new Rectangle(0, 0, Width, sizeHeight);
-                                if ((Height - sizeHeight - 3) > _tmpImage.Height)
+                                if ((Height - sizeHeight - 3) > currentImage.Height)
                                 {
-                                    // This sum reduces to Height - _tmpImage.Height, which puts
+                                    // This sum reduces to Height - currentImage.Height, which puts
                                     // the image on the bottom edge when it fits below the text.
-                                    ImageRec = new Rectangle(0, sizeHeight + 3 + (Height - sizeHeight - 3 - _tmpImage.Height), _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle(0, sizeHeight + 3 + (Height - sizeHeight - 3 - currentImage.Height), currentImage.Width, currentImage.Height);
                                 }
                                 else
                                 {
-                                    ImageRec = new Rectangle(0, sizeHeight + 3, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle(0, sizeHeight + 3, currentImage.Width, currentImage.Height);
                                 }
                                 break;
                             case TextImageRelation.TextBeforeImage:           //图片在文字右边
                                 sizeWidth = (int)g.MeasureString(Text, Font).Width;
                                 sizeHeight = (int)g.MeasureString(Text, Font).Height;
                                 TextRec = new Rectangle(0, 0, sizeWidth, Height);
-                                ImageRec = new Rectangle(sizeWidth + 3, Height - _tmpImage.Height, _tmpImage.Width, _tmpImage.Height);
+                                ImageRec = new Rectangle(sizeWidth + 3, Height - currentImage.Height, currentImage.Width, currentImage.Height);
                                 break;
                         }
                         break;
@@ -639,41 +639,41 @@ namespace com.eldenix.www.controls.expandControl
                         switch (this.TextImageRelation)
                         {
                             case TextImageRelation.Overlay:                   //文字与图片重叠
-                                ImageRec = new Rectangle((Width - _tmpImage.Width) / 2, Height - _tmpImage.Height, _tmpImage.Width, _tmpImage.Height);
+                                ImageRec = new Rectangle((Width - currentImage.Width) / 2, Height - currentImage.Height, currentImage.Width, currentImage.Height);
                                 TextRec = new Rectangle(0, 0, Width, Height);
                                 break;
                             case TextImageRelation.ImageAboveText:            //图片在文字上方
-                                ImageRec = new Rectangle((Width - _tmpImage.Width) / 2, 0, _tmpImage.Width, _tmpImage.Height);
-                                TextRec = new Rectangle(0, _tmpImage.Height + 3, Width, Height - _tmpImage.Height - 3 > 0 ? Height - _tmpImage.Height - 3 : 0);
+                                ImageRec = new Rectangle((Width - currentImage.Width) / 2, 0, currentImage.Width, currentImage.Height);
+                                TextRec = new Rectangle(0, currentImage.Height + 3, Width, Height - currentImage.Height - 3 > 0 ? Height - currentImage.Height - 3 : 0);
                                 break;
                             case TextImageRelation.ImageBeforeText:           //图片在文字左边
-                                ImageRec = new Rectangle(0, Height - _tmpImage.Height, _tmpImage.Width, _tmpImage.Height);
-                                TextRec = new Rectangle(_tmpImage.Width + 3, 0, Width - _tmpImage.Width - 3 > 0 ? Width - _tmpImage.Width - 3 : 0, Height);
+                                ImageRec = new Rectangle(0, Height - currentImage.Height, currentImage.Width, currentImage.Height);
+                                TextRec = new Rectangle(currentImage.Width + 3, 0, Width - currentImage.Width - 3 > 0 ? Width - currentImage.Width - 3 : 0, Height);
                                 break;
                             case TextImageRelation.TextAboveImage:            //文字在图片上面
                                 int sizeWidth = (int)g.MeasureString(Text, Font).Width;
                                 int sizeHeight = (int)g.MeasureString(Text, Font).Height;
                                 TextRec = new Rectangle(0, 0, Width, sizeHeight);
-                                if ((Height - sizeHeight - 3) > _tmpImage.Height)
+                                if ((Height - sizeHeight - 3) > currentImage.Height)
                                 {
-                                    ImageRec = new Rectangle((Width - _tmpImage.Width) / 2, Height - _tmpImage.Height, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle((Width - currentImage.Width) / 2, Height - currentImage.Height, currentImage.Width, currentImage.Height);
                                 }
                                 else
                                 {
-                                    ImageRec = new Rectangle((Width - _tmpImage.Width) / 2, sizeHeight + 3, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle((Width - currentImage.Width) / 2, sizeHeight + 3, currentImage.Width, currentImage.Height);
                                 }
                                 break;
                             case TextImageRelation.TextBeforeImage:           //图片在文字右边
                                 sizeWidth = (int)g.MeasureString(Text, Font).Width;
                                 sizeHeight = (int)g.MeasureString(Text, Font).Height;
                                 TextRec = new Rectangle(0, 0, sizeWidth, Height);
-                                if ((Width - sizeWidth - 3) > _tmpImage.Width)
+                                if ((Width - sizeWidth - 3) > currentImage.Width)
                                 {
-                                    ImageRec = new Rectangle(sizeWidth + 3 + (Width - sizeWidth - 3 - _tmpImage.Width) / 2, Height - _tmpImage.Height, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle(sizeWidth + 3 + (Width - sizeWidth - 3 - currentImage.Width) / 2, Height - currentImage.Height, currentImage.Width, currentImage.Height);
                                 }
                                 else
                                 {
-                                    ImageRec = new Rectangle(sizeWidth + 3, Height - _tmpImage.Height, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle(sizeWidth + 3, Height - currentImage.Height, currentImage.Width, currentImage.Height);
                                 }
                                 break;
                         }
@@ -682,41 +682,41 @@ namespace com.eldenix.www.controls.expandControl
                         switch (this.TextImageRelation)
                         {
                             case TextImageRelation.Overlay:                   //文字与图片重叠
-                                ImageRec = new Rectangle(Width - _tmpImage.Width, Height - _tmpImage.Height, _tmpImage.Width, _tmpImage.Height);
+                                ImageRec = new Rectangle(Width - currentImage.Width, Height - currentImage.Height, currentImage.Width, currentImage.Height);
                                 TextRec = new Rectangle(0, 0, Width, Height);
                                 break;
                             case TextImageRelation.ImageAboveText:            //图片在文字上方
-                                ImageRec = new Rectangle(Width - _tmpImage.Width, 0, _tmpImage.Width, _tmpImage.Height);
-                                TextRec = new Rectangle(0, _tmpImage.Height + 3, Width, Height - _tmpImage.Height - 3 > 0 ? Height - _tmpImage.Height - 3 : 0);
+                                ImageRec = new Rectangle(Width - currentImage.Width, 0, currentImage.Width, currentImage.Height);
+                                TextRec = new Rectangle(0, currentImage.Height + 3, Width, Height - currentImage.Height - 3 > 0 ? Height - currentImage.Height - 3 : 0);
                                 break;
                             case TextImageRelation.ImageBeforeText:           //图片在文字左边
-                                ImageRec = new Rectangle(0, Height - _tmpImage.Height, _tmpImage.Width, _tmpImage.Height);
-                                TextRec = new Rectangle(_tmpImage.Width + 3, 0, Width - _tmpImage.Width - 3 > 0 ? Width - _tmpImage.Width - 3 : 0, Height);
+                                ImageRec = new Rectangle(0, Height - currentImage.Height, currentImage.Width, currentImage.Height);
+                                TextRec = new Rectangle(currentImage.Width + 3, 0, Width - currentImage.Width - 3 > 0 ? Width - currentImage.Width - 3 : 0, Height);
                                 break;
                             case TextImageRelation.TextAboveImage:            //文字在图片上面
                                 int sizeWidth = (int)g.MeasureString(Text, Font).Width;
                                 int sizeHeight = (int)g.MeasureString(Text, Font).Height;
                                 TextRec = new Rectangle(0, 0, Width, sizeHeight);
-                                if ((Height - sizeHeight - 3) > _tmpImage.Height)
+                                if ((Height - sizeHeight - 3) > currentImage.Height)
                                 {
-                                    ImageRec = new Rectangle(Width - _tmpImage.Width, sizeHeight + 3 + (Height - sizeHeight - 3 - _tmpImage.Height), _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle(Width - currentImage.Width, sizeHeight + 3 + (Height - sizeHeight - 3 - currentImage.Height), currentImage.Width, currentImage.Height);
                                 }
                                 else
                                 {
-                                    ImageRec = new Rectangle(Width - _tmpImage.Width, sizeHeight + 3, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle(Width - currentImage.Width, sizeHeight + 3, currentImage.Width, currentImage.Height);
                                 }
                                 break;
                             case TextImageRelation.TextBeforeImage:           //图片在文字右边
                                 sizeWidth = (int)g.MeasureString(Text, Font).Width;
                                 sizeHeight = (int)g.MeasureString(Text, Font).Height;
                                 TextRec = new Rectangle(0, 0, sizeWidth, Height);
-                                if ((Width - sizeWidth - 3) > _tmpImage.Width)
+                                if ((Width - sizeWidth - 3) > currentImage.Width)
                                 {
-                                    ImageRec = new Rectangle(sizeWidth + 3 + (Width - sizeWidth - 3 - _tmpImage.Width), Height - _tmpImage.Height, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle(sizeWidth + 3 + (Width - sizeWidth - 3 - currentImage.Width), Height - currentImage.Height, currentImage.Width, currentImage.Height);
                                 }
                                 else
                                 {
-                                    ImageRec = new Rectangle(sizeWidth + 3, Height - _tmpImage.Height, _tmpImage.Width, _tmpImage.Height);
+                                    ImageRec = new Rectangle(sizeWidth + 3, Height - currentImage.Height, currentImage.Width, currentImage.Height);
                                 }
                                 break;
                         }
@@ -732,15 +732,15 @@ namespace com.eldenix.www.controls.expandControl
             if (this.Enabled)
             {
                 // ImageRec is empty only when no CheckAlign and TextImageRelation case matched.
-                if (_tmpImage != null && !ImageRec.IsEmpty)
-                    g.DrawImage(_tmpImage, ImageRec);
+                if (currentImage != null && !ImageRec.IsEmpty)
+                    g.DrawImage(currentImage, ImageRec);
                 if (!TextRec.IsEmpty)
                     TextRenderer.DrawText(g, Text, base.Font, TextRec, foreColor: ForeColor, flags: _textAlign);
             }
             else
             {
-                if (_tmpImage != null && !ImageRec.IsEmpty)
-                    using (Bitmap grayImage = getGrayImage(_tmpImage))
+                if (currentImage != null && !ImageRec.IsEmpty)
+                    using (Bitmap grayImage = getGrayImage(currentImage))
                     {
                         g.DrawImage(grayImage, ImageRec);
                     }
