@@ -332,9 +332,8 @@ namespace com.eldenix.www.controls.expandControl
 
                 if (iconRectngle.Contains(e.Location) && e.Button == MouseButtons.Left)
                 {
-                    // The event carries the selected tab's index, not a message; the check
-                    // requires the left button, so right and middle releases over the icon raise
-                    // nothing.
+                    // The event carries the selected tab's index; the check requires the left
+                    // button, so right and middle releases over the icon raise nothing.
                     onIconButtonEvent(new IconButtonEventArgs(SelectedIndex));
                 }
             }
@@ -580,20 +579,20 @@ namespace com.eldenix.www.controls.expandControl
         public delegate void IconButtonEntrust(object sender, IconButtonEventArgs e);
 
         /// <summary>
-        /// Message holds the index of the tab whose icon was clicked.
+        /// TabPageIndex holds the index of the tab whose icon was clicked.
         /// </summary>
         public class IconButtonEventArgs : EventArgs
         {
-            private int message;
+            private int tabPageIndex;
 
-            public IconButtonEventArgs(int message)
+            public IconButtonEventArgs(int tabPageIndex)
             {
-                this.message = message;
+                this.tabPageIndex = tabPageIndex;
             }
 
-            public int Message
+            public int TabPageIndex
             {
-                get { return message; }
+                get { return tabPageIndex; }
             }
         }
 
