@@ -343,8 +343,8 @@ namespace com.eldenix.www.controls.expandControl
         #region 重绘控件方法
         private void DrawBackground(Graphics g)
         {
-    // When disabled the control paints the system control colour instead of BBackColor.
-    Color backColor = Enabled ? _backColor : SystemColors.Control;
+            // When disabled the control paints the system control colour instead of BBackColor.
+            Color backColor = Enabled ? _backColor : SystemColors.Control;
 
             using (SolidBrush solidBrush = new SolidBrush(backColor))
             {
@@ -379,8 +379,6 @@ namespace com.eldenix.www.controls.expandControl
 
             for (int i = 0; i < TabCount; i++)
             {
-                TabPage tabPage = TabPages[i];
-
                 if (Alignment == TabAlignment.Top)
                 {
                     // The vertical offsets differ by alignment so the separator, which is 10 px
