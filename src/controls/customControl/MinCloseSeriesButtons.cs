@@ -121,7 +121,7 @@ namespace com.eldenix.www.controls.customControl
 
             int xIndent = this.Padding.Left;
             int yIndent = this.Padding.Top;
-            bool exitFlag = false;
+            bool buttonEntered = false;
 
             foreach (seriesButtons.ButtonItem item in this.ButtonItems)
             {
@@ -133,7 +133,7 @@ namespace com.eldenix.www.controls.customControl
                 Point point = this.PointToClient(Control.MousePosition);
                 if (item.Enabled && item.Rectangle.Contains(point))
                 {
-                    exitFlag = true;
+                    buttonEntered = true;
                 }
                 try
                 {
@@ -167,8 +167,8 @@ namespace com.eldenix.www.controls.customControl
                     }
                     if (!string.IsNullOrEmpty(functionItem.Text))
                     {
-                        TextFormatFlags flag = TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter;
-                        TextRenderer.DrawText(g, functionItem.Text, this.Font, item.Rectangle, this.ForeColor, flag);
+                        TextFormatFlags flags = TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter;
+                        TextRenderer.DrawText(g, functionItem.Text, this.Font, item.Rectangle, this.ForeColor, flags);
                     }
                 }
                 catch (Exception)
@@ -179,7 +179,7 @@ namespace com.eldenix.www.controls.customControl
                 xIndent += rect.Width + itemSpace;
             }
 
-            if (exitFlag)
+            if (buttonEntered)
             {
                 this.Cursor = Cursors.Hand;
             }
@@ -282,21 +282,21 @@ namespace com.eldenix.www.controls.customControl
         /// </summary>
         private void initButtonItems()
         {
-            ButtonItem b2 = new ButtonItem();
-            FunctionItem function4 = new FunctionItem();
-            function4.NormalImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_mini_normal.png");
-            function4.HoverImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_mini_highlight.png");
-            function4.PushedImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_mini_down.png");
-            b2.FunctionItemCollection.Add(function4);
-            this.ButtonItems.Add(b2);
+            ButtonItem buttonMini = new ButtonItem();
+            FunctionItem miniFunction = new FunctionItem();
+            miniFunction.NormalImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_mini_normal.png");
+            miniFunction.HoverImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_mini_highlight.png");
+            miniFunction.PushedImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_mini_down.png");
+            buttonMini.FunctionItemCollection.Add(miniFunction);
+            this.ButtonItems.Add(buttonMini);
 
-            ButtonItem b3 = new ButtonItem();
-            FunctionItem function5 = new FunctionItem();
-            function5.NormalImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_close_normal.png");
-            function5.HoverImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_close_highlight.png");
-            function5.PushedImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_close_down.png");
-            b3.FunctionItemCollection.Add(function5);
-            this.ButtonItems.Add(b3);
+            ButtonItem buttonClose = new ButtonItem();
+            FunctionItem closeFunction = new FunctionItem();
+            closeFunction.NormalImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_close_normal.png");
+            closeFunction.HoverImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_close_highlight.png");
+            closeFunction.PushedImage = AssemblyHelper.GetImage("resources.seriesButtons.btn_close_down.png");
+            buttonClose.FunctionItemCollection.Add(closeFunction);
+            this.ButtonItems.Add(buttonClose);
         }
 
         /// <summary>
@@ -306,7 +306,7 @@ namespace com.eldenix.www.controls.customControl
         private Bitmap getGrayImage(Image img)
         {
             int level = 2;
-            Bitmap bm = new Bitmap(img.Width, img.Height);
+            Bitmap bitmapGray = new Bitmap(img.Width, img.Height);
             // The cast throws for images that are not Bitmaps; in OnPaint the catch then skips the
             // button.
             Bitmap bitmap = (Bitmap)img;
@@ -334,10 +334,10 @@ namespace com.eldenix.www.controls.customControl
                             gray = (int)(0.7 * r) + (int)(0.2 * g) + (int)(0.1 * b);
                             break;
                     }
-                    bm.SetPixel(x, y, Color.FromArgb(color.A, gray, gray, gray));
+                    bitmapGray.SetPixel(x, y, Color.FromArgb(color.A, gray, gray, gray));
                 }
             }
-            return bm;
+            return bitmapGray;
         }
     }
 }

@@ -332,9 +332,8 @@ namespace com.eldenix.www.controls.expandControl
 
                 if (iconRectngle.Contains(e.Location) && e.Button == MouseButtons.Left)
                 {
-                    // The event carries the selected tab's index, not a message; the check
-                    // requires the left button, so right and middle releases over the icon raise
-                    // nothing.
+                    // The event carries the selected tab's index; the check requires the left
+                    // button, so right and middle releases over the icon raise nothing.
                     onIconButtonEvent(new IconButtonEventArgs(SelectedIndex));
                 }
             }
@@ -344,8 +343,8 @@ namespace com.eldenix.www.controls.expandControl
         #region 重绘控件方法
         private void DrawBackground(Graphics g)
         {
-    // When disabled the control paints the system control colour instead of BBackColor.
-    Color backColor = Enabled ? _backColor : SystemColors.Control;
+            // When disabled the control paints the system control colour instead of BBackColor.
+            Color backColor = Enabled ? _backColor : SystemColors.Control;
 
             using (SolidBrush solidBrush = new SolidBrush(backColor))
             {
@@ -380,8 +379,6 @@ namespace com.eldenix.www.controls.expandControl
 
             for (int i = 0; i < TabCount; i++)
             {
-                TabPage tabPage = TabPages[i];
-
                 if (Alignment == TabAlignment.Top)
                 {
                     // The vertical offsets differ by alignment so the separator, which is 10 px
@@ -580,20 +577,20 @@ namespace com.eldenix.www.controls.expandControl
         public delegate void IconButtonEntrust(object sender, IconButtonEventArgs e);
 
         /// <summary>
-        /// Message holds the index of the tab whose icon was clicked.
+        /// TabPageIndex holds the index of the tab whose icon was clicked.
         /// </summary>
         public class IconButtonEventArgs : EventArgs
         {
-            private int message;
+            private int tabPageIndex;
 
-            public IconButtonEventArgs(int message)
+            public IconButtonEventArgs(int tabPageIndex)
             {
-                this.message = message;
+                this.tabPageIndex = tabPageIndex;
             }
 
-            public int Message
+            public int TabPageIndex
             {
-                get { return message; }
+                get { return tabPageIndex; }
             }
         }
 
