@@ -146,7 +146,6 @@ namespace com.eldenix.www.forms.dataMenu.QRCode
 
             //再计算一共有多余几项
             RecordCountItemRemainder = this.QRCodeOneInfoList.Count % 4;
-            int remainderNum;
             if (RecordCountItemRemainder > 0)
             {
                 PrintQRCodeDataSet.DataTable1Row printQRCodeDataSettable1row = printQRCodeDataSettable1.NewDataTable1Row();
@@ -159,10 +158,9 @@ namespace com.eldenix.www.forms.dataMenu.QRCode
                 printQRCodeDataSettable1row["personalPhoto01"] = this.QRCodeOneInfoList.ElementAt(RecordCountRowWhole * 4).PersonalPhoto;
                 printQRCodeDataSettable1row["testIdQRCode01"] = this.QRCodeOneInfoList.ElementAt(RecordCountRowWhole * 4).TestIdQRCode;
                 printQRCodeDataSettable1row["itemNameList01"] = this.QRCodeOneInfoList.ElementAt(RecordCountRowWhole * 4).ItemNameList;
-                remainderNum = RecordCountItemRemainder;
                 // Slot 02 is filled only when at least two cards are left over, and slot 03 only
                 // when three are.
-                if (remainderNum > 1)
+                if (RecordCountItemRemainder > 1)
                 {
                     printQRCodeDataSettable1row["groupContent02"] = this.QRCodeOneInfoList.ElementAt(RecordCountRowWhole * 4 + 1).GroupContent;
                     printQRCodeDataSettable1row["testerID02"] = this.QRCodeOneInfoList.ElementAt(RecordCountRowWhole * 4 + 1).TesterID;
@@ -171,7 +169,7 @@ namespace com.eldenix.www.forms.dataMenu.QRCode
                     printQRCodeDataSettable1row["testIdQRCode02"] = this.QRCodeOneInfoList.ElementAt(RecordCountRowWhole * 4 + 1).TestIdQRCode;
                     printQRCodeDataSettable1row["itemNameList02"] = this.QRCodeOneInfoList.ElementAt(RecordCountRowWhole * 4 + 1).ItemNameList;
                 }
-                if (remainderNum > 2)
+                if (RecordCountItemRemainder > 2)
                 {
                     printQRCodeDataSettable1row["groupContent03"] = this.QRCodeOneInfoList.ElementAt(RecordCountRowWhole * 4 + 2).GroupContent;
                     printQRCodeDataSettable1row["testerID03"] = this.QRCodeOneInfoList.ElementAt(RecordCountRowWhole * 4 + 2).TesterID;
