@@ -295,15 +295,15 @@ namespace com.eldenix.www.forms.dataMenu
                                 {
                                     dic.Add("出生日期", ((DateTime)s.Birthday).ToString("yyyy/MM/dd"));
                                 }
-                                string text = JsonStringAndObjectConverter.getJsonStringFromObject(dic);
-                                if (!String.IsNullOrEmpty(text))
+                                string jsonText = JsonStringAndObjectConverter.getJsonStringFromObject(dic);
+                                if (!String.IsNullOrEmpty(jsonText))
                                 {
                                     if ("二维码".Equals(makeQRCodeOrBarCodeFlag))
                                     {
                                         // Cached image is named by test id, so producing codes
                                         // again for the same person overwrites the earlier file.
                                         string qrCodeSavePath = GlobalData.AppBaseDirectory + "resources\\cacheFiles\\QRCodePictureCache\\" + s.Id + ".png";
-                                        using (System.Drawing.Bitmap bm2d = MyZxingTool.encodeQRCode(text, 256, 256))
+                                        using (System.Drawing.Bitmap bm2d = MyZxingTool.encodeQRCode(jsonText, 256, 256))
                                         {
                                             MyZxingTool.saveImageToFile(bm2d, qrCodeSavePath, ImageFormat.Png);
                                         }
