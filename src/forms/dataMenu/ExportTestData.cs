@@ -369,7 +369,7 @@ namespace com.eldenix.www.forms.dataMenu
 
             if (("导出测试数据").Equals(mList.ElementAt(0)))
             {
-                int progressPercentage = (int)e.ProgressPercentage;
+                int progressPercentage = e.ProgressPercentage;
                 string dynamicMessage = (string)mList.ElementAt(1);
 
                 dynamicLoadingPB1.ProgressBarValue = progressPercentage;

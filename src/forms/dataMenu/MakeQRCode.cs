@@ -355,7 +355,7 @@ namespace com.eldenix.www.forms.dataMenu
 
             if (("制作条码图片").Equals(mList.ElementAt(0)))
             {
-                int progressPercentage = (int)e.ProgressPercentage;
+                int progressPercentage = e.ProgressPercentage;
                 string dynamicMessage = (string)mList.ElementAt(1);
 
                 dynamicLoadingPB1.ProgressBarValue = progressPercentage;
