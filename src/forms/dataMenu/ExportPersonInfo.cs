@@ -54,10 +54,10 @@ namespace com.eldenix.www.forms.dataMenu
         // 导出进度更新
         private void updateExportPersonInfoPrompt(int currentPage, int allPage, int progressValue)
         {
-            List<object> list = new List<object>();
-            list.Add("导出人员信息");
-            list.Add("导出进度：" + currentPage + "/" + allPage);
-            backgroundWorker1.ReportProgress(progressValue, list);
+            List<object> userStateList = new List<object>();
+            userStateList.Add("导出人员信息");
+            userStateList.Add("导出进度：" + currentPage + "/" + allPage);
+            backgroundWorker1.ReportProgress(progressValue, userStateList);
 
             // This yields the rest of the time slice after each report.
             Thread.Sleep(0);
@@ -65,8 +65,8 @@ namespace com.eldenix.www.forms.dataMenu
 
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
-            List<object> reducePlayDataList = (List<object>)e.Argument;
-            string type = (string)reducePlayDataList.ElementAt(0);
+            List<object> workerList = (List<object>)e.Argument;
+            string type = (string)workerList.ElementAt(0);
             if ("导出人员信息".Equals(type))
             {
                 try
@@ -142,7 +142,7 @@ namespace com.eldenix.www.forms.dataMenu
 
                                 foreach (Students student in students)
                                 {
-                                    List<string> list = new List<string>();
+                                    List<string> rowList = new List<string>();
                                     // Write one cell per group, in the same order as the header,
                                     // so the cells stay under their headers. The header is named
                                     // by the dictionary key, but the person's value is looked up
@@ -154,65 +154,65 @@ namespace com.eldenix.www.forms.dataMenu
                                         {
                                             if (student.DynamicGroups != null && student.DynamicGroups.ContainsKey(pair.Value.GroupName))
                                             {
-                                                list.Add(student.DynamicGroups[pair.Value.GroupName]);
+                                                rowList.Add(student.DynamicGroups[pair.Value.GroupName]);
                                             }
                                             else
                                             {
-                                                list.Add("");
+                                                rowList.Add("");
                                             }
                                         }
                                     }
 
-                                    list.Add(student.Id);
-                                    list.Add(student.Name);
-                                    list.Add(student.Sex);
-                                    list.Add(student.GradeId);
-                                    list.Add(student.Nation);
+                                    rowList.Add(student.Id);
+                                    rowList.Add(student.Name);
+                                    rowList.Add(student.Sex);
+                                    rowList.Add(student.GradeId);
+                                    rowList.Add(student.Nation);
                                     // The date is written as year/month/day without zero padding,
                                     // for example 2001/3/7.
                                     if (student.Birthday != null)
-                                        list.Add(student.Birthday.Value.Date.Year + "/" + student.Birthday.Value.Date.Month + "/" + student.Birthday.Value.Date.Day);
+                                        rowList.Add(student.Birthday.Value.Date.Year + "/" + student.Birthday.Value.Date.Month + "/" + student.Birthday.Value.Date.Day);
                                     else
-                                        list.Add("");
-                                    list.Add(student.Source);
-                                    list.Add(student.IdCard);
-                                    list.Add(student.Address);
+                                        rowList.Add("");
+                                    rowList.Add(student.Source);
+                                    rowList.Add(student.IdCard);
+                                    rowList.Add(student.Address);
                                     if (student.TestTime != null)
-                                        list.Add(student.TestTime.Value.ToString());
+                                        rowList.Add(student.TestTime.Value.ToString());
                                     else
-                                        list.Add("");
-                                    list.Add(student.TestAddress);
-                                    list.Add(student.Remark);
-                                    list.Add(student.TelephoneNumber);
-                                    list.Add(student.Mailbox);
+                                        rowList.Add("");
+                                    rowList.Add(student.TestAddress);
+                                    rowList.Add(student.Remark);
+                                    rowList.Add(student.TelephoneNumber);
+                                    rowList.Add(student.Mailbox);
                                     if (expandlabelEnDic != null && expandlabelEnDic.Count > 0)
                                     {
                                         foreach (KeyValuePair<string, Expandlabel> pair in expandlabelEnDic)
                                         {
                                             if ("expand1".Equals(pair.Value.Expand))
                                             {
-                                                list.Add(student.Expand1);
+                                                rowList.Add(student.Expand1);
                                             }
                                             else if ("expand2".Equals(pair.Value.Expand))
                                             {
-                                                list.Add(student.Expand2);
+                                                rowList.Add(student.Expand2);
                                             }
                                             else if ("expand3".Equals(pair.Value.Expand))
                                             {
-                                                list.Add(student.Expand3);
+                                                rowList.Add(student.Expand3);
                                             }
                                             else if ("expand4".Equals(pair.Value.Expand))
                                             {
-                                                list.Add(student.Expand4);
+                                                rowList.Add(student.Expand4);
                                             }
                                             else if ("expand5".Equals(pair.Value.Expand))
                                             {
-                                                list.Add(student.Expand5);
+                                                rowList.Add(student.Expand5);
                                             }
                                         }
                                     }
 
-                                    writeContentList.Add(list);
+                                    writeContentList.Add(rowList);
 
                                     writeRow++;
 
@@ -244,13 +244,13 @@ namespace com.eldenix.www.forms.dataMenu
 
         private void backgroundWorker1_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            List<object> list = (List<object>)e.UserState;
+            List<object> userStateList = (List<object>)e.UserState;
 
-            string type = (string)list.ElementAt(0);
+            string type = (string)userStateList.ElementAt(0);
             if ("导出人员信息".Equals(type))
             {
                 int progressValue = e.ProgressPercentage;
-                string progressText = (string)list.ElementAt(1);
+                string progressText = (string)userStateList.ElementAt(1);
 
                 dynamicLoadingPB1.ProgressBarValue = progressValue;
                 dynamicLoadingPB1.DynamicText = progressText;
