@@ -71,16 +71,16 @@ namespace com.eldenix.www.forms.dataMenu
             {
                 try
                 {
-                    int qrPageSize = 500;
-                    int qrPageCnt;
+                    int pageSize = 500;
+                    int pageCnt;
                     // This rounds the page count up. 1001 people gives 3 pages and 1000 gives 2.
-                    if (allPersonInfoCnt % qrPageSize > 0)
-                        qrPageCnt = allPersonInfoCnt / qrPageSize + 1;
+                    if (allPersonInfoCnt % pageSize > 0)
+                        pageCnt = allPersonInfoCnt / pageSize + 1;
                     else
-                        qrPageCnt = allPersonInfoCnt / qrPageSize;
+                        pageCnt = allPersonInfoCnt / pageSize;
 
                     // When there are no people, nothing is written and no header row is created.
-                    if (qrPageCnt > 0)
+                    if (pageCnt > 0)
                     {
                         List<List<string>> writeContentList = new List<List<string>>();     // 写入单元格内容
                         List<string> topList = new List<string>();
@@ -128,11 +128,11 @@ namespace com.eldenix.www.forms.dataMenu
                             throw new IOException("写入文件失败：" + saveFileName);
                         }
                         int writeRow = 2;
-                        for (int i = 1; i <= qrPageCnt; i++)
+                        for (int i = 1; i <= pageCnt; i++)
                         {
-                            // Pages are requested from 1 through qrPageCnt. An empty or null page
+                            // Pages are requested from 1 through pageCnt. An empty or null page
                             // writes nothing and leaves writeRow unchanged.
-                            List<Students> students = StudentsDao.queryStudents(conditionsStr, this.oleDbConnection, false, i, qrPageSize);
+                            List<Students> students = StudentsDao.queryStudents(conditionsStr, this.oleDbConnection, false, i, pageSize);
                             if (students != null && students.Count > 0)
                             {
                                 // The list is reused for every page. The header row was already
@@ -220,8 +220,8 @@ namespace com.eldenix.www.forms.dataMenu
                                     // is the number of people done so far. For 1000 people, the
                                     // 1st gives 0 and the 500th gives 50. allPersonInfoCnt is at
                                     // least 1 here, because a count of zero or less leaves
-                                    // qrPageCnt at 0.
-                                    updateExportPersonInfoPrompt(i, qrPageCnt, (writeRow - 2) * 100 / allPersonInfoCnt);
+                                    // pageCnt at 0.
+                                    updateExportPersonInfoPrompt(i, pageCnt, (writeRow - 2) * 100 / allPersonInfoCnt);
                                 }
 
                                 // Each page is written as one block, starting at the row of its
