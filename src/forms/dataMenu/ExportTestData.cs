@@ -165,9 +165,9 @@ namespace com.eldenix.www.forms.dataMenu
                             throw new IOException("写入文件失败：" + saveFileName);
                         }
 
-                        // curCell is the next spreadsheet row to write. Row 1 holds the headings,
+                        // curRow is the next spreadsheet row to write. Row 1 holds the headings,
                         // so data starts at row 2.
-                        int curCell = 2;
+                        int curRow = 2;
                         int oldColumnCnt = 0;
                         for (int curPageCnt = 1; curPageCnt <= totalPageCnt; curPageCnt++)
                         {
@@ -178,7 +178,7 @@ namespace com.eldenix.www.forms.dataMenu
                                 RowList.Clear();
                                 foreach (Students s in studentsList)
                                 {
-                                    List<string> _list2 = new List<string>();
+                                    List<string> rowValues = new List<string>();
 
                                     if (DynamicGroupsForLabel != null && DynamicGroupsForLabel.Count > 0)
                                     {
@@ -186,47 +186,47 @@ namespace com.eldenix.www.forms.dataMenu
                                         {
                                             if (s.DynamicGroups != null && s.DynamicGroups.ContainsKey(dgPair.Value.GroupName))
                                             {
-                                                _list2.Add(s.DynamicGroups[dgPair.Value.GroupName]);
+                                                rowValues.Add(s.DynamicGroups[dgPair.Value.GroupName]);
                                             }
                                             else
                                             {
-                                                _list2.Add("");
+                                                rowValues.Add("");
                                             }
                                         }
                                     }
 
-                                    _list2.Add(s.Id);
-                                    _list2.Add(s.Name);
-                                    _list2.Add(s.Sex);
-                                    _list2.Add(s.GradeId);
-                                    _list2.Add(s.Nation);
+                                    rowValues.Add(s.Id);
+                                    rowValues.Add(s.Name);
+                                    rowValues.Add(s.Sex);
+                                    rowValues.Add(s.GradeId);
+                                    rowValues.Add(s.Nation);
 
                                     if (s.Birthday != null)
                                     {
-                                        _list2.Add(((DateTime)s.Birthday).Date.Year + "/" + ((DateTime)s.Birthday).Date.Month + "/" + ((DateTime)s.Birthday).Date.Day);
+                                        rowValues.Add(((DateTime)s.Birthday).Date.Year + "/" + ((DateTime)s.Birthday).Date.Month + "/" + ((DateTime)s.Birthday).Date.Day);
                                     }
                                     else
                                     {
-                                        _list2.Add("");
+                                        rowValues.Add("");
                                     }
 
-                                    _list2.Add(s.Source);
-                                    _list2.Add(s.IdCard);
-                                    _list2.Add(s.Address);
+                                    rowValues.Add(s.Source);
+                                    rowValues.Add(s.IdCard);
+                                    rowValues.Add(s.Address);
 
                                     if (s.TestTime != null)
                                     {
-                                        _list2.Add(((DateTime)s.TestTime).ToString());
+                                        rowValues.Add(((DateTime)s.TestTime).ToString());
                                     }
                                     else
                                     {
-                                        _list2.Add("");
+                                        rowValues.Add("");
                                     }
 
-                                    _list2.Add(s.TestAddress);
-                                    _list2.Add(s.Remark);
-                                    _list2.Add(s.TelephoneNumber);
-                                    _list2.Add(s.Mailbox);
+                                    rowValues.Add(s.TestAddress);
+                                    rowValues.Add(s.Remark);
+                                    rowValues.Add(s.TelephoneNumber);
+                                    rowValues.Add(s.Mailbox);
 
                                     if (expandlabelEnList != null && expandlabelEnList.Count > 0)
                                     {
@@ -237,48 +237,48 @@ namespace com.eldenix.www.forms.dataMenu
                                             // every later cell of the row one column left.
                                             if ("expand1".Equals(entry.Value.Expand))
                                             {
-                                                _list2.Add(s.Expand1);
+                                                rowValues.Add(s.Expand1);
                                             }
                                             else if ("expand2".Equals(entry.Value.Expand))
                                             {
-                                                _list2.Add(s.Expand2);
+                                                rowValues.Add(s.Expand2);
                                             }
                                             else if ("expand3".Equals(entry.Value.Expand))
                                             {
-                                                _list2.Add(s.Expand3);
+                                                rowValues.Add(s.Expand3);
                                             }
                                             else if ("expand4".Equals(entry.Value.Expand))
                                             {
-                                                _list2.Add(s.Expand4);
+                                                rowValues.Add(s.Expand4);
                                             }
                                             else if ("expand5".Equals(entry.Value.Expand))
                                             {
-                                                _list2.Add(s.Expand5);
+                                                rowValues.Add(s.Expand5);
                                             }
                                         }
                                     }
 
                                     if (s.SumScore != null)
                                     {
-                                        _list2.Add(s.SumScore.Value.ToString());
+                                        rowValues.Add(s.SumScore.Value.ToString());
                                     }
                                     else
                                     {
-                                        _list2.Add("");
+                                        rowValues.Add("");
                                     }
 
-                                    _list2.Add(s.SumRank);
+                                    rowValues.Add(s.SumRank);
 
                                     if (s.Synthesize != null)
                                     {
-                                        _list2.Add(s.Synthesize.Value.ToString());
+                                        rowValues.Add(s.Synthesize.Value.ToString());
                                     }
                                     else
                                     {
-                                        _list2.Add("");
+                                        rowValues.Add("");
                                     }
 
-                                    _list2.Add(s.SyRank);
+                                    rowValues.Add(s.SyRank);
 
                                     // The number of result columns grows with the person who has
                                     // the most items. The headings are extended here, and people
@@ -296,44 +296,44 @@ namespace com.eldenix.www.forms.dataMenu
                                             // Throws if an item id is missing from the global
                                             // table, and the outer catch then stops the whole
                                             // export with the pages written so far.
-                                            _list2.Add(GlobalData.ItemListForID[entry.Key].Name);
-                                            _list2.Add(GlobalData.getStringFromFloatScore(GlobalData.ItemListForID[entry.Key].Name, GlobalData.ItemListForID[entry.Key].Unit, entry.Value.Score));
-                                            _list2.Add(GlobalData.ItemListForID[entry.Key].Unit);
+                                            rowValues.Add(GlobalData.ItemListForID[entry.Key].Name);
+                                            rowValues.Add(GlobalData.getStringFromFloatScore(GlobalData.ItemListForID[entry.Key].Name, GlobalData.ItemListForID[entry.Key].Unit, entry.Value.Score));
+                                            rowValues.Add(GlobalData.ItemListForID[entry.Key].Unit);
 
                                             if (entry.Value.ScoreUpdateTime != null)
                                             {
-                                                _list2.Add(((DateTime)entry.Value.ScoreUpdateTime).ToString());
+                                                rowValues.Add(((DateTime)entry.Value.ScoreUpdateTime).ToString());
                                             }
                                             else
                                             {
-                                                _list2.Add("");
+                                                rowValues.Add("");
                                             }
 
                                             if (entry.Value.Grade != null)
                                             {
-                                                _list2.Add(entry.Value.Grade.ToString());
+                                                rowValues.Add(entry.Value.Grade.ToString());
                                             }
                                             else
                                             {
-                                                _list2.Add("");
+                                                rowValues.Add("");
                                             }
 
-                                            _list2.Add(entry.Value.Rank);
+                                            rowValues.Add(entry.Value.Rank);
                                         }
                                     }
 
-                                    RowList.Add(_list2);
+                                    RowList.Add(rowValues);
 
-                                    curCell++;
+                                    curRow++;
 
                                     // For example, with 1000 people, the 250th person reports (252
                                     // - 2) * 100 / 1000 = 25 percent.
-                                    updateExportPersonInfoPrompt(curPageCnt, totalPageCnt, (curCell - 2) * 100 / allPersonInfoCnt);
+                                    updateExportPersonInfoPrompt(curPageCnt, totalPageCnt, (curRow - 2) * 100 / allPersonInfoCnt);
                                 }
 
                                 // Writes this page starting at the row of its first person:
-                                // curCell minus the number of rows buffered for this page.
-                                if (!NpoiOperateExcel.rowUpdate(RowList, saveFileName, curCell - RowList.Count, 1, 1))
+                                // curRow minus the number of rows buffered for this page.
+                                if (!NpoiOperateExcel.rowUpdate(RowList, saveFileName, curRow - RowList.Count, 1, 1))
                                 {
                                     throw new IOException("写入文件失败：" + saveFileName);
                                 }
