@@ -106,31 +106,31 @@ namespace com.eldenix.www.forms.dataMenu
             String classNameStr = labelForDynamicGroupsDict["班级名称"].GroupName;
             String pkStr = gradeStr + "," + classIdStr + "," + classNameStr;
 
-            String countStr;
+            String sqlStr;
             if (!String.IsNullOrEmpty(conditionsStr))
             {
                 // conditionsStr is a raw SQL fragment spliced in as-is. An empty or null value
                 // means no filter. The COUNT over the DISTINCT subquery gives the number of
                 // classes and is used only as the progress divisor.
-                countStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT " + pkStr + " FROM students WHERE " + conditionsStr + ")";
+                sqlStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT " + pkStr + " FROM students WHERE " + conditionsStr + ")";
             }
             else
             {
-                countStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT " + pkStr + " FROM students)";
+                sqlStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT " + pkStr + " FROM students)";
             }
-            Object rowCnt = AccessOperateTool.dataSingle(countStr, oleDbConnection);
+            Object rowCnt = AccessOperateTool.dataSingle(sqlStr, oleDbConnection);
             // The cast assumes the count comes back boxed as an int.
             if ((rowCnt != null) && ((int)rowCnt > 0))
             {
                 if (!String.IsNullOrEmpty(conditionsStr))
                 {
-                    countStr = "SELECT DISTINCT " + pkStr + " FROM students WHERE " + conditionsStr;
+                    sqlStr = "SELECT DISTINCT " + pkStr + " FROM students WHERE " + conditionsStr;
                 }
                 else
                 {
-                    countStr = "SELECT DISTINCT " + pkStr + " FROM students";
+                    sqlStr = "SELECT DISTINCT " + pkStr + " FROM students";
                 }
-                OleDbDataReader reader = AccessOperateTool.dataReader(countStr, oleDbConnection);
+                OleDbDataReader reader = AccessOperateTool.dataReader(sqlStr, oleDbConnection);
                 if (reader != null)
                 {
                     // Clears the header row out of the list, so only data rows go to rowUpdate.
@@ -274,29 +274,29 @@ namespace com.eldenix.www.forms.dataMenu
             Dictionary<String, Groupnames> labelForDynamicGroupsDict = DynamicGroups.getDynamicGroupsForLabel(false, oleDbConnection);
             String gradeStr = labelForDynamicGroupsDict["年级编号"].GroupName;
 
-            String countStr;
+            String sqlStr;
             if (!String.IsNullOrEmpty(conditionsStr))
             {
                 // Sex is included in the DISTINCT, so each grade gives up to two rows: one for 男
                 // and one for 女.
-                countStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT sex," + gradeStr + " FROM students WHERE " + conditionsStr + ")";
+                sqlStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT sex," + gradeStr + " FROM students WHERE " + conditionsStr + ")";
             }
             else
             {
-                countStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT sex," + gradeStr + " FROM students)";
+                sqlStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT sex," + gradeStr + " FROM students)";
             }
-            Object rowCnt = AccessOperateTool.dataSingle(countStr, oleDbConnection);
+            Object rowCnt = AccessOperateTool.dataSingle(sqlStr, oleDbConnection);
             if ((rowCnt != null) && ((int)rowCnt > 0))
             {
                 if (!String.IsNullOrEmpty(conditionsStr))
                 {
-                    countStr = "SELECT DISTINCT sex," + gradeStr + " FROM students WHERE " + conditionsStr;
+                    sqlStr = "SELECT DISTINCT sex," + gradeStr + " FROM students WHERE " + conditionsStr;
                 }
                 else
                 {
-                    countStr = "SELECT DISTINCT sex," + gradeStr + " FROM students";
+                    sqlStr = "SELECT DISTINCT sex," + gradeStr + " FROM students";
                 }
-                OleDbDataReader reader = AccessOperateTool.dataReader(countStr, oleDbConnection);
+                OleDbDataReader reader = AccessOperateTool.dataReader(sqlStr, oleDbConnection);
                 if (reader != null)
                 {
                     contentList.Clear();
@@ -403,27 +403,27 @@ namespace com.eldenix.www.forms.dataMenu
             String classNameStr = labelForDynamicGroupsDict["班级名称"].GroupName;
             String pkStr = gradeStr + "," + classIdStr + "," + classNameStr;
 
-            String countStr;
+            String sqlStr;
             if (!String.IsNullOrEmpty(conditionsStr))
             {
-                countStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT " + pkStr + " FROM students WHERE " + conditionsStr + ")";
+                sqlStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT " + pkStr + " FROM students WHERE " + conditionsStr + ")";
             }
             else
             {
-                countStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT " + pkStr + " FROM students)";
+                sqlStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT " + pkStr + " FROM students)";
             }
-            Object rowCnt = AccessOperateTool.dataSingle(countStr, oleDbConnection);
+            Object rowCnt = AccessOperateTool.dataSingle(sqlStr, oleDbConnection);
             if ((rowCnt != null) && ((int)rowCnt > 0))
             {
                 if (!String.IsNullOrEmpty(conditionsStr))
                 {
-                    countStr = "SELECT DISTINCT " + pkStr + " FROM students WHERE " + conditionsStr;
+                    sqlStr = "SELECT DISTINCT " + pkStr + " FROM students WHERE " + conditionsStr;
                 }
                 else
                 {
-                    countStr = "SELECT DISTINCT " + pkStr + " FROM students";
+                    sqlStr = "SELECT DISTINCT " + pkStr + " FROM students";
                 }
-                OleDbDataReader reader = AccessOperateTool.dataReader(countStr, oleDbConnection);
+                OleDbDataReader reader = AccessOperateTool.dataReader(sqlStr, oleDbConnection);
                 if (reader != null)
                 {
                     contentList.Clear();
