@@ -285,11 +285,11 @@ namespace com.eldenix.www.forms.dataMenu
                             {
                                 try
                                 {
-                                    foreach (List<string> list in personalInfoList)
+                                    foreach (List<string> singlePersonInfo in personalInfoList)
                                     {
                                         try
                                         {
-                                            Dictionary<int?, Itemtemplet> itemtempletDic = getItemtemplets(list, currentLoadPersonIndexNumber, oleDbConnection);
+                                            Dictionary<int?, Itemtemplet> itemtempletDic = getItemtemplets(singlePersonInfo, currentLoadPersonIndexNumber, oleDbConnection);
                                             if (itemtempletDic != null && itemtempletDic.Count > 0)
                                             {
                                                 foreach (var kv in itemtempletDic)
@@ -303,8 +303,8 @@ namespace com.eldenix.www.forms.dataMenu
                                                     // Updates by test ID first and inserts only when
                                                     // no row was changed, so reimporting a person
                                                     // overwrites instead of duplicating.
-                                                    int flag = ItemtempletDao.updateItemtemplet(oldItemtemplet, kv.Value, false, oleDbConnection, kv.Key);
-                                                    if (flag <= 0)
+                                                    int updatedRowCnt = ItemtempletDao.updateItemtemplet(oldItemtemplet, kv.Value, false, oleDbConnection, kv.Key);
+                                                    if (updatedRowCnt <= 0)
                                                     {
                                                         ItemtempletDao.addItemtemplet(kv.Value, oleDbConnection, kv.Key);
                                                     }
