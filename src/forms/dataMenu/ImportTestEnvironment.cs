@@ -47,9 +47,9 @@ namespace com.eldenix.www.forms.dataMenu
             {
                 // The first element is the operation tag that DoWork, ProgressChanged and
                 // RunWorkerCompleted all compare against.
-                List<Object> bgworkintput = new List<Object>();
-                bgworkintput.Add("导入测试环境");
-                backgroundWorker1.RunWorkerAsync(bgworkintput);
+                List<Object> bgworkInput = new List<Object>();
+                bgworkInput.Add("导入测试环境");
+                backgroundWorker1.RunWorkerAsync(bgworkInput);
             }
 
 
@@ -141,14 +141,14 @@ namespace com.eldenix.www.forms.dataMenu
             Students whereStudents = new Students();
             if (testEnvironmentExcelTitleIndex.DynamicGroups != null)
             {
-                foreach (KeyValuePair<String, int?> item in testEnvironmentExcelTitleIndex.DynamicGroups)
+                foreach (KeyValuePair<String, int?> groupColumn in testEnvironmentExcelTitleIndex.DynamicGroups)
                 {
-                    if (item.Value.HasValue)
+                    if (groupColumn.Value.HasValue)
                     {
-                        cell_str = singleRowInfo[item.Value.Value];
+                        cell_str = singleRowInfo[groupColumn.Value.Value];
                         if (!String.IsNullOrEmpty(cell_str) && !String.IsNullOrEmpty(cell_str.Trim()))
                         {
-                            whereStudents.DynamicGroups.Add(item.Key, cell_str.Trim());
+                            whereStudents.DynamicGroups.Add(groupColumn.Key, cell_str.Trim());
                         }
                     }
                 }
@@ -182,18 +182,18 @@ namespace com.eldenix.www.forms.dataMenu
 
 
             int? itemId = null;
-            String tempItemName = null;
+            String itemName = null;
             if (testEnvironmentExcelTitleIndex.ItemName.HasValue)
             {
                 cell_str = singleRowInfo[testEnvironmentExcelTitleIndex.ItemName.Value];
                 if (!String.IsNullOrEmpty(cell_str) && !String.IsNullOrEmpty(cell_str.Trim()))
                 {
-                    tempItemName = cell_str.Trim();
-                    if (GlobalData.ItemListForName.ContainsKey(tempItemName))
+                    itemName = cell_str.Trim();
+                    if (GlobalData.ItemListForName.ContainsKey(itemName))
                     {
                         // itemId selects the table itemtempletN. If ItemName is not mapped, itemId
                         // stays null, and building the SQL would then throw.
-                        itemId = GlobalData.ItemListForName[tempItemName].Id;
+                        itemId = GlobalData.ItemListForName[itemName].Id;
                     }
                     else
                     {
@@ -279,13 +279,13 @@ namespace com.eldenix.www.forms.dataMenu
             List<String> whereValues = new List<String>();
             if (whereStudents.DynamicGroups != null)
             {
-                foreach (KeyValuePair<String, String> item2 in whereStudents.DynamicGroups)
+                foreach (KeyValuePair<String, String> groupCondition in whereStudents.DynamicGroups)
                 {
                     // Group column names come from the spreadsheet header and are spliced into the
                     // SQL, so each is bracketed by quoteColumnName; a name holding a bracket
                     // throws rather than being built into the statement.
-                    whereSqlStr = (whereSqlStr == null ? "" : whereSqlStr + " AND ") + quoteColumnName(item2.Key) + "=?";
-                    whereValues.Add(item2.Value);
+                    whereSqlStr = (whereSqlStr == null ? "" : whereSqlStr + " AND ") + quoteColumnName(groupCondition.Key) + "=?";
+                    whereValues.Add(groupCondition.Value);
                 }
             }
             if (!String.IsNullOrEmpty(whereStudents.Sex))
@@ -403,10 +403,10 @@ namespace com.eldenix.www.forms.dataMenu
                                             // sumRow is passed as the zero-based index; the log
                                             // shows sumRow + 1, which is the actual Excel row
                                             // because row 1 holds the headers.
-                                            String tempSql = this.getExecuteSqlString(singleRowInfo, sumRow, mconn);
-                                            if (!String.IsNullOrEmpty(tempSql))
+                                            String updateSqlStr = this.getExecuteSqlString(singleRowInfo, sumRow, mconn);
+                                            if (!String.IsNullOrEmpty(updateSqlStr))
                                             {
-                                                using (OleDbCommand command = new OleDbCommand(tempSql, mconn))
+                                                using (OleDbCommand command = new OleDbCommand(updateSqlStr, mconn))
                                                 {
                                                     foreach (String parameterValue in sqlParameterValues)
                                                     {
@@ -449,8 +449,8 @@ namespace com.eldenix.www.forms.dataMenu
         private void backgroundWorker1_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             //获取当前操作信息
-            List<Object> bgworksp = e.Argument as List<Object>;
-            String operateType = (String)bgworksp.ElementAt(0);
+            List<Object> bgworkInput = e.Argument as List<Object>;
+            String operateType = (String)bgworkInput.ElementAt(0);
 
             if ("导入测试环境".Equals(operateType))
             {
@@ -461,11 +461,11 @@ namespace com.eldenix.www.forms.dataMenu
                 catch (Exception)
                 {
                     //捕获异常错误，保存操作结果信息
-                    List<Object> tempAsyncInfo = new List<Object>();
-                    tempAsyncInfo.Add("导入测试环境");
-                    tempAsyncInfo.Add("导入测试环境时产生了异常");
+                    List<Object> errorAsyncInfo = new List<Object>();
+                    errorAsyncInfo.Add("导入测试环境");
+                    errorAsyncInfo.Add("导入测试环境时产生了异常");
                     //通过arg把操作结果信息传递到processCompleted中
-                    e.Result = tempAsyncInfo;
+                    e.Result = errorAsyncInfo;
                     // Any exception escaping the load is turned into a result message instead of
                     // e.Error, so the completed handler can log it.
                     return;
@@ -495,10 +495,10 @@ namespace com.eldenix.www.forms.dataMenu
             if ("导入测试环境".Equals(dynamicInfo.ElementAt(0)))
             {
                 //进度
-                int numberCnt = e.ProgressPercentage;
+                int progressValue = e.ProgressPercentage;
                 //显示的进度提示文本
                 String progressText = (String)dynamicInfo.ElementAt(1);
-                dynamicLoadingPB1.ProgressBarValue = numberCnt;
+                dynamicLoadingPB1.ProgressBarValue = progressValue;
                 dynamicLoadingPB1.DynamicText = progressText;
             }
 
