@@ -236,8 +236,7 @@ namespace com.eldenix.www.forms.dataMenu
                     {
                         // An unparseable time is logged and the flag is set, but the row is still
                         // applied, just without testTime.
-                        DateTime tempTime = DateTime.Parse(cell_str.Trim());
-                        itemtemplet.TestTime = tempTime;
+                        itemtemplet.TestTime = DateTime.Parse(cell_str.Trim());
                     }
                     catch (Exception)
                     {
@@ -360,9 +359,8 @@ namespace com.eldenix.www.forms.dataMenu
             int allRowCnt = testEnvironmentExcelTitleIndex.RowCnt - 1;
             // Page count rounds up: 1201 data rows give 1201/500 = 2 with remainder 201, so 3
             // pages. If RowCnt is 1 or less, there are zero pages and nothing is imported.
-            int netRemaindApart = allRowCnt % onePageInfoCnt;
             int allPageCnt = 0;
-            if (netRemaindApart > 0)
+            if (allRowCnt % onePageInfoCnt > 0)
             {
                 allPageCnt = allRowCnt / onePageInfoCnt + 1;
             }
