@@ -163,9 +163,9 @@ namespace com.eldenix.www.forms.dataMenu
             // value null, no statement is produced.
             if (cardIdExcelTitleIndex.Id != null)
             {
-                string temp = singlePersonInfo[(int)cardIdExcelTitleIndex.Id];
+                string cellValue = singlePersonInfo[(int)cardIdExcelTitleIndex.Id];
                 // A cell holding only whitespace counts as empty.
-                if (string.IsNullOrEmpty(temp) || string.IsNullOrEmpty(temp.Trim()))
+                if (string.IsNullOrEmpty(cellValue) || string.IsNullOrEmpty(cellValue.Trim()))
                 {
                     // currentPersonIndex + 1 turns the student count into the spreadsheet row
                     // number, because the header takes row 1.
@@ -176,14 +176,14 @@ namespace com.eldenix.www.forms.dataMenu
                 }
                 else
                 {
-                    id = temp.Trim();
+                    id = cellValue.Trim();
                 }
             }
 
             if (cardIdExcelTitleIndex.CardId != null)
             {
-                string temp = singlePersonInfo[(int)cardIdExcelTitleIndex.CardId];
-                if (string.IsNullOrEmpty(temp) || string.IsNullOrEmpty(temp.Trim()))
+                string cellValue = singlePersonInfo[(int)cardIdExcelTitleIndex.CardId];
+                if (string.IsNullOrEmpty(cellValue) || string.IsNullOrEmpty(cellValue.Trim()))
                 {
                     log.setAllLogInformation(DateTime.Now, "导入物理卡号", "excel文件中第" + (currentPersonIndex + 1) + "行的【"
                       + "物理卡号" + "】列，内容不能为空！");
@@ -192,7 +192,7 @@ namespace com.eldenix.www.forms.dataMenu
                 }
                 else
                 {
-                    cardId = temp.Trim();
+                    cardId = cellValue.Trim();
                 }
             }
 
@@ -211,12 +211,12 @@ namespace com.eldenix.www.forms.dataMenu
                     }
                     if (cardId.Length > 0 && cardId.Length % 2 == 0)
                     {
-                        string newCardId1 = "";
+                        string reversedCardId = "";
                         for (int j = 0; j < cardId.Length; j += 2)
                         {
-                            newCardId1 = newCardId1.Insert(0, cardId.Substring(j, 2));
+                            reversedCardId = reversedCardId.Insert(0, cardId.Substring(j, 2));
                         }
-                        cardId = newCardId1;
+                        cardId = reversedCardId;
 
                         string executeUpdateString = null;
                         executeUpdateString = AccessSqlStringJoin.updateSetSqlStringJoin(executeUpdateString, "cardId", cardId, true);
@@ -320,12 +320,12 @@ namespace com.eldenix.www.forms.dataMenu
                     }
                 }
 
-                OleDbConnection oleDbConnection2 = AccessOperateTool.getConnection(GlobalData.LoginDataBaseName);
-                if (oleDbConnection2 != null)
+                OleDbConnection migrationConnection = AccessOperateTool.getConnection(GlobalData.LoginDataBaseName);
+                if (migrationConnection != null)
                 {
                     // The import phase fills progress 0–70. The migration phase adds up to 30
                     // spread across item tables, so the bar ends near 100 when MinItemID is 1.
-                    int tempI = (currentPersonIndex - 1) * 70 / allPersonCnt;
+                    int importProgress = (currentPersonIndex - 1) * 70 / allPersonCnt;
                     for (int i = GlobalData.MinItemID; i <= GlobalData.MaxItemID; i++)
                     {
                         // Re-keys score rows stored under a card number to the student's test
@@ -334,21 +334,21 @@ namespace com.eldenix.www.forms.dataMenu
                         string executeSqlString = "update itemtemplet" + i + ", students set itemtemplet" + i
                           + ".id=students.id where students.id not in(select id from itemtemplet" + i + ") and itemtemplet"
                           + i + ".id=students.cardId;";
-                        AccessOperateTool.executeNonQuery(executeSqlString, oleDbConnection2);
+                        AccessOperateTool.executeNonQuery(executeSqlString, migrationConnection);
                         // When rows exist under both keys, a non-null score under the card number
                         // overwrites the score under the test number. This has to run before the
                         // delete below, or those scores would be lost.
                         executeSqlString = "update itemtemplet" + i + " as it01, itemtemplet" + i + " as it02, students"
                           + " set it01.score = it02.score where it02.score is not null and it01.id=students.id and it02.id=students.cardId;";
-                        AccessOperateTool.executeNonQuery(executeSqlString, oleDbConnection2);
+                        AccessOperateTool.executeNonQuery(executeSqlString, migrationConnection);
                         // Removes rows still keyed by card numbers. Students whose id equals their
                         // cardId are excluded, because their card-keyed row is also their own row.
                         executeSqlString = "delete from itemtemplet" + i + " where itemtemplet" + i + ".id in (select cardId from students where id<>cardId);";
-                        AccessOperateTool.executeNonQuery(executeSqlString, oleDbConnection2);
+                        AccessOperateTool.executeNonQuery(executeSqlString, migrationConnection);
 
-                        updateLoadBasicInfoPrompt(allPageNum + 1, allPageNum + 1, tempI + i * 30 / GlobalData.MaxItemID);
+                        updateLoadBasicInfoPrompt(allPageNum + 1, allPageNum + 1, importProgress + i * 30 / GlobalData.MaxItemID);
                     }
-                    AccessOperateTool.closeConnection(oleDbConnection2);
+                    AccessOperateTool.closeConnection(migrationConnection);
                }
             }
         }
@@ -387,12 +387,12 @@ namespace com.eldenix.www.forms.dataMenu
 
         private void backgroundWorker1_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            List<object> resultList = (List<object>)e.UserState;
+            List<object> userStateList = (List<object>)e.UserState;
             // Only progress reports tagged for this import update the bar.
-            if ("导入物理卡号".Equals(resultList.ElementAt(0)))
+            if ("导入物理卡号".Equals(userStateList.ElementAt(0)))
             {
                 int progressValue = e.ProgressPercentage;
-                string showMessage = (string)resultList.ElementAt(1);
+                string showMessage = (string)userStateList.ElementAt(1);
 
                 this.dynamicLoadingPB1.ProgressBarValue = progressValue;
                 this.dynamicLoadingPB1.DynamicText = showMessage;
