@@ -25,10 +25,10 @@ namespace com.eldenix.www.forms.dataMenu {
 
         public bool startLoadInformation() {
             if (!backgroundWorker1.IsBusy) {
-                List<object> argse = new List<object>();
-                argse.Add("导入人员信息");
+                List<object> argumentList = new List<object>();
+                argumentList.Add("导入人员信息");
 
-                backgroundWorker1.RunWorkerAsync(argse);
+                backgroundWorker1.RunWorkerAsync(argumentList);
             }
 
             this.ShowDialog();
@@ -43,10 +43,10 @@ namespace com.eldenix.www.forms.dataMenu {
         /// <param name="allPage"></param>
         /// <param name="progressValue"></param>
         private void updateLoadBasicInfoPrompt(int currentPage, int allPage, int progressValue) {
-            List<object> argse = new List<object>();
-            argse.Add("导入人员信息");
-            argse.Add("导入进度：" + currentPage + "/" + allPage);
-            backgroundWorker1.ReportProgress(progressValue, argse);
+            List<object> userStateList = new List<object>();
+            userStateList.Add("导入人员信息");
+            userStateList.Add("导入进度：" + currentPage + "/" + allPage);
+            backgroundWorker1.ReportProgress(progressValue, userStateList);
             Thread.Sleep(0);
         }
 
@@ -433,26 +433,26 @@ namespace com.eldenix.www.forms.dataMenu {
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e) {
-            List<object> argse = (List<object>)e.Argument;
-            string argseFlag = (string)argse.ElementAt(0);
+            List<object> argumentList = (List<object>)e.Argument;
+            string operateType = (string)argumentList.ElementAt(0);
 
-            if ("导入人员信息".Equals(argseFlag)) {
+            if ("导入人员信息".Equals(operateType)) {
                 try {
                     this.backgroundLoadInfoAction();
                 } catch (Exception) {
-                    List<object> resulte = new List<object>();
-                    resulte.Add("导入人员信息");
-                    resulte.Add("导入人员信息时产生了异常");
+                    List<object> resultList = new List<object>();
+                    resultList.Add("导入人员信息");
+                    resultList.Add("导入人员信息时产生了异常");
 
-                    e.Result = resulte;
+                    e.Result = resultList;
                     return;
                 }
 
-                List<object> resulte2 = new List<object>();
-                resulte2.Add("导入人员信息");
-                resulte2.Add("导入人员信息完成");
+                List<object> resultList2 = new List<object>();
+                resultList2.Add("导入人员信息");
+                resultList2.Add("导入人员信息完成");
 
-                e.Result = resulte2;
+                e.Result = resultList2;
             }
         }
 
@@ -466,9 +466,9 @@ namespace com.eldenix.www.forms.dataMenu {
 
             if ("导入人员信息".Equals(userState.ElementAt(0))) {
                 int progressValue = e.ProgressPercentage;
-                string text = (string)userState.ElementAt(1);
+                string progressText = (string)userState.ElementAt(1);
                 this.dynamicLoadingPB1.ProgressBarValue = progressValue;
-                this.dynamicLoadingPB1.DynamicText = text;
+                this.dynamicLoadingPB1.DynamicText = progressText;
             }
         }
 
