@@ -219,7 +219,7 @@ namespace com.eldenix.www.forms.dataMenu {
                             insertColumns = AccessSqlStringJoin.insertColumnsSqlStringJoin(insertColumns, "birthday");
                             insertValues = AccessSqlStringJoin.insertValuesSqlStringJoin(insertValues, "#" + date.Date.ToString("yyyy-MM-dd") + "#", false);
                             updateSet = AccessSqlStringJoin.updateSetSqlStringJoin(updateSet, "birthday", "#" + date.Date.ToString("yyyy-MM-dd") + "#", false);
-                        } catch (Exception e) {
+                        } catch (Exception) {
                             if (information.Length == 8) {
                                 information=information.Insert(4, "-");
                                 information=information.Insert(7, "-");
@@ -285,7 +285,7 @@ namespace com.eldenix.www.forms.dataMenu {
                             insertColumns = AccessSqlStringJoin.insertColumnsSqlStringJoin(insertColumns, "testTime");
                             insertValues = AccessSqlStringJoin.insertValuesSqlStringJoin(insertValues, "#" + date.ToString("yyyy-MM-dd HH:mm:ss") + "#", false);
                             updateSet = AccessSqlStringJoin.updateSetSqlStringJoin(updateSet, "testTime", "#" + date.ToString("yyyy-MM-dd HH:mm:ss") + "#", false);
-                        } catch (Exception e) {
+                        } catch (Exception) {
                             logg.setAllLogInformation(DateTime.Now, "导入人员信息", "excel文件中第" + (currentPersonIndex + 1) + "行的【预测时间】列，内容不合法’！");
                             LogDao.addLog(logg, oleDbConnection);
                             this.loadErrorFlag = true;
