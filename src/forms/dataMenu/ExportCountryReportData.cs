@@ -477,17 +477,17 @@ namespace com.eldenix.www.forms.dataMenu
             // remainder of 234, so 3 pages. A count of 0 gives no pages and no file at all, not
             // even a header.
             int currentPageSize = 500;
-            int fullPageCnt;
+            int pageCnt;
             if (allPersonInfoCnt % currentPageSize > 0)
             {
-                fullPageCnt = allPersonInfoCnt / currentPageSize + 1;
+                pageCnt = allPersonInfoCnt / currentPageSize + 1;
             }
             else
             {
-                fullPageCnt = allPersonInfoCnt / currentPageSize;
+                pageCnt = allPersonInfoCnt / currentPageSize;
             }
 
-            if (fullPageCnt > 0)
+            if (pageCnt > 0)
             {
                 List<List<String>> contentList = new List<List<String>>();
                 List<String> titleRowList = new List<String>();
@@ -519,7 +519,7 @@ namespace com.eldenix.www.forms.dataMenu
                 // rowIndex is the sheet row after the last student written. It starts at 2 because
                 // row 1 is the header.
                 int rowIndex = 2;
-                for (int page = 1; page <= fullPageCnt; page++)
+                for (int page = 1; page <= pageCnt; page++)
                 {
                     // The same conditionsStr is passed as the filter for each page. If the actual
                     // matching count is lower than allPersonInfoCnt, the later pages come back
@@ -647,17 +647,17 @@ namespace com.eldenix.www.forms.dataMenu
         private void exportTestData()
         {
             int currentPageSize = 500;
-            int fullPageCnt;
+            int pageCnt;
             if (allPersonInfoCnt % currentPageSize > 0)
             {
-                fullPageCnt = allPersonInfoCnt / currentPageSize + 1;
+                pageCnt = allPersonInfoCnt / currentPageSize + 1;
             }
             else
             {
-                fullPageCnt = allPersonInfoCnt / currentPageSize;
+                pageCnt = allPersonInfoCnt / currentPageSize;
             }
 
-            if (fullPageCnt > 0)
+            if (pageCnt > 0)
             {
                 List<List<String>> contentList = new List<List<String>>();
                 List<String> titleRowList = new List<String>();
@@ -705,7 +705,7 @@ namespace com.eldenix.www.forms.dataMenu
                 String classNameStr = labelForDynamicGroupsDict["班级名称"].GroupName;
 
                 int rowIndex = 2;
-                for (int page = 1; page <= fullPageCnt; page++)
+                for (int page = 1; page <= pageCnt; page++)
                 {
                     // The true flag loads Itemtemplets, which the score columns read.
                     List<Students> pageStudentsList = StudentsDao.queryStudents(conditionsStr, oleDbConnection, true, page, currentPageSize);
