@@ -58,8 +58,8 @@ namespace com.eldenix.www.forms.dataMenu
         /// <summary>
         /// Runs on the worker thread. ReportProgress marshals the value and text to the UI thread,
         /// where ProgressChanged applies them. currentPage and allPage are the file step, out of
-        /// five, and are not page numbers. progressValue must stay within 0..100, or ReportProgress
-        /// throws.
+        /// five, and are not page numbers. progressValue must stay within 0..100, or ProgressChanged
+        /// throws when it sets the progress bar.
         /// </summary>
         private void updateExportPersonInfoPrompt(int currentPage, int allPage, int progressValue)
         {
