@@ -58,8 +58,8 @@ namespace com.eldenix.www.forms.dataMenu
         /// <summary>
         /// Runs on the worker thread. ReportProgress marshals the value and text to the UI thread,
         /// where ProgressChanged applies them. currentPage and allPage are the file step, out of
-        /// five, and are not page numbers. progressValue must stay within 0..100, or ReportProgress
-        /// throws.
+        /// five, and are not page numbers. progressValue must stay within 0..100, or ProgressChanged
+        /// throws when it sets the progress bar.
         /// </summary>
         private void updateExportPersonInfoPrompt(int currentPage, int allPage, int progressValue)
         {
@@ -106,31 +106,31 @@ namespace com.eldenix.www.forms.dataMenu
             String classNameStr = labelForDynamicGroupsDict["班级名称"].GroupName;
             String pkStr = gradeStr + "," + classIdStr + "," + classNameStr;
 
-            String countStr;
+            String sqlStr;
             if (!String.IsNullOrEmpty(conditionsStr))
             {
                 // conditionsStr is a raw SQL fragment spliced in as-is. An empty or null value
                 // means no filter. The COUNT over the DISTINCT subquery gives the number of
                 // classes and is used only as the progress divisor.
-                countStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT " + pkStr + " FROM students WHERE " + conditionsStr + ")";
+                sqlStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT " + pkStr + " FROM students WHERE " + conditionsStr + ")";
             }
             else
             {
-                countStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT " + pkStr + " FROM students)";
+                sqlStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT " + pkStr + " FROM students)";
             }
-            Object rowCnt = AccessOperateTool.dataSingle(countStr, oleDbConnection);
+            Object rowCnt = AccessOperateTool.dataSingle(sqlStr, oleDbConnection);
             // The cast assumes the count comes back boxed as an int.
             if ((rowCnt != null) && ((int)rowCnt > 0))
             {
                 if (!String.IsNullOrEmpty(conditionsStr))
                 {
-                    countStr = "SELECT DISTINCT " + pkStr + " FROM students WHERE " + conditionsStr;
+                    sqlStr = "SELECT DISTINCT " + pkStr + " FROM students WHERE " + conditionsStr;
                 }
                 else
                 {
-                    countStr = "SELECT DISTINCT " + pkStr + " FROM students";
+                    sqlStr = "SELECT DISTINCT " + pkStr + " FROM students";
                 }
-                OleDbDataReader reader = AccessOperateTool.dataReader(countStr, oleDbConnection);
+                OleDbDataReader reader = AccessOperateTool.dataReader(sqlStr, oleDbConnection);
                 if (reader != null)
                 {
                     // Clears the header row out of the list, so only data rows go to rowUpdate.
@@ -274,29 +274,29 @@ namespace com.eldenix.www.forms.dataMenu
             Dictionary<String, Groupnames> labelForDynamicGroupsDict = DynamicGroups.getDynamicGroupsForLabel(false, oleDbConnection);
             String gradeStr = labelForDynamicGroupsDict["年级编号"].GroupName;
 
-            String countStr;
+            String sqlStr;
             if (!String.IsNullOrEmpty(conditionsStr))
             {
                 // Sex is included in the DISTINCT, so each grade gives up to two rows: one for 男
                 // and one for 女.
-                countStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT sex," + gradeStr + " FROM students WHERE " + conditionsStr + ")";
+                sqlStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT sex," + gradeStr + " FROM students WHERE " + conditionsStr + ")";
             }
             else
             {
-                countStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT sex," + gradeStr + " FROM students)";
+                sqlStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT sex," + gradeStr + " FROM students)";
             }
-            Object rowCnt = AccessOperateTool.dataSingle(countStr, oleDbConnection);
+            Object rowCnt = AccessOperateTool.dataSingle(sqlStr, oleDbConnection);
             if ((rowCnt != null) && ((int)rowCnt > 0))
             {
                 if (!String.IsNullOrEmpty(conditionsStr))
                 {
-                    countStr = "SELECT DISTINCT sex," + gradeStr + " FROM students WHERE " + conditionsStr;
+                    sqlStr = "SELECT DISTINCT sex," + gradeStr + " FROM students WHERE " + conditionsStr;
                 }
                 else
                 {
-                    countStr = "SELECT DISTINCT sex," + gradeStr + " FROM students";
+                    sqlStr = "SELECT DISTINCT sex," + gradeStr + " FROM students";
                 }
-                OleDbDataReader reader = AccessOperateTool.dataReader(countStr, oleDbConnection);
+                OleDbDataReader reader = AccessOperateTool.dataReader(sqlStr, oleDbConnection);
                 if (reader != null)
                 {
                     contentList.Clear();
@@ -403,27 +403,27 @@ namespace com.eldenix.www.forms.dataMenu
             String classNameStr = labelForDynamicGroupsDict["班级名称"].GroupName;
             String pkStr = gradeStr + "," + classIdStr + "," + classNameStr;
 
-            String countStr;
+            String sqlStr;
             if (!String.IsNullOrEmpty(conditionsStr))
             {
-                countStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT " + pkStr + " FROM students WHERE " + conditionsStr + ")";
+                sqlStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT " + pkStr + " FROM students WHERE " + conditionsStr + ")";
             }
             else
             {
-                countStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT " + pkStr + " FROM students)";
+                sqlStr = "SELECT COUNT(*) AS rowCnt FROM (SELECT DISTINCT " + pkStr + " FROM students)";
             }
-            Object rowCnt = AccessOperateTool.dataSingle(countStr, oleDbConnection);
+            Object rowCnt = AccessOperateTool.dataSingle(sqlStr, oleDbConnection);
             if ((rowCnt != null) && ((int)rowCnt > 0))
             {
                 if (!String.IsNullOrEmpty(conditionsStr))
                 {
-                    countStr = "SELECT DISTINCT " + pkStr + " FROM students WHERE " + conditionsStr;
+                    sqlStr = "SELECT DISTINCT " + pkStr + " FROM students WHERE " + conditionsStr;
                 }
                 else
                 {
-                    countStr = "SELECT DISTINCT " + pkStr + " FROM students";
+                    sqlStr = "SELECT DISTINCT " + pkStr + " FROM students";
                 }
-                OleDbDataReader reader = AccessOperateTool.dataReader(countStr, oleDbConnection);
+                OleDbDataReader reader = AccessOperateTool.dataReader(sqlStr, oleDbConnection);
                 if (reader != null)
                 {
                     contentList.Clear();
@@ -477,17 +477,17 @@ namespace com.eldenix.www.forms.dataMenu
             // remainder of 234, so 3 pages. A count of 0 gives no pages and no file at all, not
             // even a header.
             int currentPageSize = 500;
-            int fullPageCnt;
+            int pageCnt;
             if (allPersonInfoCnt % currentPageSize > 0)
             {
-                fullPageCnt = allPersonInfoCnt / currentPageSize + 1;
+                pageCnt = allPersonInfoCnt / currentPageSize + 1;
             }
             else
             {
-                fullPageCnt = allPersonInfoCnt / currentPageSize;
+                pageCnt = allPersonInfoCnt / currentPageSize;
             }
 
-            if (fullPageCnt > 0)
+            if (pageCnt > 0)
             {
                 List<List<String>> contentList = new List<List<String>>();
                 List<String> titleRowList = new List<String>();
@@ -519,7 +519,7 @@ namespace com.eldenix.www.forms.dataMenu
                 // rowIndex is the sheet row after the last student written. It starts at 2 because
                 // row 1 is the header.
                 int rowIndex = 2;
-                for (int page = 1; page <= fullPageCnt; page++)
+                for (int page = 1; page <= pageCnt; page++)
                 {
                     // The same conditionsStr is passed as the filter for each page. If the actual
                     // matching count is lower than allPersonInfoCnt, the later pages come back
@@ -647,17 +647,17 @@ namespace com.eldenix.www.forms.dataMenu
         private void exportTestData()
         {
             int currentPageSize = 500;
-            int fullPageCnt;
+            int pageCnt;
             if (allPersonInfoCnt % currentPageSize > 0)
             {
-                fullPageCnt = allPersonInfoCnt / currentPageSize + 1;
+                pageCnt = allPersonInfoCnt / currentPageSize + 1;
             }
             else
             {
-                fullPageCnt = allPersonInfoCnt / currentPageSize;
+                pageCnt = allPersonInfoCnt / currentPageSize;
             }
 
-            if (fullPageCnt > 0)
+            if (pageCnt > 0)
             {
                 List<List<String>> contentList = new List<List<String>>();
                 List<String> titleRowList = new List<String>();
@@ -705,7 +705,7 @@ namespace com.eldenix.www.forms.dataMenu
                 String classNameStr = labelForDynamicGroupsDict["班级名称"].GroupName;
 
                 int rowIndex = 2;
-                for (int page = 1; page <= fullPageCnt; page++)
+                for (int page = 1; page <= pageCnt; page++)
                 {
                     // The true flag loads Itemtemplets, which the score columns read.
                     List<Students> pageStudentsList = StudentsDao.queryStudents(conditionsStr, oleDbConnection, true, page, currentPageSize);

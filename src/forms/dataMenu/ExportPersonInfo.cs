@@ -54,10 +54,10 @@ namespace com.eldenix.www.forms.dataMenu
         // 导出进度更新
         private void updateExportPersonInfoPrompt(int currentPage, int allPage, int progressValue)
         {
-            List<object> list = new List<object>();
-            list.Add("导出人员信息");
-            list.Add("导出进度：" + currentPage + "/" + allPage);
-            backgroundWorker1.ReportProgress(progressValue, list);
+            List<object> userStateList = new List<object>();
+            userStateList.Add("导出人员信息");
+            userStateList.Add("导出进度：" + currentPage + "/" + allPage);
+            backgroundWorker1.ReportProgress(progressValue, userStateList);
 
             // This yields the rest of the time slice after each report.
             Thread.Sleep(0);
@@ -65,22 +65,22 @@ namespace com.eldenix.www.forms.dataMenu
 
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
-            List<object> reducePlayDataList = (List<object>)e.Argument;
-            string type = (string)reducePlayDataList.ElementAt(0);
+            List<object> workerList = (List<object>)e.Argument;
+            string type = (string)workerList.ElementAt(0);
             if ("导出人员信息".Equals(type))
             {
                 try
                 {
-                    int qrPageSize = 500;
-                    int qrPageCnt;
+                    int pageSize = 500;
+                    int pageCnt;
                     // This rounds the page count up. 1001 people gives 3 pages and 1000 gives 2.
-                    if (allPersonInfoCnt % qrPageSize > 0)
-                        qrPageCnt = allPersonInfoCnt / qrPageSize + 1;
+                    if (allPersonInfoCnt % pageSize > 0)
+                        pageCnt = allPersonInfoCnt / pageSize + 1;
                     else
-                        qrPageCnt = allPersonInfoCnt / qrPageSize;
+                        pageCnt = allPersonInfoCnt / pageSize;
 
                     // When there are no people, nothing is written and no header row is created.
-                    if (qrPageCnt > 0)
+                    if (pageCnt > 0)
                     {
                         List<List<string>> writeContentList = new List<List<string>>();     // 写入单元格内容
                         List<string> topList = new List<string>();
@@ -128,11 +128,11 @@ namespace com.eldenix.www.forms.dataMenu
                             throw new IOException("写入文件失败：" + saveFileName);
                         }
                         int writeRow = 2;
-                        for (int i = 1; i <= qrPageCnt; i++)
+                        for (int i = 1; i <= pageCnt; i++)
                         {
-                            // Pages are requested from 1 through qrPageCnt. An empty or null page
+                            // Pages are requested from 1 through pageCnt. An empty or null page
                             // writes nothing and leaves writeRow unchanged.
-                            List<Students> students = StudentsDao.queryStudents(conditionsStr, this.oleDbConnection, false, i, qrPageSize);
+                            List<Students> students = StudentsDao.queryStudents(conditionsStr, this.oleDbConnection, false, i, pageSize);
                             if (students != null && students.Count > 0)
                             {
                                 // The list is reused for every page. The header row was already
@@ -142,7 +142,7 @@ namespace com.eldenix.www.forms.dataMenu
 
                                 foreach (Students student in students)
                                 {
-                                    List<string> list = new List<string>();
+                                    List<string> rowList = new List<string>();
                                     // Write one cell per group, in the same order as the header,
                                     // so the cells stay under their headers. The header is named
                                     // by the dictionary key, but the person's value is looked up
@@ -154,65 +154,65 @@ namespace com.eldenix.www.forms.dataMenu
                                         {
                                             if (student.DynamicGroups != null && student.DynamicGroups.ContainsKey(pair.Value.GroupName))
                                             {
-                                                list.Add(student.DynamicGroups[pair.Value.GroupName]);
+                                                rowList.Add(student.DynamicGroups[pair.Value.GroupName]);
                                             }
                                             else
                                             {
-                                                list.Add("");
+                                                rowList.Add("");
                                             }
                                         }
                                     }
 
-                                    list.Add(student.Id);
-                                    list.Add(student.Name);
-                                    list.Add(student.Sex);
-                                    list.Add(student.GradeId);
-                                    list.Add(student.Nation);
+                                    rowList.Add(student.Id);
+                                    rowList.Add(student.Name);
+                                    rowList.Add(student.Sex);
+                                    rowList.Add(student.GradeId);
+                                    rowList.Add(student.Nation);
                                     // The date is written as year/month/day without zero padding,
                                     // for example 2001/3/7.
                                     if (student.Birthday != null)
-                                        list.Add(student.Birthday.Value.Date.Year + "/" + student.Birthday.Value.Date.Month + "/" + student.Birthday.Value.Date.Day);
+                                        rowList.Add(student.Birthday.Value.Date.Year + "/" + student.Birthday.Value.Date.Month + "/" + student.Birthday.Value.Date.Day);
                                     else
-                                        list.Add("");
-                                    list.Add(student.Source);
-                                    list.Add(student.IdCard);
-                                    list.Add(student.Address);
+                                        rowList.Add("");
+                                    rowList.Add(student.Source);
+                                    rowList.Add(student.IdCard);
+                                    rowList.Add(student.Address);
                                     if (student.TestTime != null)
-                                        list.Add(student.TestTime.Value.ToString());
+                                        rowList.Add(student.TestTime.Value.ToString());
                                     else
-                                        list.Add("");
-                                    list.Add(student.TestAddress);
-                                    list.Add(student.Remark);
-                                    list.Add(student.TelephoneNumber);
-                                    list.Add(student.Mailbox);
+                                        rowList.Add("");
+                                    rowList.Add(student.TestAddress);
+                                    rowList.Add(student.Remark);
+                                    rowList.Add(student.TelephoneNumber);
+                                    rowList.Add(student.Mailbox);
                                     if (expandlabelEnDic != null && expandlabelEnDic.Count > 0)
                                     {
                                         foreach (KeyValuePair<string, Expandlabel> pair in expandlabelEnDic)
                                         {
                                             if ("expand1".Equals(pair.Value.Expand))
                                             {
-                                                list.Add(student.Expand1);
+                                                rowList.Add(student.Expand1);
                                             }
                                             else if ("expand2".Equals(pair.Value.Expand))
                                             {
-                                                list.Add(student.Expand2);
+                                                rowList.Add(student.Expand2);
                                             }
                                             else if ("expand3".Equals(pair.Value.Expand))
                                             {
-                                                list.Add(student.Expand3);
+                                                rowList.Add(student.Expand3);
                                             }
                                             else if ("expand4".Equals(pair.Value.Expand))
                                             {
-                                                list.Add(student.Expand4);
+                                                rowList.Add(student.Expand4);
                                             }
                                             else if ("expand5".Equals(pair.Value.Expand))
                                             {
-                                                list.Add(student.Expand5);
+                                                rowList.Add(student.Expand5);
                                             }
                                         }
                                     }
 
-                                    writeContentList.Add(list);
+                                    writeContentList.Add(rowList);
 
                                     writeRow++;
 
@@ -220,8 +220,8 @@ namespace com.eldenix.www.forms.dataMenu
                                     // is the number of people done so far. For 1000 people, the
                                     // 1st gives 0 and the 500th gives 50. allPersonInfoCnt is at
                                     // least 1 here, because a count of zero or less leaves
-                                    // qrPageCnt at 0.
-                                    updateExportPersonInfoPrompt(i, qrPageCnt, (writeRow - 2) * 100 / allPersonInfoCnt);
+                                    // pageCnt at 0.
+                                    updateExportPersonInfoPrompt(i, pageCnt, (writeRow - 2) * 100 / allPersonInfoCnt);
                                 }
 
                                 // Each page is written as one block, starting at the row of its
@@ -244,13 +244,13 @@ namespace com.eldenix.www.forms.dataMenu
 
         private void backgroundWorker1_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            List<object> list = (List<object>)e.UserState;
+            List<object> userStateList = (List<object>)e.UserState;
 
-            string type = (string)list.ElementAt(0);
+            string type = (string)userStateList.ElementAt(0);
             if ("导出人员信息".Equals(type))
             {
                 int progressValue = e.ProgressPercentage;
-                string progressText = (string)list.ElementAt(1);
+                string progressText = (string)userStateList.ElementAt(1);
 
                 dynamicLoadingPB1.ProgressBarValue = progressValue;
                 dynamicLoadingPB1.DynamicText = progressText;

@@ -295,15 +295,15 @@ namespace com.eldenix.www.forms.dataMenu
                                 {
                                     dic.Add("出生日期", ((DateTime)s.Birthday).ToString("yyyy/MM/dd"));
                                 }
-                                string text = JsonStringAndObjectConverter.getJsonStringFromObject(dic);
-                                if (!String.IsNullOrEmpty(text))
+                                string jsonText = JsonStringAndObjectConverter.getJsonStringFromObject(dic);
+                                if (!String.IsNullOrEmpty(jsonText))
                                 {
                                     if ("二维码".Equals(makeQRCodeOrBarCodeFlag))
                                     {
                                         // Cached image is named by test id, so producing codes
                                         // again for the same person overwrites the earlier file.
                                         string qrCodeSavePath = GlobalData.AppBaseDirectory + "resources\\cacheFiles\\QRCodePictureCache\\" + s.Id + ".png";
-                                        using (System.Drawing.Bitmap bm2d = MyZxingTool.encodeQRCode(text, 256, 256))
+                                        using (System.Drawing.Bitmap bm2d = MyZxingTool.encodeQRCode(jsonText, 256, 256))
                                         {
                                             MyZxingTool.saveImageToFile(bm2d, qrCodeSavePath, ImageFormat.Png);
                                         }
@@ -355,7 +355,7 @@ namespace com.eldenix.www.forms.dataMenu
 
             if (("制作条码图片").Equals(mList.ElementAt(0)))
             {
-                int progressPercentage = (int)e.ProgressPercentage;
+                int progressPercentage = e.ProgressPercentage;
                 string dynamicMessage = (string)mList.ElementAt(1);
 
                 dynamicLoadingPB1.ProgressBarValue = progressPercentage;
