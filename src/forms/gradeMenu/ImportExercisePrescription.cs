@@ -149,54 +149,54 @@ namespace com.eldenix.www.forms.gradeMenu
                             //将数据封装为实体
                             PrescriptionDao.deletePrescription(new Prescription(),dataConn);
                             Log errorLog = new Log();
-                            string s_temp;
-                            int rowCntTemp = 1;
+                            string cellText;
+                            int currentRow = 1;
                             foreach (List<string> everyPrescriptionInformationList in prescriptionInformationList) {
                                 //循环变量
-                                rowCntTemp++;
+                                currentRow++;
                                 Prescription everyPrescription = new Prescription();
-                                s_temp = everyPrescriptionInformationList[itemNameIndex];
-                                if (!string.IsNullOrEmpty(s_temp) && !string.IsNullOrEmpty(s_temp.Trim())) {
-                                    if (GlobalData.ItemListForName.ContainsKey(s_temp.Trim())) {
-                                        everyPrescription.ItemId = GlobalData.ItemListForName[s_temp.Trim()].Id;
+                                cellText = everyPrescriptionInformationList[itemNameIndex];
+                                if (!string.IsNullOrEmpty(cellText) && !string.IsNullOrEmpty(cellText.Trim())) {
+                                    if (GlobalData.ItemListForName.ContainsKey(cellText.Trim())) {
+                                        everyPrescription.ItemId = GlobalData.ItemListForName[cellText.Trim()].Id;
                                     } else {
-                                        errorLog.setAllLogInformation(System.DateTime.Now, "导入运动处方", "excel文件中第" + rowCntTemp + "行的【项目名】列，内容不是合法项目！");
+                                        errorLog.setAllLogInformation(System.DateTime.Now, "导入运动处方", "excel文件中第" + currentRow + "行的【项目名】列，内容不是合法项目！");
                                         LogDao.addLog(errorLog, loginConn);
                                         loadErrorFlag = true;
                                         continue;
                                     }
                                 } else {
-                                    errorLog.setAllLogInformation(System.DateTime.Now, "导入运动处方", "excel文件中第" + rowCntTemp + "行的【项目名】列，内容不能为空！");
+                                    errorLog.setAllLogInformation(System.DateTime.Now, "导入运动处方", "excel文件中第" + currentRow + "行的【项目名】列，内容不能为空！");
                                     LogDao.addLog(errorLog, loginConn);
                                     loadErrorFlag = true;
                                     continue;
                                 }
-                                s_temp = everyPrescriptionInformationList[rankIndex];
-                                if (!string.IsNullOrEmpty(s_temp) && !string.IsNullOrEmpty(s_temp.Trim())) {
-                                    everyPrescription.Rank = s_temp.Trim();
+                                cellText = everyPrescriptionInformationList[rankIndex];
+                                if (!string.IsNullOrEmpty(cellText) && !string.IsNullOrEmpty(cellText.Trim())) {
+                                    everyPrescription.Rank = cellText.Trim();
                                 } else {
-                                    errorLog.setAllLogInformation(System.DateTime.Now, "导入运动处方", "excel文件中第" + rowCntTemp + "行的【等级】列，内容不能为空！");
+                                    errorLog.setAllLogInformation(System.DateTime.Now, "导入运动处方", "excel文件中第" + currentRow + "行的【等级】列，内容不能为空！");
                                     LogDao.addLog(errorLog, loginConn);
                                     loadErrorFlag = true;
                                     continue;
                                 }
-                                s_temp = everyPrescriptionInformationList[prescriptionIndex];
-                                if (!string.IsNullOrEmpty(s_temp) && !string.IsNullOrEmpty(s_temp.Trim())) {
-                                    everyPrescription.Content = s_temp.Trim();
+                                cellText = everyPrescriptionInformationList[prescriptionIndex];
+                                if (!string.IsNullOrEmpty(cellText) && !string.IsNullOrEmpty(cellText.Trim())) {
+                                    everyPrescription.Content = cellText.Trim();
                                 } else {
-                                    errorLog.setAllLogInformation(System.DateTime.Now, "导入运动处方", "excel文件中第" + rowCntTemp + "行的【处方】列，内容不能为空！");
+                                    errorLog.setAllLogInformation(System.DateTime.Now, "导入运动处方", "excel文件中第" + currentRow + "行的【处方】列，内容不能为空！");
                                     LogDao.addLog(errorLog, loginConn);
                                     loadErrorFlag = true;
                                     continue;
                                 }
                                 //最终，添加到数据库
                                 if (PrescriptionDao.addPrescription(everyPrescription, dataConn) == 0) {
-                                    throw new Exception("excel文件中第" + rowCntTemp + "行的运动处方写入失败");
+                                    throw new Exception("excel文件中第" + currentRow + "行的运动处方写入失败");
                                 }
                                 addFlag = true;
 
                                 //更新进度条
-                                updateLoadBasicInfoPrompt(rowCntTemp, rowCnt, rowCntTemp * 100 / rowCnt);
+                                updateLoadBasicInfoPrompt(currentRow, rowCnt, currentRow * 100 / rowCnt);
                             }
                         }
                         if (addFlag) {
