@@ -145,11 +145,11 @@ namespace com.eldenix.www.forms.gradeMenu
                 Log log1 = new Log();
                 // Incremented before each row is checked, so the first data row is reported as row
                 // 2, matching its row number in the sheet.
-                int numb = 1;
+                int currentRow = 1;
                 List<Agescoretemplets> agescoretempletsList1 = new List<Agescoretemplets>();
                 foreach (List<String> line in result)
                 {
-                    numb++;
+                    currentRow++;
                     Agescoretemplets agescoretemplets2 = new Agescoretemplets();
                     agescoretemplets2.ItemId = itemID;
                     try
@@ -160,7 +160,7 @@ namespace com.eldenix.www.forms.gradeMenu
                     }
                     catch (Exception e)
                     {
-                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【下限年龄】列，内容不是合法数字！");
+                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【下限年龄】列，内容不是合法数字！");
                         LogDao.addLog(log1, loginOleDbConnection);
                         loadErrorFlag = true;
                         continue;
@@ -172,25 +172,25 @@ namespace com.eldenix.www.forms.gradeMenu
                     }
                     catch (Exception e)
                     {
-                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【上限年龄】列，内容不是合法数字！");
+                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【上限年龄】列，内容不是合法数字！");
                         LogDao.addLog(log1, loginOleDbConnection);
                         loadErrorFlag = true;
                         continue;
                     }
 
-                    String temp = line[gradeTemplateExcelTitleIndex.Sex.Value];
+                    String cellText = line[gradeTemplateExcelTitleIndex.Sex.Value];
                     // Null, empty and whitespace-only cells are all rejected as empty.
-                    if (!string.IsNullOrEmpty(temp) && !String.IsNullOrEmpty(temp.Trim()))
+                    if (!string.IsNullOrEmpty(cellText) && !String.IsNullOrEmpty(cellText.Trim()))
                     {
                         // After trimming, the value must be exactly 男 or 女; anything else rejects
                         // the row.
-                        if ("男".Equals(temp.Trim()) || "女".Equals(temp.Trim()))
+                        if ("男".Equals(cellText.Trim()) || "女".Equals(cellText.Trim()))
                         {
-                            agescoretemplets2.Sex = temp.Trim();
+                            agescoretemplets2.Sex = cellText.Trim();
                         }
                         else
                         {
-                            log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【性别】列，内容只能为‘男’或‘女’！");
+                            log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【性别】列，内容只能为‘男’或‘女’！");
                             LogDao.addLog(log1, loginOleDbConnection);
                             loadErrorFlag = true;
                             continue;
@@ -198,21 +198,21 @@ namespace com.eldenix.www.forms.gradeMenu
                     }
                     else
                     {
-                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【性别】列，内容不能为空！");
+                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【性别】列，内容不能为空！");
                         LogDao.addLog(log1, loginOleDbConnection);
                         loadErrorFlag = true;
                         continue;
                     }
 
-                    temp = line[gradeTemplateExcelTitleIndex.LowerScore.Value];
-                    if (!string.IsNullOrEmpty(temp) && !String.IsNullOrEmpty(temp.Trim()))
+                    cellText = line[gradeTemplateExcelTitleIndex.LowerScore.Value];
+                    if (!string.IsNullOrEmpty(cellText) && !String.IsNullOrEmpty(cellText.Trim()))
                     {
                         // How the text is parsed depends on the item's name and unit. A null
                         // result means the text could not be read as a score.
-                        agescoretemplets2.LowerScore = GlobalData.getFloatScoreFromString(GlobalData.ItemListForID[itemID].Name, GlobalData.ItemListForID[itemID].Unit, temp.Trim());
+                        agescoretemplets2.LowerScore = GlobalData.getFloatScoreFromString(GlobalData.ItemListForID[itemID].Name, GlobalData.ItemListForID[itemID].Unit, cellText.Trim());
                         if (agescoretemplets2.LowerScore == null)
                         {
-                            log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【下限成绩】列，内容格式不合法！");
+                            log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【下限成绩】列，内容格式不合法！");
                             LogDao.addLog(log1, loginOleDbConnection);
                             loadErrorFlag = true;
                             continue;
@@ -220,19 +220,19 @@ namespace com.eldenix.www.forms.gradeMenu
                     }
                     else
                     {
-                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【下限成绩】列，内容不能为空！");
+                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【下限成绩】列，内容不能为空！");
                         LogDao.addLog(log1, loginOleDbConnection);
                         loadErrorFlag = true;
                         continue;
                     }
 
-                    temp = line[gradeTemplateExcelTitleIndex.TopScore.Value];
-                    if (!string.IsNullOrEmpty(temp) && !String.IsNullOrEmpty(temp.Trim()))
+                    cellText = line[gradeTemplateExcelTitleIndex.TopScore.Value];
+                    if (!string.IsNullOrEmpty(cellText) && !String.IsNullOrEmpty(cellText.Trim()))
                     {
-                        agescoretemplets2.TopScore = GlobalData.getFloatScoreFromString(GlobalData.ItemListForID[itemID].Name, GlobalData.ItemListForID[itemID].Unit, temp.Trim());
+                        agescoretemplets2.TopScore = GlobalData.getFloatScoreFromString(GlobalData.ItemListForID[itemID].Name, GlobalData.ItemListForID[itemID].Unit, cellText.Trim());
                         if (agescoretemplets2.TopScore == null)
                         {
-                            log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【上限成绩】列，内容格式不合法！");
+                            log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【上限成绩】列，内容格式不合法！");
                             LogDao.addLog(log1, loginOleDbConnection);
                             loadErrorFlag = true;
                             continue;
@@ -240,7 +240,7 @@ namespace com.eldenix.www.forms.gradeMenu
                     }
                     else
                     {
-                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【上限成绩】列，内容不能为空！");
+                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【上限成绩】列，内容不能为空！");
                         LogDao.addLog(log1, loginOleDbConnection);
                         loadErrorFlag = true;
                         continue;
@@ -250,16 +250,16 @@ namespace com.eldenix.www.forms.gradeMenu
                     // weight unset, and only non-numeric text rejects the row.
                     if (gradeTemplateExcelTitleIndex.LowerWeight != null)
                     {
-                        temp = line[gradeTemplateExcelTitleIndex.LowerWeight.Value];
-                        if (!string.IsNullOrEmpty(temp) && !String.IsNullOrEmpty(temp.Trim()))
+                        cellText = line[gradeTemplateExcelTitleIndex.LowerWeight.Value];
+                        if (!string.IsNullOrEmpty(cellText) && !String.IsNullOrEmpty(cellText.Trim()))
                         {
                             try
                             {
-                                agescoretemplets2.LowerWeight = float.Parse(temp.Trim());
+                                agescoretemplets2.LowerWeight = float.Parse(cellText.Trim());
                             }
                             catch (Exception e)
                             {
-                                log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【下限体重】列，内容不是合法数字！");
+                                log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【下限体重】列，内容不是合法数字！");
                                 LogDao.addLog(log1, loginOleDbConnection);
                                 loadErrorFlag = true;
                                 continue;
@@ -269,16 +269,16 @@ namespace com.eldenix.www.forms.gradeMenu
 
                     if (gradeTemplateExcelTitleIndex.TopWeight != null)
                     {
-                        temp = line[gradeTemplateExcelTitleIndex.TopWeight.Value];
-                        if (!string.IsNullOrEmpty(temp) && !String.IsNullOrEmpty(temp.Trim()))
+                        cellText = line[gradeTemplateExcelTitleIndex.TopWeight.Value];
+                        if (!string.IsNullOrEmpty(cellText) && !String.IsNullOrEmpty(cellText.Trim()))
                         {
                             try
                             {
-                                agescoretemplets2.TopWeight = float.Parse(temp.Trim());
+                                agescoretemplets2.TopWeight = float.Parse(cellText.Trim());
                             }
                             catch (Exception e)
                             {
-                                log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【上限体重】列，内容不是合法数字！");
+                                log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【上限体重】列，内容不是合法数字！");
                                 LogDao.addLog(log1, loginOleDbConnection);
                                 loadErrorFlag = true;
                                 continue;
@@ -292,7 +292,7 @@ namespace com.eldenix.www.forms.gradeMenu
                     }
                     catch (Exception e)
                     {
-                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + numb + "行的【得分】列，内容不是合法数字！");
+                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【得分】列，内容不是合法数字！");
                         LogDao.addLog(log1, loginOleDbConnection);
                         loadErrorFlag = true;
                         continue;
@@ -300,22 +300,22 @@ namespace com.eldenix.www.forms.gradeMenu
 
                     // Rank, result and evaluation are never required; a blank cell just leaves the
                     // field unset.
-                    temp = line[gradeTemplateExcelTitleIndex.Rank.Value];
-                    if (!string.IsNullOrEmpty(temp) && !String.IsNullOrEmpty(temp.Trim()))
+                    cellText = line[gradeTemplateExcelTitleIndex.Rank.Value];
+                    if (!string.IsNullOrEmpty(cellText) && !String.IsNullOrEmpty(cellText.Trim()))
                     {
-                        agescoretemplets2.Rank = temp.Trim();
+                        agescoretemplets2.Rank = cellText.Trim();
                     }
 
-                    temp = line[gradeTemplateExcelTitleIndex.Result.Value];
-                    if (!string.IsNullOrEmpty(temp) && !String.IsNullOrEmpty(temp.Trim()))
+                    cellText = line[gradeTemplateExcelTitleIndex.Result.Value];
+                    if (!string.IsNullOrEmpty(cellText) && !String.IsNullOrEmpty(cellText.Trim()))
                     {
-                        agescoretemplets2.Result = temp.Trim();
+                        agescoretemplets2.Result = cellText.Trim();
                     }
 
-                    temp = line[gradeTemplateExcelTitleIndex.P_ES.Value];
-                    if (!string.IsNullOrEmpty(temp) && !String.IsNullOrEmpty(temp.Trim()))
+                    cellText = line[gradeTemplateExcelTitleIndex.P_ES.Value];
+                    if (!string.IsNullOrEmpty(cellText) && !String.IsNullOrEmpty(cellText.Trim()))
                     {
-                        agescoretemplets2.P_ES = temp.Trim();
+                        agescoretemplets2.P_ES = cellText.Trim();
                     }
 
                     agescoretempletsList1.Add(agescoretemplets2);
