@@ -133,47 +133,47 @@ namespace com.eldenix.www.forms.gradeMenu
         /// </summary>
         private bool backgroundLoadInfoAction(OleDbConnection globalOleDbConnection, OleDbConnection loginOleDbConnection, String fileName, Nullable<int> itemID, GradeTemplateExcelTitleIndex gradeTemplateExcelTitleIndex)
         {
-            Agescoretemplets agescoretemplets1 = new Agescoretemplets();
-            agescoretemplets1.ItemId = itemID;
-            AgescoretempletsDao.deleteAgescoretemplets(agescoretemplets1, globalOleDbConnection);
+            Agescoretemplets deleteCondition = new Agescoretemplets();
+            deleteCondition.ItemId = itemID;
+            AgescoretempletsDao.deleteAgescoretemplets(deleteCondition, globalOleDbConnection);
 
             // Starts at sheet row 2 because row 1 holds the titles already checked in DoWork.
             List<List<String>> result = NpoiOperateExcel.rowReadSection(gradeTemplateExcelTitleIndex.FilePath, 2, gradeTemplateExcelTitleIndex.RowCnt.Value, 1, gradeTemplateExcelTitleIndex.ColCnt.Value, 1);
             if (result != null && result.Count > 0)
             {
                 // One Log object is refilled with setAllLogInformation before each addLog.
-                Log log1 = new Log();
+                Log log = new Log();
                 // Incremented before each row is checked, so the first data row is reported as row
                 // 2, matching its row number in the sheet.
                 int currentRow = 1;
-                List<Agescoretemplets> agescoretempletsList1 = new List<Agescoretemplets>();
+                List<Agescoretemplets> agescoretempletsList = new List<Agescoretemplets>();
                 foreach (List<String> line in result)
                 {
                     currentRow++;
-                    Agescoretemplets agescoretemplets2 = new Agescoretemplets();
-                    agescoretemplets2.ItemId = itemID;
+                    Agescoretemplets agescoretemplets = new Agescoretemplets();
+                    agescoretemplets.ItemId = itemID;
                     try
                     {
                         // Any exception counts as "not a number", including an empty cell.
                         // float.Parse uses the current culture's decimal separator.
-                        agescoretemplets2.LowerAge = float.Parse(line[gradeTemplateExcelTitleIndex.LowerAge.Value].Trim());
+                        agescoretemplets.LowerAge = float.Parse(line[gradeTemplateExcelTitleIndex.LowerAge.Value].Trim());
                     }
                     catch (Exception e)
                     {
-                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【下限年龄】列，内容不是合法数字！");
-                        LogDao.addLog(log1, loginOleDbConnection);
+                        log.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【下限年龄】列，内容不是合法数字！");
+                        LogDao.addLog(log, loginOleDbConnection);
                         loadErrorFlag = true;
                         continue;
                     }
 
                     try
                     {
-                        agescoretemplets2.TopAge = float.Parse(line[gradeTemplateExcelTitleIndex.TopAge.Value].Trim());
+                        agescoretemplets.TopAge = float.Parse(line[gradeTemplateExcelTitleIndex.TopAge.Value].Trim());
                     }
                     catch (Exception e)
                     {
-                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【上限年龄】列，内容不是合法数字！");
-                        LogDao.addLog(log1, loginOleDbConnection);
+                        log.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【上限年龄】列，内容不是合法数字！");
+                        LogDao.addLog(log, loginOleDbConnection);
                         loadErrorFlag = true;
                         continue;
                     }
@@ -186,20 +186,20 @@ namespace com.eldenix.www.forms.gradeMenu
                         // the row.
                         if ("男".Equals(cellText.Trim()) || "女".Equals(cellText.Trim()))
                         {
-                            agescoretemplets2.Sex = cellText.Trim();
+                            agescoretemplets.Sex = cellText.Trim();
                         }
                         else
                         {
-                            log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【性别】列，内容只能为‘男’或‘女’！");
-                            LogDao.addLog(log1, loginOleDbConnection);
+                            log.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【性别】列，内容只能为‘男’或‘女’！");
+                            LogDao.addLog(log, loginOleDbConnection);
                             loadErrorFlag = true;
                             continue;
                         }
                     }
                     else
                     {
-                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【性别】列，内容不能为空！");
-                        LogDao.addLog(log1, loginOleDbConnection);
+                        log.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【性别】列，内容不能为空！");
+                        LogDao.addLog(log, loginOleDbConnection);
                         loadErrorFlag = true;
                         continue;
                     }
@@ -209,19 +209,19 @@ namespace com.eldenix.www.forms.gradeMenu
                     {
                         // How the text is parsed depends on the item's name and unit. A null
                         // result means the text could not be read as a score.
-                        agescoretemplets2.LowerScore = GlobalData.getFloatScoreFromString(GlobalData.ItemListForID[itemID].Name, GlobalData.ItemListForID[itemID].Unit, cellText.Trim());
-                        if (agescoretemplets2.LowerScore == null)
+                        agescoretemplets.LowerScore = GlobalData.getFloatScoreFromString(GlobalData.ItemListForID[itemID].Name, GlobalData.ItemListForID[itemID].Unit, cellText.Trim());
+                        if (agescoretemplets.LowerScore == null)
                         {
-                            log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【下限成绩】列，内容格式不合法！");
-                            LogDao.addLog(log1, loginOleDbConnection);
+                            log.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【下限成绩】列，内容格式不合法！");
+                            LogDao.addLog(log, loginOleDbConnection);
                             loadErrorFlag = true;
                             continue;
                         }
                     }
                     else
                     {
-                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【下限成绩】列，内容不能为空！");
-                        LogDao.addLog(log1, loginOleDbConnection);
+                        log.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【下限成绩】列，内容不能为空！");
+                        LogDao.addLog(log, loginOleDbConnection);
                         loadErrorFlag = true;
                         continue;
                     }
@@ -229,19 +229,19 @@ namespace com.eldenix.www.forms.gradeMenu
                     cellText = line[gradeTemplateExcelTitleIndex.TopScore.Value];
                     if (!string.IsNullOrEmpty(cellText) && !String.IsNullOrEmpty(cellText.Trim()))
                     {
-                        agescoretemplets2.TopScore = GlobalData.getFloatScoreFromString(GlobalData.ItemListForID[itemID].Name, GlobalData.ItemListForID[itemID].Unit, cellText.Trim());
-                        if (agescoretemplets2.TopScore == null)
+                        agescoretemplets.TopScore = GlobalData.getFloatScoreFromString(GlobalData.ItemListForID[itemID].Name, GlobalData.ItemListForID[itemID].Unit, cellText.Trim());
+                        if (agescoretemplets.TopScore == null)
                         {
-                            log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【上限成绩】列，内容格式不合法！");
-                            LogDao.addLog(log1, loginOleDbConnection);
+                            log.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【上限成绩】列，内容格式不合法！");
+                            LogDao.addLog(log, loginOleDbConnection);
                             loadErrorFlag = true;
                             continue;
                         }
                     }
                     else
                     {
-                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【上限成绩】列，内容不能为空！");
-                        LogDao.addLog(log1, loginOleDbConnection);
+                        log.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【上限成绩】列，内容不能为空！");
+                        LogDao.addLog(log, loginOleDbConnection);
                         loadErrorFlag = true;
                         continue;
                     }
@@ -255,12 +255,12 @@ namespace com.eldenix.www.forms.gradeMenu
                         {
                             try
                             {
-                                agescoretemplets2.LowerWeight = float.Parse(cellText.Trim());
+                                agescoretemplets.LowerWeight = float.Parse(cellText.Trim());
                             }
                             catch (Exception e)
                             {
-                                log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【下限体重】列，内容不是合法数字！");
-                                LogDao.addLog(log1, loginOleDbConnection);
+                                log.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【下限体重】列，内容不是合法数字！");
+                                LogDao.addLog(log, loginOleDbConnection);
                                 loadErrorFlag = true;
                                 continue;
                             }
@@ -274,12 +274,12 @@ namespace com.eldenix.www.forms.gradeMenu
                         {
                             try
                             {
-                                agescoretemplets2.TopWeight = float.Parse(cellText.Trim());
+                                agescoretemplets.TopWeight = float.Parse(cellText.Trim());
                             }
                             catch (Exception e)
                             {
-                                log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【上限体重】列，内容不是合法数字！");
-                                LogDao.addLog(log1, loginOleDbConnection);
+                                log.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【上限体重】列，内容不是合法数字！");
+                                LogDao.addLog(log, loginOleDbConnection);
                                 loadErrorFlag = true;
                                 continue;
                             }
@@ -288,12 +288,12 @@ namespace com.eldenix.www.forms.gradeMenu
 
                     try
                     {
-                        agescoretemplets2.Grade = float.Parse(line[gradeTemplateExcelTitleIndex.Grade.Value].Trim());
+                        agescoretemplets.Grade = float.Parse(line[gradeTemplateExcelTitleIndex.Grade.Value].Trim());
                     }
                     catch (Exception e)
                     {
-                        log1.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【得分】列，内容不是合法数字！");
-                        LogDao.addLog(log1, loginOleDbConnection);
+                        log.setAllLogInformation(DateTime.Now, "导入国民评分模板", "【" + fileName + "】文件中第" + currentRow + "行的【得分】列，内容不是合法数字！");
+                        LogDao.addLog(log, loginOleDbConnection);
                         loadErrorFlag = true;
                         continue;
                     }
@@ -303,34 +303,34 @@ namespace com.eldenix.www.forms.gradeMenu
                     cellText = line[gradeTemplateExcelTitleIndex.Rank.Value];
                     if (!string.IsNullOrEmpty(cellText) && !String.IsNullOrEmpty(cellText.Trim()))
                     {
-                        agescoretemplets2.Rank = cellText.Trim();
+                        agescoretemplets.Rank = cellText.Trim();
                     }
 
                     cellText = line[gradeTemplateExcelTitleIndex.Result.Value];
                     if (!string.IsNullOrEmpty(cellText) && !String.IsNullOrEmpty(cellText.Trim()))
                     {
-                        agescoretemplets2.Result = cellText.Trim();
+                        agescoretemplets.Result = cellText.Trim();
                     }
 
                     cellText = line[gradeTemplateExcelTitleIndex.P_ES.Value];
                     if (!string.IsNullOrEmpty(cellText) && !String.IsNullOrEmpty(cellText.Trim()))
                     {
-                        agescoretemplets2.P_ES = cellText.Trim();
+                        agescoretemplets.P_ES = cellText.Trim();
                     }
 
-                    agescoretempletsList1.Add(agescoretemplets2);
+                    agescoretempletsList.Add(agescoretemplets);
                 }
                 // Inserts run only after the whole sheet has been parsed, so rejected rows never
                 // reach the database. An insert that fails throws, so the caller rolls the whole
                 // file back.
-                foreach (Agescoretemplets agescoretemplets3 in agescoretempletsList1)
+                foreach (Agescoretemplets agescoretempletsForOne in agescoretempletsList)
                 {
-                    if (AgescoretempletsDao.addAgescoretemplets(agescoretemplets3, globalOleDbConnection) == 0)
+                    if (AgescoretempletsDao.addAgescoretemplets(agescoretempletsForOne, globalOleDbConnection) == 0)
                     {
                         throw new Exception("【" + fileName + "】文件中的国民评分模板写入失败");
                     }
                 }
-                return agescoretempletsList1.Count > 0;
+                return agescoretempletsList.Count > 0;
             }
             return false;
         }
