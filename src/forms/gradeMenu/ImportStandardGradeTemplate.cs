@@ -150,31 +150,31 @@ namespace com.eldenix.www.forms.gradeMenu
             StudentscoretempletsDao.deleteStudentscoretemplets(studentscoretemplets, globalOleDbConnection);
 
             //读取评分模板文件内的数据
-            List<List<string>> osList=NpoiOperateExcel.rowReadSection(gradeTemplateExcelTitleIndex.FilePath, 2, gradeTemplateExcelTitleIndex.RowCnt.Value,
+            List<List<string>> rowDataList=NpoiOperateExcel.rowReadSection(gradeTemplateExcelTitleIndex.FilePath, 2, gradeTemplateExcelTitleIndex.RowCnt.Value,
                 1, gradeTemplateExcelTitleIndex.ColCnt.Value, 1);
-            if (osList != null && osList.Count > 0)
+            if (rowDataList != null && rowDataList.Count > 0)
             {
                 Log log;
                 int currentRow;
 
-                string info;//临时字符串存储器
+                string cellText;//临时字符串存储器
 
                 List<Studentscoretemplets> studentscoretempletsTempList = new List<Studentscoretemplets>();
 
                 // Starts at 1 so the first data row is reported as row 2, matching the row number
                 // the user sees in the spreadsheet.
                 currentRow = 1;
-                foreach (List<string> strList in osList)
+                foreach (List<string> strList in rowDataList)
                 {
                     currentRow++;
                     studentscoretemplets = new Studentscoretemplets();
                     studentscoretemplets.ItemId = itemID;
 
                     //评分编号
-                    info = strList[gradeTemplateExcelTitleIndex.GradeID.Value];
-                    if (!string.IsNullOrEmpty(info) && !string.IsNullOrEmpty(info.Trim()))
+                    cellText = strList[gradeTemplateExcelTitleIndex.GradeID.Value];
+                    if (!string.IsNullOrEmpty(cellText) && !string.IsNullOrEmpty(cellText.Trim()))
                     {
-                        studentscoretemplets.GradeId = info.Trim();
+                        studentscoretemplets.GradeId = cellText.Trim();
                     }
                     else
                     {
@@ -189,12 +189,12 @@ namespace com.eldenix.www.forms.gradeMenu
                     }
 
                     //性别
-                    info = strList[gradeTemplateExcelTitleIndex.Sex.Value];
-                    if (!string.IsNullOrEmpty(info) && !string.IsNullOrEmpty(info.Trim()))
+                    cellText = strList[gradeTemplateExcelTitleIndex.Sex.Value];
+                    if (!string.IsNullOrEmpty(cellText) && !string.IsNullOrEmpty(cellText.Trim()))
                     {
-                        if ("男".Equals(info.Trim()) || "女".Equals(info.Trim()))
+                        if ("男".Equals(cellText.Trim()) || "女".Equals(cellText.Trim()))
                         {
-                            studentscoretemplets.Sex = info.Trim();
+                            studentscoretemplets.Sex = cellText.Trim();
                         }
                         else
                         {
@@ -217,14 +217,14 @@ namespace com.eldenix.www.forms.gradeMenu
                     }
 
                     //下限成绩
-                    info = strList[gradeTemplateExcelTitleIndex.LowerScore.Value];
-                    if (!string.IsNullOrEmpty(info) && !string.IsNullOrEmpty(info.Trim()))
+                    cellText = strList[gradeTemplateExcelTitleIndex.LowerScore.Value];
+                    if (!string.IsNullOrEmpty(cellText) && !string.IsNullOrEmpty(cellText.Trim()))
                     {
                         // The score text is parsed according to the item's name and unit, so the
                         // same text can be valid for one item and rejected for another; a null
                         // result means the format was not accepted.
                         studentscoretemplets.LowerScore = GlobalData.getFloatScoreFromString(GlobalData.ItemListForID[itemID].Name,
-                            GlobalData.ItemListForID[itemID].Unit, info.Trim());
+                            GlobalData.ItemListForID[itemID].Unit, cellText.Trim());
                         if (!studentscoretemplets.LowerScore.HasValue)
                         {
                             log = new Log();
@@ -246,11 +246,11 @@ namespace com.eldenix.www.forms.gradeMenu
                     }
 
                     //上限成绩
-                    info = strList[gradeTemplateExcelTitleIndex.TopScore.Value];
-                    if (!string.IsNullOrEmpty(info) && !string.IsNullOrEmpty(info.Trim()))
+                    cellText = strList[gradeTemplateExcelTitleIndex.TopScore.Value];
+                    if (!string.IsNullOrEmpty(cellText) && !string.IsNullOrEmpty(cellText.Trim()))
                     {
                         studentscoretemplets.TopScore = GlobalData.getFloatScoreFromString(GlobalData.ItemListForID[itemID].Name,
-                            GlobalData.ItemListForID[itemID].Unit, info.Trim());
+                            GlobalData.ItemListForID[itemID].Unit, cellText.Trim());
                         if (!studentscoretemplets.TopScore.HasValue)
                         {
                             log = new Log();
@@ -274,12 +274,12 @@ namespace com.eldenix.www.forms.gradeMenu
                     //下限体重
                     if (gradeTemplateExcelTitleIndex.LowerWeight != null)
                     {
-                        info = strList[gradeTemplateExcelTitleIndex.LowerWeight.Value];
-                        if (!string.IsNullOrEmpty(info) && !string.IsNullOrEmpty(info.Trim()))
+                        cellText = strList[gradeTemplateExcelTitleIndex.LowerWeight.Value];
+                        if (!string.IsNullOrEmpty(cellText) && !string.IsNullOrEmpty(cellText.Trim()))
                         {
                             try
                             {
-                                studentscoretemplets.LowerWeight = float.Parse(info.Trim());
+                                studentscoretemplets.LowerWeight = float.Parse(cellText.Trim());
                             }
                             catch (Exception)
                             {
@@ -296,12 +296,12 @@ namespace com.eldenix.www.forms.gradeMenu
                     //上限体重
                     if (gradeTemplateExcelTitleIndex.TopWeight != null)
                     {
-                        info = strList[gradeTemplateExcelTitleIndex.TopWeight.Value];
-                        if (!string.IsNullOrEmpty(info) && !string.IsNullOrEmpty(info.Trim()))
+                        cellText = strList[gradeTemplateExcelTitleIndex.TopWeight.Value];
+                        if (!string.IsNullOrEmpty(cellText) && !string.IsNullOrEmpty(cellText.Trim()))
                         {
                             try
                             {
-                                studentscoretemplets.TopWeight = float.Parse(info.Trim());
+                                studentscoretemplets.TopWeight = float.Parse(cellText.Trim());
                             }
                             catch (Exception)
                             {
@@ -331,24 +331,24 @@ namespace com.eldenix.www.forms.gradeMenu
                     }
 
                     //等级
-                    info = strList[gradeTemplateExcelTitleIndex.Rank.Value];
-                    if (!string.IsNullOrEmpty(info) && !string.IsNullOrEmpty(info.Trim()))
+                    cellText = strList[gradeTemplateExcelTitleIndex.Rank.Value];
+                    if (!string.IsNullOrEmpty(cellText) && !string.IsNullOrEmpty(cellText.Trim()))
                     {
-                        studentscoretemplets.Rank = info.Trim();
+                        studentscoretemplets.Rank = cellText.Trim();
                     }
 
                     //是否合格
-                    info = strList[gradeTemplateExcelTitleIndex.Result.Value];
-                    if (!string.IsNullOrEmpty(info) && !string.IsNullOrEmpty(info.Trim()))
+                    cellText = strList[gradeTemplateExcelTitleIndex.Result.Value];
+                    if (!string.IsNullOrEmpty(cellText) && !string.IsNullOrEmpty(cellText.Trim()))
                     {
-                        studentscoretemplets.Result = info.Trim();
+                        studentscoretemplets.Result = cellText.Trim();
                     }
 
                     //评价
-                    info = strList[gradeTemplateExcelTitleIndex.P_ES.Value];
-                    if (!string.IsNullOrEmpty(info) && !string.IsNullOrEmpty(info.Trim()))
+                    cellText = strList[gradeTemplateExcelTitleIndex.P_ES.Value];
+                    if (!string.IsNullOrEmpty(cellText) && !string.IsNullOrEmpty(cellText.Trim()))
                     {
-                        studentscoretemplets.P_ES = info.Trim();
+                        studentscoretemplets.P_ES = cellText.Trim();
                     }
 
                     studentscoretempletsTempList.Add(studentscoretemplets);
