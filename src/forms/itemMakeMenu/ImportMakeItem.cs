@@ -103,28 +103,28 @@ namespace com.eldenix.www.forms.itemMakeMenu
         {
             Customitems customitems = new Customitems();
             Log log = new Log();
-            String tempStr;
+            String cellText;
             // Each column is read only when the title index mapped it; an unmapped column leaves
             // the field unset. Blank or whitespace-only cells are treated as absent. Values are
             // stored trimmed.
             if (makeItemExcelTitleIndex.GroupsInformation != null)
             {
-                tempStr = singleMakeItemInfo[makeItemExcelTitleIndex.GroupsInformation.Value];
-                if (!String.IsNullOrEmpty(tempStr) && !String.IsNullOrEmpty(tempStr.Trim()))
+                cellText = singleMakeItemInfo[makeItemExcelTitleIndex.GroupsInformation.Value];
+                if (!String.IsNullOrEmpty(cellText) && !String.IsNullOrEmpty(cellText.Trim()))
                 {
-                    customitems.GroupsInformation = tempStr.Trim();
+                    customitems.GroupsInformation = cellText.Trim();
                 }
             }
             if (makeItemExcelTitleIndex.Sex != null)
             {
-                tempStr = singleMakeItemInfo[makeItemExcelTitleIndex.Sex.Value];
-                if (!String.IsNullOrEmpty(tempStr) && !String.IsNullOrEmpty(tempStr.Trim()))
+                cellText = singleMakeItemInfo[makeItemExcelTitleIndex.Sex.Value];
+                if (!String.IsNullOrEmpty(cellText) && !String.IsNullOrEmpty(cellText.Trim()))
                 {
                     // An empty sex cell is accepted, but a non-empty one must be exactly 男 or 女.
                     // Any other value logs an error, sets loadErrorFlag and rejects the row.
-                    if ("男".Equals(tempStr.Trim()) || "女".Equals(tempStr.Trim()))
+                    if ("男".Equals(cellText.Trim()) || "女".Equals(cellText.Trim()))
                     {
-                        customitems.Sex = tempStr.Trim();
+                        customitems.Sex = cellText.Trim();
                     }
                     else
                     {
@@ -137,14 +137,14 @@ namespace com.eldenix.www.forms.itemMakeMenu
             }
             if (makeItemExcelTitleIndex.SetFlag != null)
             {
-                tempStr = singleMakeItemInfo[makeItemExcelTitleIndex.SetFlag.Value];
+                cellText = singleMakeItemInfo[makeItemExcelTitleIndex.SetFlag.Value];
                 // Unlike the other columns, a mapped project-type column may not be blank. Only 0,
                 // 1 or 2 pass.
-                if (!String.IsNullOrEmpty(tempStr) && !String.IsNullOrEmpty(tempStr.Trim()))
+                if (!String.IsNullOrEmpty(cellText) && !String.IsNullOrEmpty(cellText.Trim()))
                 {
-                    if ("0".Equals(tempStr.Trim()) || "1".Equals(tempStr.Trim()) || "2".Equals(tempStr.Trim()))
+                    if ("0".Equals(cellText.Trim()) || "1".Equals(cellText.Trim()) || "2".Equals(cellText.Trim()))
                     {
-                        customitems.SetFlag = tempStr.Trim();
+                        customitems.SetFlag = cellText.Trim();
                     }
                     else
                     {
@@ -164,39 +164,39 @@ namespace com.eldenix.www.forms.itemMakeMenu
             }
             if (makeItemExcelTitleIndex.MustTestItemSet != null)
             {
-                tempStr = singleMakeItemInfo[makeItemExcelTitleIndex.MustTestItemSet.Value];
-                if (!String.IsNullOrEmpty(tempStr) && !String.IsNullOrEmpty(tempStr.Trim()))
+                cellText = singleMakeItemInfo[makeItemExcelTitleIndex.MustTestItemSet.Value];
+                if (!String.IsNullOrEmpty(cellText) && !String.IsNullOrEmpty(cellText.Trim()))
                 {
-                    customitems.MustTestItemSet = tempStr.Trim();
+                    customitems.MustTestItemSet = cellText.Trim();
                 }
             }
             if (makeItemExcelTitleIndex.LocalChooseItemSet != null)
             {
-                tempStr = singleMakeItemInfo[makeItemExcelTitleIndex.LocalChooseItemSet.Value];
-                if (!String.IsNullOrEmpty(tempStr) && !String.IsNullOrEmpty(tempStr.Trim()))
+                cellText = singleMakeItemInfo[makeItemExcelTitleIndex.LocalChooseItemSet.Value];
+                if (!String.IsNullOrEmpty(cellText) && !String.IsNullOrEmpty(cellText.Trim()))
                 {
-                    customitems.LocalChooseItemSet = tempStr.Trim();
+                    customitems.LocalChooseItemSet = cellText.Trim();
                 }
             }
             if (makeItemExcelTitleIndex.StudentChooseItems != null)
             {
-                tempStr = singleMakeItemInfo[makeItemExcelTitleIndex.StudentChooseItems.Value];
-                if (!String.IsNullOrEmpty(tempStr) && !String.IsNullOrEmpty(tempStr.Trim()))
+                cellText = singleMakeItemInfo[makeItemExcelTitleIndex.StudentChooseItems.Value];
+                if (!String.IsNullOrEmpty(cellText) && !String.IsNullOrEmpty(cellText.Trim()))
                 {
-                    customitems.StudentChooseItems = tempStr.Trim();
+                    customitems.StudentChooseItems = cellText.Trim();
                 }
             }
             if (makeItemExcelTitleIndex.StudentChooseItemCnt != null)
             {
-                tempStr = singleMakeItemInfo[makeItemExcelTitleIndex.StudentChooseItemCnt.Value];
-                if (!String.IsNullOrEmpty(tempStr) && !String.IsNullOrEmpty(tempStr.Trim()))
+                cellText = singleMakeItemInfo[makeItemExcelTitleIndex.StudentChooseItemCnt.Value];
+                if (!String.IsNullOrEmpty(cellText) && !String.IsNullOrEmpty(cellText.Trim()))
                 {
                     try
                     {
                         // int.Parse rejects decimals and non-digits, and the catch turns that into
                         // a logged row error. The first failing check returns null, so later
                         // columns of that row are not examined.
-                        int studentChooseItemCnt = int.Parse(tempStr.Trim());
+                        int studentChooseItemCnt = int.Parse(cellText.Trim());
                         customitems.StudentChooseItemCnt = studentChooseItemCnt;
                     }
                     catch (Exception)
