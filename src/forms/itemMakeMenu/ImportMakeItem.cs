@@ -196,8 +196,7 @@ namespace com.eldenix.www.forms.itemMakeMenu
                         // int.Parse rejects decimals and non-digits, and the catch turns that into
                         // a logged row error. The first failing check returns null, so later
                         // columns of that row are not examined.
-                        int studentChooseItemCnt = int.Parse(cellText.Trim());
-                        customitems.StudentChooseItemCnt = studentChooseItemCnt;
+                        customitems.StudentChooseItemCnt = int.Parse(cellText.Trim());
                     }
                     catch (Exception)
                     {
