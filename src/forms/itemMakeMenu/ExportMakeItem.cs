@@ -84,82 +84,82 @@ namespace com.eldenix.www.forms.itemMakeMenu
                         int allExcelRowCnt = 2;
                         for (int i = 1; i <= pageCount; i++)//分页导出
                         {
-                            string orderBy = null;
+                            string pageSql = null;
                             if (i > 1)
                             {
-                                orderBy = "SELECT TOP " + limitCnt + " * FROM customitems WHERE id not in(SELECT TOP " + (i - 1) * limitCnt + " id FROM customitems ORDER BY setFlag,id ASC) ORDER BY setFlag,id ASC";
+                                pageSql = "SELECT TOP " + limitCnt + " * FROM customitems WHERE id not in(SELECT TOP " + (i - 1) * limitCnt + " id FROM customitems ORDER BY setFlag,id ASC) ORDER BY setFlag,id ASC";
                             }
                             else//第一页
                             {
-                                orderBy = "SELECT TOP " + limitCnt + " * FROM customitems ORDER BY setFlag,id ASC";
+                                pageSql = "SELECT TOP " + limitCnt + " * FROM customitems ORDER BY setFlag,id ASC";
                             }
-                            OleDbDataReader customitemsInfoDataReader = AccessOperateTool.dataReader(orderBy, oleDbConnection);
+                            OleDbDataReader customitemsInfoDataReader = AccessOperateTool.dataReader(pageSql, oleDbConnection);
 
                             if (customitemsInfoDataReader != null)
                             {
                                 dataList.Clear();
                                 while (customitemsInfoDataReader.Read())
                                 {
-                                    List<string> tempList = new List<string>();
+                                    List<string> row = new List<string>();
                                     if (customitemsInfoDataReader["groupsInformation"] != null && !string.IsNullOrEmpty(customitemsInfoDataReader["groupsInformation"].ToString()))
                                     {
-                                        tempList.Add(customitemsInfoDataReader.GetString(customitemsInfoDataReader.GetOrdinal("groupsInformation")));
+                                        row.Add(customitemsInfoDataReader.GetString(customitemsInfoDataReader.GetOrdinal("groupsInformation")));
                                     }
                                     else
                                     {
-                                        tempList.Add("");
+                                        row.Add("");
                                     }
                                     if (customitemsInfoDataReader["sex"] != null && !string.IsNullOrEmpty(customitemsInfoDataReader["sex"].ToString()))
                                     {
-                                        tempList.Add(customitemsInfoDataReader.GetString(customitemsInfoDataReader.GetOrdinal("sex")));
+                                        row.Add(customitemsInfoDataReader.GetString(customitemsInfoDataReader.GetOrdinal("sex")));
                                     }
                                     else
                                     {
-                                        tempList.Add("");
+                                        row.Add("");
                                     }
                                     if (customitemsInfoDataReader["setFlag"] != null && !string.IsNullOrEmpty(customitemsInfoDataReader["setFlag"].ToString()))
                                     {
-                                        tempList.Add(customitemsInfoDataReader.GetString(customitemsInfoDataReader.GetOrdinal("setFlag")));
+                                        row.Add(customitemsInfoDataReader.GetString(customitemsInfoDataReader.GetOrdinal("setFlag")));
                                     }
                                     else
                                     {
-                                        tempList.Add("");
+                                        row.Add("");
                                     }
 
                                     if (customitemsInfoDataReader["mustTestItemSet"] != null && !string.IsNullOrEmpty(customitemsInfoDataReader["mustTestItemSet"].ToString()))
                                     {
-                                        tempList.Add(customitemsInfoDataReader.GetString(customitemsInfoDataReader.GetOrdinal("mustTestItemSet")));
+                                        row.Add(customitemsInfoDataReader.GetString(customitemsInfoDataReader.GetOrdinal("mustTestItemSet")));
                                     }
                                     else
                                     {
-                                        tempList.Add("");
+                                        row.Add("");
                                     }
                                     if (customitemsInfoDataReader["localChooseItemSet"] != null && !string.IsNullOrEmpty(customitemsInfoDataReader["localChooseItemSet"].ToString()))
                                     {
-                                        tempList.Add(customitemsInfoDataReader.GetString(customitemsInfoDataReader.GetOrdinal("localChooseItemSet")));
+                                        row.Add(customitemsInfoDataReader.GetString(customitemsInfoDataReader.GetOrdinal("localChooseItemSet")));
                                     }
                                     else
                                     {
-                                        tempList.Add("");
+                                        row.Add("");
                                     }
 
                                     if (customitemsInfoDataReader["studentChooseItems"] != null && !string.IsNullOrEmpty(customitemsInfoDataReader["studentChooseItems"].ToString()))
                                     {
-                                        tempList.Add(customitemsInfoDataReader.GetString(customitemsInfoDataReader.GetOrdinal("studentChooseItems")));
+                                        row.Add(customitemsInfoDataReader.GetString(customitemsInfoDataReader.GetOrdinal("studentChooseItems")));
                                     }
                                     else
                                     {
-                                        tempList.Add("");
+                                        row.Add("");
                                     }
                                     if (customitemsInfoDataReader["studentChooseItemCnt"] != null && !string.IsNullOrEmpty(customitemsInfoDataReader["studentChooseItemCnt"].ToString()))
                                     {
-                                        tempList.Add(customitemsInfoDataReader.GetInt32(customitemsInfoDataReader.GetOrdinal("studentChooseItemCnt")).ToString());
+                                        row.Add(customitemsInfoDataReader.GetInt32(customitemsInfoDataReader.GetOrdinal("studentChooseItemCnt")).ToString());
                                     }
                                     else
                                     {
-                                        tempList.Add("");
+                                        row.Add("");
                                     }
-                                    dataList.Add(tempList);
+                                    dataList.Add(row);
                                     allExcelRowCnt++;
 
                                     //通知后台程序更新文本提示和进度条
