@@ -238,16 +238,16 @@ namespace com.eldenix.www.forms.itemMakeMenu
                 OleDbConnection batchOleDbConnection = null;
                 try 
                 {
-                    OleDbConnection batchUpdateOleDbConnection;
+                    OleDbConnection globalOleDbConnection;
                     batchOleDbConnection = AccessOperateTool.getConnection(GlobalData.LoginDataBaseName);
                     if (batchOleDbConnection != null)
                     {
                         List<Customitems> customitemsList = new List<Customitems>();
-                        batchUpdateOleDbConnection = AccessOperateTool.getConnection(GlobalData.GlobalDataBaseName);
-                        if (batchUpdateOleDbConnection != null) 
+                        globalOleDbConnection = AccessOperateTool.getConnection(GlobalData.GlobalDataBaseName);
+                        if (globalOleDbConnection != null) 
                         {
-                            customitemsList = CustomitemsDao.queryCustomitems(new Customitems(), batchUpdateOleDbConnection);
-                            AccessOperateTool.closeConnection(batchUpdateOleDbConnection);
+                            customitemsList = CustomitemsDao.queryCustomitems(new Customitems(), globalOleDbConnection);
+                            AccessOperateTool.closeConnection(globalOleDbConnection);
                         }
                         else
                         {
@@ -313,20 +313,20 @@ namespace com.eldenix.www.forms.itemMakeMenu
                                     }
                                 }
 
-                                string setMustTestItemSet = null;
+                                string itemIdSet = null;
                                 string sql2 = "";
                                 foreach (Customitem customItem in customItemList)
                                 {
                                     if (GlobalData.ItemListForName.ContainsKey(customItem.ItemName))
                                     {
                                         int itemID = GlobalData.ItemListForName[customItem.ItemName].Id.Value;
-                                        if (!string.IsNullOrEmpty(setMustTestItemSet))
+                                        if (!string.IsNullOrEmpty(itemIdSet))
                                         {
-                                            setMustTestItemSet = setMustTestItemSet + "_" + itemID;
+                                            itemIdSet = itemIdSet + "_" + itemID;
                                         }
                                         else
                                         {
-                                            setMustTestItemSet = itemID + "";
+                                            itemIdSet = itemID + "";
                                         }
 
                                         if (!string.IsNullOrEmpty(where2))
@@ -366,11 +366,11 @@ namespace com.eldenix.www.forms.itemMakeMenu
                                 }
                                 if ("0".Equals(customItemTemp.SetFlag))
                                 {
-                                    sql2 = "UPDATE students SET mustTestItemSet='" + setMustTestItemSet + "'";
+                                    sql2 = "UPDATE students SET mustTestItemSet='" + itemIdSet + "'";
                                 }
                                 else if ("1".Equals(customItemTemp.SetFlag))
                                 {
-                                    sql2 = "UPDATE students SET localChooseItemSet='" + setMustTestItemSet + "'";
+                                    sql2 = "UPDATE students SET localChooseItemSet='" + itemIdSet + "'";
                                 }
 
                                 if (!string.IsNullOrEmpty(where2))
@@ -407,9 +407,9 @@ namespace com.eldenix.www.forms.itemMakeMenu
             if ("设置定制项目".Equals(dataList.ElementAt(0)))
             {
                 int progressPercentage = e.ProgressPercentage;
-                string progressValue = (string)dataList.ElementAt(1);
+                string progressText = (string)dataList.ElementAt(1);
                 dynamicLoadingPB1.ProgressBarValue = progressPercentage;
-                dynamicLoadingPB1.DynamicText = progressValue;
+                dynamicLoadingPB1.DynamicText = progressText;
             }
         }
 
