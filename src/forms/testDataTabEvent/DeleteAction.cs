@@ -34,44 +34,44 @@ namespace com.eldenix.www.forms.testDataTabEvent
 
         internal static string getConditionFromStudents(Students condition)
         {
-            string str = null;
+            string where = null;
             if (condition.DynamicGroups != null)
             {
                 foreach (KeyValuePair<string, string> keyValuePair in condition.DynamicGroups)
                 {
-                    str = AccessSqlStringJoin.whereSqlStringJoin(str, keyValuePair.Key, keyValuePair.Value, true);
+                    where = AccessSqlStringJoin.whereSqlStringJoin(where, keyValuePair.Key, keyValuePair.Value, true);
                 }
             }
             if (condition.TestTime.HasValue)
             {
-                str = AccessSqlStringJoin.whereSqlStringJoin(str, "FORMAT(testTime,'YYYY-MM-DD')", condition.TestTime.Value.ToString("yyyy-MM-dd"), true);
+                where = AccessSqlStringJoin.whereSqlStringJoin(where, "FORMAT(testTime,'YYYY-MM-DD')", condition.TestTime.Value.ToString("yyyy-MM-dd"), true);
             }
             if (condition.SignInTime.HasValue)
             {
-                str = AccessSqlStringJoin.whereSqlStringJoin(str, "FORMAT(signInTime,'YYYY-MM-DD')", condition.SignInTime.Value.ToString("yyyy-MM-dd"), true);
+                where = AccessSqlStringJoin.whereSqlStringJoin(where, "FORMAT(signInTime,'YYYY-MM-DD')", condition.SignInTime.Value.ToString("yyyy-MM-dd"), true);
             }
             if (!string.IsNullOrEmpty(condition.Remark))
             {
                 if ("有备注".Equals(condition.Remark))
                 {
-                    if (!string.IsNullOrEmpty(str))
+                    if (!string.IsNullOrEmpty(where))
                     {
-                        str += " AND remark IS NOT NULL";
+                        where += " AND remark IS NOT NULL";
                     }
                     else
                     {
-                        str = "remark IS NOT NULL";
+                        where = "remark IS NOT NULL";
                     }
                 }
                 else if ("无备注".Equals(condition.Remark))
                 {
-                    if (!string.IsNullOrEmpty(str))
+                    if (!string.IsNullOrEmpty(where))
                     {
-                        str += " AND remark IS NULL";
+                        where += " AND remark IS NULL";
                     }
                     else
                     {
-                        str = "remark IS NULL";
+                        where = "remark IS NULL";
                     }
                 }
             }
@@ -79,53 +79,53 @@ namespace com.eldenix.www.forms.testDataTabEvent
             {
                 if ("有异常".Equals(condition.Leak))
                 {
-                    str = AccessSqlStringJoin.whereSqlStringJoin(str, "leak", "是", true);
+                    where = AccessSqlStringJoin.whereSqlStringJoin(where, "leak", "是", true);
                 }
                 else if ("无异常".Equals(condition.Leak))
                 {
-                    str = AccessSqlStringJoin.whereSqlStringJoin(str, "leak", "否", true);
+                    where = AccessSqlStringJoin.whereSqlStringJoin(where, "leak", "否", true);
                 }
             }
             if (!string.IsNullOrEmpty(condition.Upload))
             {
                 if ("已上传".Equals(condition.Upload))
                 {
-                    str = AccessSqlStringJoin.whereSqlStringJoin(str, "upload", "是", true);
+                    where = AccessSqlStringJoin.whereSqlStringJoin(where, "upload", "是", true);
                 }
                 else if ("未上传".Equals(condition.Upload))
                 {
-                    str = AccessSqlStringJoin.whereSqlStringJoin(str, "upload", "否", true);
+                    where = AccessSqlStringJoin.whereSqlStringJoin(where, "upload", "否", true);
                 }
             }
             if (!string.IsNullOrEmpty(condition.Sex) && !"全部".Equals(condition.Sex))
             {
-                str = AccessSqlStringJoin.whereSqlStringJoin(str, "sex", condition.Sex, true);
+                where = AccessSqlStringJoin.whereSqlStringJoin(where, "sex", condition.Sex, true);
             }
             if (!string.IsNullOrEmpty(condition.Name))
             {
-                str = AccessSqlStringJoin.whereSqlStringJoin(str, "name", condition.Name, true);
+                where = AccessSqlStringJoin.whereSqlStringJoin(where, "name", condition.Name, true);
             }
             if (!string.IsNullOrEmpty(condition.Id))
             {
-                str = AccessSqlStringJoin.whereSqlStringJoin(str, "id", condition.Id, true);
+                where = AccessSqlStringJoin.whereSqlStringJoin(where, "id", condition.Id, true);
             }
-            return str;
+            return where;
         }
 
         private void updateLoadBasicInfoPrompt(int currentPage, int allPage, int progressValue)
         {
-            List<object> list = new List<object>();
-            list.Add("删除");
-            list.Add("删除进度：" + currentPage + "/" + allPage);
-            backgroundWorker1.ReportProgress(progressValue, list);
+            List<object> updateInfoList = new List<object>();
+            updateInfoList.Add("删除");
+            updateInfoList.Add("删除进度：" + currentPage + "/" + allPage);
+            backgroundWorker1.ReportProgress(progressValue, updateInfoList);
             System.Threading.Thread.Sleep(0);
         }
 
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
             List<object> listArg = (List<object>)e.Argument;
-            string str1 = (string)listArg.ElementAt(0);
-            if ("删除".Equals(str1))
+            string action = (string)listArg.ElementAt(0);
+            if ("删除".Equals(action))
             {
                 try
                 {
@@ -205,11 +205,11 @@ namespace com.eldenix.www.forms.testDataTabEvent
 
         private void backgroundWorker1_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            List<object> list = (List<object>)e.UserState;
-            if ("删除".Equals(list.ElementAt(0)))
+            List<object> updateInfoList = (List<object>)e.UserState;
+            if ("删除".Equals(updateInfoList.ElementAt(0)))
             {
                 int progressValue = e.ProgressPercentage;
-                string dynamicText = (string)list.ElementAt(1);
+                string dynamicText = (string)updateInfoList.ElementAt(1);
                 dynamicLoadingPB1.ProgressBarValue = progressValue;
                 dynamicLoadingPB1.DynamicText = dynamicText;
             }
