@@ -417,7 +417,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
             label1.Text = labelText + "：";
             tableLayoutPanel6.Controls.Add(label1, column, row);
         }
-        private void addMyTextBoxToTableLayoutPanel6(string unicodeName, string waterText, string text, int column, int row)
+        private void addMyTextBoxToTableLayoutPanel6(string controlName, string waterText, string text, int column, int row)
         {
             MyTextBox textBox1 = new MyTextBox();
             textBox1.AcceptsReturn = false;
@@ -441,7 +441,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
             textBox1.MySize = new Size(186, 20);
             // The control name is the key used by Controls.Find when reading and refreshing, so it
             // must match the names searched for there.
-            textBox1.Name = unicodeName;
+            textBox1.Name = controlName;
             textBox1.NormalBorderImage = AssemblyHelper.GetImage("resources.textBox.normal.png");
             textBox1.NormalIcon = AssemblyHelper.GetImage("resources.textBox.normalIcon.png");
             textBox1.PasswordChar = '\0';
@@ -457,7 +457,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
             textBox1.WordWrap = true;
             // The test id and the two score boxes are display-only. Saving never reads them; the
             // id only names the photo file.
-            if ("id".Equals(unicodeName) || "sumScore".Equals(unicodeName) || "synthesize".Equals(unicodeName))
+            if ("id".Equals(controlName) || "sumScore".Equals(controlName) || "synthesize".Equals(controlName))
             {
                 textBox1.ReadOnly = true;
             }
@@ -466,7 +466,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
             tableLayoutPanel6.SetColumnSpan(textBox1, 2);
             tableLayoutPanel6.Controls.Add(textBox1, column, row);
         }
-        private void addMyTextBoxToTableLayoutPanel6R(string unicodeName, string waterText, string text, int column, int row)
+        private void addMyTextBoxToTableLayoutPanel6R(string controlName, string waterText, string text, int column, int row)
         {
             MyTextBox textBox1 = new MyTextBox();
             textBox1.AcceptsReturn = false;
@@ -488,7 +488,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
             textBox1.MyFont = new Font("宋体", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
             textBox1.MyForeColor = SystemColors.WindowText;
             textBox1.MySize = new Size(186, 20);
-            textBox1.Name = unicodeName;
+            textBox1.Name = controlName;
             textBox1.NormalBorderImage = AssemblyHelper.GetImage("resources.textBox.normal.png");
             textBox1.NormalIcon = AssemblyHelper.GetImage("resources.textBox.normalIcon.png");
             textBox1.PasswordChar = '\0';
@@ -504,7 +504,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
             textBox1.WordWrap = true;
             // These index and body-fat items are shown but cannot be typed into. Their boxes still
             // go through parsing and the range check on save.
-            if (("itemTemplet" + GlobalData.HeightWeightIndexItemID).Equals(unicodeName) || ("itemTemplet" + GlobalData.VitalCapacityWeightIndexItemID).Equals(unicodeName) || ("itemTemplet" + GlobalData.GripPowerWeightIndexItemID).Equals(unicodeName) || ("itemTemplet" + GlobalData.BackStrengthWeightIndexItemID).Equals(unicodeName) || ("itemTemplet" + GlobalData.BodyFatRateItemID).Equals(unicodeName))
+            if (("itemTemplet" + GlobalData.HeightWeightIndexItemID).Equals(controlName) || ("itemTemplet" + GlobalData.VitalCapacityWeightIndexItemID).Equals(controlName) || ("itemTemplet" + GlobalData.GripPowerWeightIndexItemID).Equals(controlName) || ("itemTemplet" + GlobalData.BackStrengthWeightIndexItemID).Equals(controlName) || ("itemTemplet" + GlobalData.BodyFatRateItemID).Equals(controlName))
             {
                 textBox1.ReadOnly = true;
             }
@@ -512,7 +512,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
             // columns.
             tableLayoutPanel6.Controls.Add(textBox1, column, row);
         }
-        private void addLengthMyTextBoxToTableLayoutPanel6(string unicodeName, string waterText, string text, int column, int row)
+        private void addLengthMyTextBoxToTableLayoutPanel6(string controlName, string waterText, string text, int column, int row)
         {
             MyTextBox textBox1 = new MyTextBox();
             textBox1.AcceptsReturn = false;
@@ -534,7 +534,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
             textBox1.MyFont = new Font("宋体", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
             textBox1.MyForeColor = SystemColors.WindowText;
             textBox1.MySize = new Size(186, 20);
-            textBox1.Name = unicodeName;
+            textBox1.Name = controlName;
             textBox1.NormalBorderImage = AssemblyHelper.GetImage("resources.textBox.normal.png");
             textBox1.NormalIcon = AssemblyHelper.GetImage("resources.textBox.normalIcon.png");
             textBox1.PasswordChar = '\0';
