@@ -1185,7 +1185,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
                 // Two connections are opened: the global database is passed only to the scoring
                 // step, and the login database is used for both the update and the scoring. Both
                 // are closed in finally, whether or not the save succeeded.
-                OleDbConnection tmpConn = AccessOperateTool.getConnection(GlobalData.GlobalDataBaseName);
+                OleDbConnection globalConn = AccessOperateTool.getConnection(GlobalData.GlobalDataBaseName);
                 OleDbConnection conn = AccessOperateTool.getConnection(GlobalData.LoginDataBaseName);
                 try
                 {
@@ -1215,7 +1215,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
                     }
 
                     //计算成绩
-                    GradeTool.gradeAction(oneStudent, tmpConn, conn);
+                    GradeTool.gradeAction(oneStudent, globalConn, conn);
 
                     new Alert("更新完成！").ShowDialog();
                     // Re-reading oneStudent into the boxes shows the sums, ranks and grades just
@@ -1230,7 +1230,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
                 }
                 finally
                 {
-                    AccessOperateTool.closeConnection(tmpConn);
+                    AccessOperateTool.closeConnection(globalConn);
                     AccessOperateTool.closeConnection(conn);
                 }
             }
