@@ -697,8 +697,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
                     {
                         // DateTime.Parse uses the current culture. Any text it rejects stops the
                         // save with a format alert, and blank text clears the date.
-                        DateTime tmpBirthday = DateTime.Parse(textBox.Text.Trim());
-                        oneStudent.Birthday = tmpBirthday;
+                        oneStudent.Birthday = DateTime.Parse(textBox.Text.Trim());
                     }
                     catch (Exception)
                     {
@@ -747,8 +746,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
                     {
                         // Same rule as the birthday: unparseable text stops the save, and blank
                         // text stores null.
-                        DateTime tmpTestTime = DateTime.Parse(textBox.Text.Trim());
-                        oneStudent.TestTime = tmpTestTime;
+                        oneStudent.TestTime = DateTime.Parse(textBox.Text.Trim());
                     }
                     catch (Exception)
                     {
@@ -1179,8 +1177,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
             // Every field is validated and copied into oneStudent before anything is written. On a
             // false result nothing reaches the database or the photo folder. Fields read before
             // the failing one have already been changed on oneStudent, though.
-            bool getStudentsFromTableLayoutPanel6R = getStudentsFromTableLayoutPanel6();
-            if (getStudentsFromTableLayoutPanel6R)
+            if (getStudentsFromTableLayoutPanel6())
             {
                 // Two connections are opened: the global database is passed only to the scoring
                 // step, and the login database is used for both the update and the scoring. Both
