@@ -32,8 +32,8 @@ namespace com.eldenix.www.forms
         int mouseY;
 
         //定位窗口位置
-        int mouseX01 = 0;
-        int mouseY01 = 0;
+        int dragMouseX = 0;
+        int dragMouseY = 0;
 
         /// <summary>
         /// Records which edge or corner was pressed. It is read only while mouseDownFlag is true.
@@ -150,8 +150,8 @@ namespace com.eldenix.www.forms
             {
                 // Moves the window by the cursor's offset from the point where it was pressed
                 // inside the work area. Because the window moves along with the cursor, e.X stays
-                // near mouseX01 on each following move.
-                this.Location = new Point(this.Location.X + e.X - mouseX01, this.Location.Y + e.Y - mouseY01);
+                // near dragMouseX on each following move.
+                this.Location = new Point(this.Location.X + e.X - dragMouseX, this.Location.Y + e.Y - dragMouseY);
             }
             #region 改变窗口大小
             // Resizing and the resize cursors are active only in the normal window state. A
@@ -316,8 +316,8 @@ namespace com.eldenix.www.forms
             if (workRectangle.Contains(e.Location))
             {
                 this._mouseState = MouseState.Down;
-                this.mouseX01 = e.X;
-                this.mouseY01 = e.Y;
+                this.dragMouseX = e.X;
+                this.dragMouseY = e.Y;
             }
             if (leftTopAngleRectangle.Contains(e.Location)) //当鼠标在左上角按下左键
             {
