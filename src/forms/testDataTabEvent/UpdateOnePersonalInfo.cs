@@ -417,7 +417,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
             label1.Text = labelText + "：";
             tableLayoutPanel6.Controls.Add(label1, column, row);
         }
-        private void addMyTextBoxToTableLayoutPanel6(string unicodeName, string waterText, string text, int column, int row)
+        private void addMyTextBoxToTableLayoutPanel6(string controlName, string waterText, string text, int column, int row)
         {
             MyTextBox textBox1 = new MyTextBox();
             textBox1.AcceptsReturn = false;
@@ -441,7 +441,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
             textBox1.MySize = new Size(186, 20);
             // The control name is the key used by Controls.Find when reading and refreshing, so it
             // must match the names searched for there.
-            textBox1.Name = unicodeName;
+            textBox1.Name = controlName;
             textBox1.NormalBorderImage = AssemblyHelper.GetImage("resources.textBox.normal.png");
             textBox1.NormalIcon = AssemblyHelper.GetImage("resources.textBox.normalIcon.png");
             textBox1.PasswordChar = '\0';
@@ -457,7 +457,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
             textBox1.WordWrap = true;
             // The test id and the two score boxes are display-only. Saving never reads them; the
             // id only names the photo file.
-            if ("id".Equals(unicodeName) || "sumScore".Equals(unicodeName) || "synthesize".Equals(unicodeName))
+            if ("id".Equals(controlName) || "sumScore".Equals(controlName) || "synthesize".Equals(controlName))
             {
                 textBox1.ReadOnly = true;
             }
@@ -466,7 +466,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
             tableLayoutPanel6.SetColumnSpan(textBox1, 2);
             tableLayoutPanel6.Controls.Add(textBox1, column, row);
         }
-        private void addMyTextBoxToTableLayoutPanel6R(string unicodeName, string waterText, string text, int column, int row)
+        private void addMyTextBoxToTableLayoutPanel6R(string controlName, string waterText, string text, int column, int row)
         {
             MyTextBox textBox1 = new MyTextBox();
             textBox1.AcceptsReturn = false;
@@ -488,7 +488,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
             textBox1.MyFont = new Font("宋体", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
             textBox1.MyForeColor = SystemColors.WindowText;
             textBox1.MySize = new Size(186, 20);
-            textBox1.Name = unicodeName;
+            textBox1.Name = controlName;
             textBox1.NormalBorderImage = AssemblyHelper.GetImage("resources.textBox.normal.png");
             textBox1.NormalIcon = AssemblyHelper.GetImage("resources.textBox.normalIcon.png");
             textBox1.PasswordChar = '\0';
@@ -504,7 +504,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
             textBox1.WordWrap = true;
             // These index and body-fat items are shown but cannot be typed into. Their boxes still
             // go through parsing and the range check on save.
-            if (("itemTemplet" + GlobalData.HeightWeightIndexItemID).Equals(unicodeName) || ("itemTemplet" + GlobalData.VitalCapacityWeightIndexItemID).Equals(unicodeName) || ("itemTemplet" + GlobalData.GripPowerWeightIndexItemID).Equals(unicodeName) || ("itemTemplet" + GlobalData.BackStrengthWeightIndexItemID).Equals(unicodeName) || ("itemTemplet" + GlobalData.BodyFatRateItemID).Equals(unicodeName))
+            if (("itemTemplet" + GlobalData.HeightWeightIndexItemID).Equals(controlName) || ("itemTemplet" + GlobalData.VitalCapacityWeightIndexItemID).Equals(controlName) || ("itemTemplet" + GlobalData.GripPowerWeightIndexItemID).Equals(controlName) || ("itemTemplet" + GlobalData.BackStrengthWeightIndexItemID).Equals(controlName) || ("itemTemplet" + GlobalData.BodyFatRateItemID).Equals(controlName))
             {
                 textBox1.ReadOnly = true;
             }
@@ -512,7 +512,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
             // columns.
             tableLayoutPanel6.Controls.Add(textBox1, column, row);
         }
-        private void addLengthMyTextBoxToTableLayoutPanel6(string unicodeName, string waterText, string text, int column, int row)
+        private void addLengthMyTextBoxToTableLayoutPanel6(string controlName, string waterText, string text, int column, int row)
         {
             MyTextBox textBox1 = new MyTextBox();
             textBox1.AcceptsReturn = false;
@@ -534,7 +534,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
             textBox1.MyFont = new Font("宋体", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
             textBox1.MyForeColor = SystemColors.WindowText;
             textBox1.MySize = new Size(186, 20);
-            textBox1.Name = unicodeName;
+            textBox1.Name = controlName;
             textBox1.NormalBorderImage = AssemblyHelper.GetImage("resources.textBox.normal.png");
             textBox1.NormalIcon = AssemblyHelper.GetImage("resources.textBox.normalIcon.png");
             textBox1.PasswordChar = '\0';
@@ -697,8 +697,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
                     {
                         // DateTime.Parse uses the current culture. Any text it rejects stops the
                         // save with a format alert, and blank text clears the date.
-                        DateTime tmpBirthday = DateTime.Parse(textBox.Text.Trim());
-                        oneStudent.Birthday = tmpBirthday;
+                        oneStudent.Birthday = DateTime.Parse(textBox.Text.Trim());
                     }
                     catch (Exception)
                     {
@@ -747,8 +746,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
                     {
                         // Same rule as the birthday: unparseable text stops the save, and blank
                         // text stores null.
-                        DateTime tmpTestTime = DateTime.Parse(textBox.Text.Trim());
-                        oneStudent.TestTime = tmpTestTime;
+                        oneStudent.TestTime = DateTime.Parse(textBox.Text.Trim());
                     }
                     catch (Exception)
                     {
@@ -1179,13 +1177,12 @@ namespace com.eldenix.www.forms.testDataTabEvent
             // Every field is validated and copied into oneStudent before anything is written. On a
             // false result nothing reaches the database or the photo folder. Fields read before
             // the failing one have already been changed on oneStudent, though.
-            bool getStudentsFromTableLayoutPanel6R = getStudentsFromTableLayoutPanel6();
-            if (getStudentsFromTableLayoutPanel6R)
+            if (getStudentsFromTableLayoutPanel6())
             {
                 // Two connections are opened: the global database is passed only to the scoring
                 // step, and the login database is used for both the update and the scoring. Both
                 // are closed in finally, whether or not the save succeeded.
-                OleDbConnection tmpConn = AccessOperateTool.getConnection(GlobalData.GlobalDataBaseName);
+                OleDbConnection globalConn = AccessOperateTool.getConnection(GlobalData.GlobalDataBaseName);
                 OleDbConnection conn = AccessOperateTool.getConnection(GlobalData.LoginDataBaseName);
                 try
                 {
@@ -1215,7 +1212,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
                     }
 
                     //计算成绩
-                    GradeTool.gradeAction(oneStudent, tmpConn, conn);
+                    GradeTool.gradeAction(oneStudent, globalConn, conn);
 
                     new Alert("更新完成！").ShowDialog();
                     // Re-reading oneStudent into the boxes shows the sums, ranks and grades just
@@ -1230,7 +1227,7 @@ namespace com.eldenix.www.forms.testDataTabEvent
                 }
                 finally
                 {
-                    AccessOperateTool.closeConnection(tmpConn);
+                    AccessOperateTool.closeConnection(globalConn);
                     AccessOperateTool.closeConnection(conn);
                 }
             }
