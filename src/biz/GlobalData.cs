@@ -428,8 +428,8 @@ namespace com.eldenix.www.biz
                     // tenths first, so a carry reaches the seconds, and the whole seconds are split
                     // into minutes and seconds below. For example, 75.3 becomes 75, which prints as
                     // 1'15", and 75.96 becomes 76, which prints as 1'16".
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
                     // Appends only the tenths digit: the score times ten, rounded half away from
                     // zero, taken modulo 10. For example, 75.3 gives 753 and digit 3, so the full
                     // text is 1'15"3. This is the same shape that getFloatScoreFromString reads
@@ -458,8 +458,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -471,8 +471,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -484,8 +484,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -497,8 +497,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -510,8 +510,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -523,8 +523,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -536,8 +536,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -549,8 +549,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -562,8 +562,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -575,8 +575,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -588,8 +588,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -601,8 +601,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -614,8 +614,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -627,8 +627,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -640,8 +640,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -653,8 +653,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -666,8 +666,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
