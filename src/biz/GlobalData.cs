@@ -429,7 +429,7 @@ namespace com.eldenix.www.biz
                     // into minutes and seconds below. For example, 75.3 becomes 75, which prints as
                     // 1'15", and 75.96 becomes 76, which prints as 1'16".
                     int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     // Appends only the tenths digit: the score times ten, rounded half away from
                     // zero, taken modulo 10. For example, 75.3 gives 753 and digit 3, so the full
                     // text is 1'15"3. This is the same shape that getFloatScoreFromString reads
@@ -459,7 +459,7 @@ namespace com.eldenix.www.biz
                 if ("分.秒".Equals(itemUnit))
                 {
                     int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -472,7 +472,7 @@ namespace com.eldenix.www.biz
                 if ("分.秒".Equals(itemUnit))
                 {
                     int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -485,7 +485,7 @@ namespace com.eldenix.www.biz
                 if ("分.秒".Equals(itemUnit))
                 {
                     int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -498,7 +498,7 @@ namespace com.eldenix.www.biz
                 if ("分.秒".Equals(itemUnit))
                 {
                     int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -511,7 +511,7 @@ namespace com.eldenix.www.biz
                 if ("分.秒".Equals(itemUnit))
                 {
                     int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -524,7 +524,7 @@ namespace com.eldenix.www.biz
                 if ("分.秒".Equals(itemUnit))
                 {
                     int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -537,7 +537,7 @@ namespace com.eldenix.www.biz
                 if ("分.秒".Equals(itemUnit))
                 {
                     int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -550,7 +550,7 @@ namespace com.eldenix.www.biz
                 if ("分.秒".Equals(itemUnit))
                 {
                     int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -563,7 +563,7 @@ namespace com.eldenix.www.biz
                 if ("分.秒".Equals(itemUnit))
                 {
                     int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -576,7 +576,7 @@ namespace com.eldenix.www.biz
                 if ("分.秒".Equals(itemUnit))
                 {
                     int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -589,7 +589,7 @@ namespace com.eldenix.www.biz
                 if ("分.秒".Equals(itemUnit))
                 {
                     int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -602,7 +602,7 @@ namespace com.eldenix.www.biz
                 if ("分.秒".Equals(itemUnit))
                 {
                     int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -615,7 +615,7 @@ namespace com.eldenix.www.biz
                 if ("分.秒".Equals(itemUnit))
                 {
                     int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -628,7 +628,7 @@ namespace com.eldenix.www.biz
                 if ("分.秒".Equals(itemUnit))
                 {
                     int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -641,7 +641,7 @@ namespace com.eldenix.www.biz
                 if ("分.秒".Equals(itemUnit))
                 {
                     int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -654,7 +654,7 @@ namespace com.eldenix.www.biz
                 if ("分.秒".Equals(itemUnit))
                 {
                     int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -667,7 +667,7 @@ namespace com.eldenix.www.biz
                 if ("分.秒".Equals(itemUnit))
                 {
                     int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)wholeSeconds / 60) + "'" + ((int)wholeSeconds % 60) + "\"";
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
