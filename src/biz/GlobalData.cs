@@ -1016,16 +1016,16 @@ namespace com.eldenix.www.biz
                             // Minutes times 60 plus seconds gives 1'15 = 75. Seconds are not
                             // checked against 60, so 1'75" gives 135.
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
+                            String[] quoteParts = (match.Value).Split('"');
                             // Splitting on the closing quote gives two parts when a match is
                             // found, so this runs for both forms. With the short form the tail is
                             // empty, Substring throws, and the catch returns the whole-second
                             // value already assigned.
-                            if (msals.Length == 2)
+                            if (quoteParts.Length == 2)
                             {
                                 // Only the first digit after the quote is used, as tenths of a
                                 // second. For example, 1'15"37 gives 75.3.
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
 
                         }
@@ -1072,10 +1072,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
 
                         }
@@ -1105,10 +1105,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1137,10 +1137,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1169,10 +1169,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1190,10 +1190,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1217,10 +1217,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1238,10 +1238,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1265,10 +1265,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1297,10 +1297,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1329,10 +1329,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1361,10 +1361,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1395,10 +1395,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1424,10 +1424,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1453,10 +1453,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1480,10 +1480,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1507,10 +1507,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1534,10 +1534,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1561,10 +1561,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1588,10 +1588,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
