@@ -1740,10 +1740,10 @@ namespace com.eldenix.www.biz
         /// <returns></returns>
         public static bool checkAbnormalItemScore(float? itemScore, int? itemID)
         {
-            bool flag = true;
+            bool abnormal = true;
             if (!itemScore.HasValue || !itemID.HasValue)
             {
-                return flag;
+                return abnormal;
             }
             // This goes through the cached property, so the first call may open the global
             // database.
@@ -1752,10 +1752,10 @@ namespace com.eldenix.www.biz
                 Items item = ItemListForID[itemID];
                 if (itemScore >= item.MinValue && itemScore <= item.MaxValue)
                 {
-                    flag = false;
+                    abnormal = false;
                 }
             }
-            return flag;
+            return abnormal;
         }
     }
 }
