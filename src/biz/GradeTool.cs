@@ -70,11 +70,11 @@ namespace com.eldenix.www.biz
                             {
                                 // Weight is a percentage: a grade of 80 with weight 20 adds 80 *
                                 // 20 / 100 = 16 points.
-                                synthesize = (float?)(itemtemplet.Grade * itemtemplet.Weight / 100);
+                                synthesize = itemtemplet.Grade * itemtemplet.Weight / 100;
                             }
                             else
                             {
-                                synthesize = synthesize + (float?)(itemtemplet.Grade * itemtemplet.Weight / 100);
+                                synthesize = synthesize + itemtemplet.Grade * itemtemplet.Weight / 100;
                             }
                         }
                         if (sumScore == null)
@@ -439,7 +439,7 @@ namespace com.eldenix.www.biz
                         // The body fat rate reuses the height-weight index formula, so it needs
                         // that item's formula to be configured even when the index item itself is
                         // not tested.
-                        float? heightWeightIndex = (float?)calculateIndexValue(GlobalData.HeightWeightIndexItemID, height, weight);
+                        float? heightWeightIndex = calculateIndexValue(GlobalData.HeightWeightIndexItemID, height, weight);
                         if (heightWeightIndex != null && heightWeightIndex > 0)
                         {
                             int studentAge = DateTime.Now.Year - oneStudent.Birthday.Value.Year;
