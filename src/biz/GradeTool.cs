@@ -303,30 +303,30 @@ namespace com.eldenix.www.biz
             //肺活量体重指数
             else if (itemID.Value == GlobalData.VitalCapacityWeightIndexItemID)
             {
-                float? inDeCapacity = null;
+                float? indexValue = null;
                 if (oneStudent.Itemtemplets != null && oneStudent.Itemtemplets.ContainsKey(GlobalData.VitalCapacityItemID) && oneStudent.Itemtemplets.ContainsKey(GlobalData.WeightItemID))
                 {
                     float? vitalCapacity = oneStudent.Itemtemplets[GlobalData.VitalCapacityItemID].Score;
                     float? weight = oneStudent.Itemtemplets[GlobalData.WeightItemID].Score;
                     if (vitalCapacity != null && weight != null)
                     {
-                        inDeCapacity = calculateIndexValue(itemID, vitalCapacity, weight);
+                        indexValue = calculateIndexValue(itemID, vitalCapacity, weight);
                     }
                 }
-                if (inDeCapacity != null)
+                if (indexValue != null)
                 {
-                    inDeCapacity = (float)Math.Round((decimal)(float)inDeCapacity, 1, MidpointRounding.AwayFromZero);
+                    indexValue = (float)Math.Round((decimal)(float)indexValue, 1, MidpointRounding.AwayFromZero);
                     if (itemtemplet.Score!=null)
                     {
-                        if ((float)inDeCapacity != (float)itemtemplet.Score)
+                        if ((float)indexValue != (float)itemtemplet.Score)
                         {
-                            itemtemplet.Score = inDeCapacity;
+                            itemtemplet.Score = indexValue;
                             itemtemplet.GradeFlag = "否";
                         }
                     }
                     else
                     {
-                        itemtemplet.Score = inDeCapacity;
+                        itemtemplet.Score = indexValue;
                         itemtemplet.GradeFlag = "否";
                     }
                 }
@@ -342,7 +342,7 @@ namespace com.eldenix.www.biz
             //握力体重指数
             else if (itemID.Value == GlobalData.GripPowerWeightIndexItemID)
             {
-                float? inDeGripPowerWeight = null;
+                float? indexValue = null;
                 if (
                 oneStudent.Itemtemplets != null
                 && oneStudent.Itemtemplets.ContainsKey(GlobalData.GripPowerItemID)
@@ -353,23 +353,23 @@ namespace com.eldenix.www.biz
                     float? weight = oneStudent.Itemtemplets[GlobalData.WeightItemID].Score;
                     if (gripPower != null && weight != null)
                     {
-                        inDeGripPowerWeight = calculateIndexValue(itemID, gripPower, weight);
+                        indexValue = calculateIndexValue(itemID, gripPower, weight);
                     }
                 }
-                if (inDeGripPowerWeight != null)
+                if (indexValue != null)
                 {
-                    inDeGripPowerWeight = (float)Math.Round((decimal)(float)inDeGripPowerWeight, 1, MidpointRounding.AwayFromZero);
+                    indexValue = (float)Math.Round((decimal)(float)indexValue, 1, MidpointRounding.AwayFromZero);
                     if (itemtemplet.Score!=null)
                     {
-                        if ((float)inDeGripPowerWeight != (float)itemtemplet.Score)
+                        if ((float)indexValue != (float)itemtemplet.Score)
                         {
-                            itemtemplet.Score = inDeGripPowerWeight;
+                            itemtemplet.Score = indexValue;
                             itemtemplet.GradeFlag = "否";
                         }
                     }
                     else
                     {
-                        itemtemplet.Score = inDeGripPowerWeight;
+                        itemtemplet.Score = indexValue;
                         itemtemplet.GradeFlag = "否";
                     }
                 }
@@ -385,7 +385,7 @@ namespace com.eldenix.www.biz
             //背力体重指数
             else if (itemID.Value == GlobalData.BackStrengthWeightIndexItemID)
             {
-                float? inDeBackStrengthWeight = null;
+                float? indexValue = null;
                 if (oneStudent.Itemtemplets != null
                 && oneStudent.Itemtemplets.ContainsKey(GlobalData.BackStrengthItemID)
                 && oneStudent.Itemtemplets.ContainsKey(GlobalData.WeightItemID))
@@ -394,23 +394,23 @@ namespace com.eldenix.www.biz
                     float? weight = oneStudent.Itemtemplets[GlobalData.WeightItemID].Score;
                     if (backStrength != null && weight != null)
                     {
-                        inDeBackStrengthWeight = calculateIndexValue(itemID, backStrength, weight);
+                        indexValue = calculateIndexValue(itemID, backStrength, weight);
                     }
                 }
-                if (inDeBackStrengthWeight != null)
+                if (indexValue != null)
                 {
-                    inDeBackStrengthWeight = (float)Math.Round((decimal)(float)inDeBackStrengthWeight, 1, MidpointRounding.AwayFromZero);
+                    indexValue = (float)Math.Round((decimal)(float)indexValue, 1, MidpointRounding.AwayFromZero);
                     if (itemtemplet.Score!=null)
                     {
-                        if ((float)inDeBackStrengthWeight != (float)itemtemplet.Score)
+                        if ((float)indexValue != (float)itemtemplet.Score)
                         {
-                            itemtemplet.Score = inDeBackStrengthWeight;
+                            itemtemplet.Score = indexValue;
                             itemtemplet.GradeFlag = "否";
                         }
                     }
                     else
                     {
-                        itemtemplet.Score = inDeBackStrengthWeight;
+                        itemtemplet.Score = indexValue;
                         itemtemplet.GradeFlag = "否";
                     }
                 }
