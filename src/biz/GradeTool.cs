@@ -661,95 +661,95 @@ namespace com.eldenix.www.biz
         private static float mathRoundForItem(string itemName, float?itemScore)
         {
 
-            float thenAchievedScore;
+            float roundedScore;
             if ("身高".Equals(itemName))
             {
                 // Each item is rounded half away from zero to its display precision: 1 decimal for
                 // lengths, mass and vision, 0 for blood pressure, heart rate and lens readings;
                 // other names pass through unchanged.
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
             else if ("体重".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
             else if ("身高体重指数".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
             else if ("左眼视力".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
             else if ("右眼视力".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
             else if ("左眼串镜".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
             }
             else if ("右眼串镜".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
             }
             else if ("左眼屈光不正".Equals(itemName))
             {
 
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
             }
             else if ("右眼屈光不正".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
             }
             else if ("胸围".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
             else if ("腰围".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
 
             else if ("臀围".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
             else if ("皮褶厚度".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
             else if ("收缩血压".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
             }
             else if ("舒张血压".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
             }
 
             else if ("心率".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
             }
             else if ("骨密度T值".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
             else if ("骨密度Z值".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
             else if ("体脂率".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
             }
             else
             {
                 // Item names not listed here are used as is, with no rounding.
-                thenAchievedScore = (float)itemScore;
+                roundedScore = (float)itemScore;
             }
-            return thenAchievedScore;
+            return roundedScore;
         }
 
 
