@@ -764,7 +764,7 @@ namespace com.eldenix.www.biz
         /// <returns></returns>
         private static float? calculateIndexValue(int? itemID, float? ag01, float? ag02)
         {
-            float? fvalue = null;
+            float? indexValue = null;
             // Zero or negative inputs return null, which avoids division by zero in formulas that
             // divide by weight or height.
             if (itemID != null && ag01 != null && ag01 > 0 && ag02 != null && ag02 > 0)
@@ -793,11 +793,11 @@ namespace com.eldenix.www.biz
                     {
                         // The generated method returns float?; a formula that gives NaN or
                         // Infinity is returned as is.
-                        fvalue = (float?)result;
+                        indexValue = (float?)result;
                     }
                 }
             }
-            return fvalue;
+            return indexValue;
         }
 
         private static void setMethod(int? itemID, string formula)
