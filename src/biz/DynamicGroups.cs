@@ -265,11 +265,11 @@ namespace com.eldenix.www.biz
 
                 if (groupnames.FrontAddress != null)
                 {
-                    Groupnames wheordwhereGroupnames = new Groupnames();
+                    Groupnames whereGroupnames = new Groupnames();
 
-                    wheordwhereGroupnames.Id = groupnames.FrontAddress;
+                    whereGroupnames.Id = groupnames.FrontAddress;
 
-                    groupnamesList = GroupnamesDao.queryGroupnames(wheordwhereGroupnames, oleDbConnection);
+                    groupnamesList = GroupnamesDao.queryGroupnames(whereGroupnames, oleDbConnection);
 
                     if (groupnamesList != null && groupnamesList.Count > 0)
                     {
@@ -279,11 +279,11 @@ namespace com.eldenix.www.biz
 
                 if (groupnames.AfterAddress != null)
                 {
-                    Groupnames wheordwhereGroupnames = new Groupnames();
+                    Groupnames whereGroupnames = new Groupnames();
 
-                    wheordwhereGroupnames.Id = groupnames.AfterAddress;
+                    whereGroupnames.Id = groupnames.AfterAddress;
 
-                    groupnamesList = GroupnamesDao.queryGroupnames(wheordwhereGroupnames, oleDbConnection);
+                    groupnamesList = GroupnamesDao.queryGroupnames(whereGroupnames, oleDbConnection);
 
                     if (groupnamesList != null && groupnamesList.Count > 0)
                     {
