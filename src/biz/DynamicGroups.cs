@@ -377,32 +377,32 @@ namespace com.eldenix.www.biz
                     }
                 }
 
-                Groupnames insertgGroupnames = new Groupnames();
-                insertgGroupnames.GroupName = "group";
-                insertgGroupnames.Label = newGroupLabelName;
+                Groupnames insertGroupnames = new Groupnames();
+                insertGroupnames.GroupName = "group";
+                insertGroupnames.Label = newGroupLabelName;
 
-                int resultTemp = GroupnamesDao.addGroupnames(insertgGroupnames, oleDbConnection);
+                int resultTemp = GroupnamesDao.addGroupnames(insertGroupnames, oleDbConnection);
 
                 if (resultTemp > 0)
                 {
-                    groupnamesList = GroupnamesDao.queryGroupnames(insertgGroupnames, oleDbConnection);
+                    groupnamesList = GroupnamesDao.queryGroupnames(insertGroupnames, oleDbConnection);
 
                     if (groupnamesList != null && groupnamesList.Count > 0)
                     {
-                        insertgGroupnames = groupnamesList[0];
+                        insertGroupnames = groupnamesList[0];
 
-                        insertgGroupnames.GroupName += insertgGroupnames.Id;
+                        insertGroupnames.GroupName += insertGroupnames.Id;
 
                         if (groupnamesFront != null)
                         {
-                            groupnamesFront.AfterAddress = insertgGroupnames.Id;
+                            groupnamesFront.AfterAddress = insertGroupnames.Id;
 
-                            insertgGroupnames.FrontAddress = groupnamesFront.Id;
+                            insertGroupnames.FrontAddress = groupnamesFront.Id;
                         }
 
-                        groupnames.FrontAddress = insertgGroupnames.Id;
+                        groupnames.FrontAddress = insertGroupnames.Id;
 
-                        insertgGroupnames.AfterAddress = groupnames.Id;
+                        insertGroupnames.AfterAddress = groupnames.Id;
 
                         // One filter object is reused for all three updates; only its Id changes
                         // between them.
@@ -415,9 +415,9 @@ namespace com.eldenix.www.biz
                             GroupnamesDao.updateGroupnames(whereGroupnames, groupnamesFront, true, oleDbConnection);
                         }
 
-                        whereGroupnames.Id = insertgGroupnames.Id;
+                        whereGroupnames.Id = insertGroupnames.Id;
 
-                        GroupnamesDao.updateGroupnames(whereGroupnames, insertgGroupnames, true, oleDbConnection);
+                        GroupnamesDao.updateGroupnames(whereGroupnames, insertGroupnames, true, oleDbConnection);
 
                         whereGroupnames.Id = groupnames.Id;
 
