@@ -163,9 +163,9 @@ namespace com.eldenix.www.biz
                     groupnames.GroupName = "group";
                     groupnames.Label = groupLabelName;
 
-                    int resultTemp = GroupnamesDao.addGroupnames(groupnames, oleDbConnection);
+                    int changedRows = GroupnamesDao.addGroupnames(groupnames, oleDbConnection);
 
-                    if (resultTemp > 0)
+                    if (changedRows > 0)
                     {
                         // The new row is read back by the same GroupName and Label to learn its
                         // generated Id, so the first match is taken as the new row.
@@ -187,17 +187,17 @@ namespace com.eldenix.www.biz
 
                             whereGroupnames.Id = groupnames.Id;
 
-                            resultTemp = GroupnamesDao.updateGroupnames(whereGroupnames, groupnames, false, oleDbConnection);
+                            changedRows = GroupnamesDao.updateGroupnames(whereGroupnames, groupnames, false, oleDbConnection);
 
-                            if (resultTemp > 0)
+                            if (changedRows > 0)
                             {
                                 kvp.Value.AfterAddress = groupnames.Id;
 
                                 whereGroupnames.Id = kvp.Value.Id;
 
-                                resultTemp = GroupnamesDao.updateGroupnames(whereGroupnames, kvp.Value, false, oleDbConnection);
+                                changedRows = GroupnamesDao.updateGroupnames(whereGroupnames, kvp.Value, false, oleDbConnection);
 
-                                if (resultTemp > 0)
+                                if (changedRows > 0)
                                 {
                                     flag = true;
                                 }
@@ -214,9 +214,9 @@ namespace com.eldenix.www.biz
                 groupnames.GroupName = "group";
                 groupnames.Label = groupLabelName;
 
-                int resultTemp = GroupnamesDao.addGroupnames(groupnames, oleDbConnection);
+                int changedRows = GroupnamesDao.addGroupnames(groupnames, oleDbConnection);
 
-                if (resultTemp > 0)
+                if (changedRows > 0)
                 {
                     List<Groupnames> groupnamesList = GroupnamesDao.queryGroupnames(groupnames, oleDbConnection);
 
@@ -228,9 +228,9 @@ namespace com.eldenix.www.biz
 
                     whereGroupnames.Id = groupnames.Id;
 
-                    resultTemp = GroupnamesDao.updateGroupnames(whereGroupnames, groupnames, false, oleDbConnection);
+                    changedRows = GroupnamesDao.updateGroupnames(whereGroupnames, groupnames, false, oleDbConnection);
 
-                    if (resultTemp > 0)
+                    if (changedRows > 0)
                     {
                         flag = true;
                     }
@@ -381,9 +381,9 @@ namespace com.eldenix.www.biz
                 insertGroupnames.GroupName = "group";
                 insertGroupnames.Label = newGroupLabelName;
 
-                int resultTemp = GroupnamesDao.addGroupnames(insertGroupnames, oleDbConnection);
+                int changedRows = GroupnamesDao.addGroupnames(insertGroupnames, oleDbConnection);
 
-                if (resultTemp > 0)
+                if (changedRows > 0)
                 {
                     groupnamesList = GroupnamesDao.queryGroupnames(insertGroupnames, oleDbConnection);
 
