@@ -146,7 +146,7 @@ namespace com.eldenix.www.biz
         /// </summary>
         public static Boolean addDynamicGroup(String groupLabelName, OleDbConnection oleDbConnection)
         {
-            Boolean flag = false;
+            Boolean succeeded = false;
 
             // Forces a reload so the tail is read from the database and not from a stale cache.
             dynamicGroups = getDynamicGroupsForLabel(true, oleDbConnection);
@@ -199,7 +199,7 @@ namespace com.eldenix.www.biz
 
                                 if (changedRows > 0)
                                 {
-                                    flag = true;
+                                    succeeded = true;
                                 }
                             }
                         }
@@ -232,12 +232,12 @@ namespace com.eldenix.www.biz
 
                     if (changedRows > 0)
                     {
-                        flag = true;
+                        succeeded = true;
                     }
                 }
             }
 
-            return flag;
+            return succeeded;
         }
 
 
@@ -247,7 +247,7 @@ namespace com.eldenix.www.biz
         /// </summary>
         public static Boolean deleteDynamicGroup(String groupLabelName, OleDbConnection oleDbConnection)
         {
-            Boolean flag = false;
+            Boolean succeeded = false;
 
             Groupnames groupnames = new Groupnames();
 
@@ -336,10 +336,10 @@ namespace com.eldenix.www.biz
                     GroupnamesDao.updateGroupnames(whereGroupnames, groupnamesAfter, true, oleDbConnection);
                 }
 
-                flag = true;
+                succeeded = true;
             }
 
-            return flag;
+            return succeeded;
         }
 
         /// <summary>
@@ -349,7 +349,7 @@ namespace com.eldenix.www.biz
         /// </summary>
         public static Boolean insertDynamicGroup(String oldGroupLabelName, String newGroupLabelName, OleDbConnection oleDbConnection)
         {
-            Boolean flag = false;
+            Boolean succeeded = false;
 
             Groupnames groupnames = new Groupnames();
 
@@ -425,12 +425,12 @@ namespace com.eldenix.www.biz
 
                         // Set even if an update changed nothing, because the update results are
                         // not checked.
-                        flag = true;
+                        succeeded = true;
                     }
                 }
             }
 
-            return flag;
+            return succeeded;
         }
     }
 }
