@@ -5,41 +5,41 @@ namespace com.eldenix.www.biz
     {
         public static string insertColumnsSqlStringJoin(string columns, string column)
         {
-            string columns2 = null;
+            string joinedColumns = null;
             if (string.IsNullOrEmpty(columns))
             {
                 if (!string.IsNullOrEmpty(column))
                 {
-                    columns2 = column;
+                    joinedColumns = column;
                 }
             }
             else
             {
                 if (!string.IsNullOrEmpty(column))
                 {
-                    columns2 = columns + "," + column;
+                    joinedColumns = columns + "," + column;
                 }
                 else
                 {
-                    columns2 = columns;
+                    joinedColumns = columns;
                 }
             }
-            return columns2;
+            return joinedColumns;
         }
         public static string insertValuesSqlStringJoin(string values, string value, bool valueStringType = true)
         {
-            string values2 = null;
+            string joinedValues = null;
             if (string.IsNullOrEmpty(values))
             {
                 if (!string.IsNullOrEmpty(value))
                 {
                     if (valueStringType)
                     {
-                        values2 = "'" + value.Replace("'", "''") + "'";
+                        joinedValues = "'" + value.Replace("'", "''") + "'";
                     }
                     else
                     {
-                        values2 = value;
+                        joinedValues = value;
                     }
                 }
             }
@@ -49,34 +49,34 @@ namespace com.eldenix.www.biz
                 {
                     if (valueStringType)
                     {
-                        values2 = values + ",'" + value.Replace("'", "''") + "'";
+                        joinedValues = values + ",'" + value.Replace("'", "''") + "'";
                     }
                     else
                     {
-                        values2 = values + "," + value;
+                        joinedValues = values + "," + value;
                     }
                 }
                 else
                 {
-                    values2 = values;
+                    joinedValues = values;
                 }
             }
-            return values2;
+            return joinedValues;
         }
         public static string whereSqlStringJoin(string wheres, string whereName, string whereValue, bool whereValueStringType = true)
         {
-            string wheres2 = null;
+            string joinedWheres = null;
             if (string.IsNullOrEmpty(wheres))
             {
                 if (!string.IsNullOrEmpty(whereName) && !string.IsNullOrEmpty(whereValue))
                 {
                     if (whereValueStringType)
                     {
-                        wheres2 = whereName + "='" + whereValue.Replace("'", "''") + "'";
+                        joinedWheres = whereName + "='" + whereValue.Replace("'", "''") + "'";
                     }
                     else
                     {
-                        wheres2 = whereName + "=" + whereValue;
+                        joinedWheres = whereName + "=" + whereValue;
                     }
                 }
             }
@@ -86,34 +86,34 @@ namespace com.eldenix.www.biz
                 {
                     if (whereValueStringType)
                     {
-                        wheres2 = wheres + " AND " + whereName + "='" + whereValue.Replace("'", "''") + "'";
+                        joinedWheres = wheres + " AND " + whereName + "='" + whereValue.Replace("'", "''") + "'";
                     }
                     else
                     {
-                        wheres2 = wheres + " AND " + whereName + "=" + whereValue;
+                        joinedWheres = wheres + " AND " + whereName + "=" + whereValue;
                     }
                 }
                 else
                 {
-                    wheres2 = wheres;
+                    joinedWheres = wheres;
                 }
             }
-            return wheres2;
+            return joinedWheres;
         }
         public static string updateSetSqlStringJoin(string setInformations, string setInfoName, string setInfoValue, bool setInfoValueType = true)
         {
-            string setInformations2 = null;
+            string joinedSetInformations = null;
             if (string.IsNullOrEmpty(setInformations))
             {
                 if (!string.IsNullOrEmpty(setInfoName) && !string.IsNullOrEmpty(setInfoValue))
                 {
                     if (setInfoValueType)
                     {
-                        setInformations2 = setInfoName + "='" + setInfoValue.Replace("'", "''") + "'";
+                        joinedSetInformations = setInfoName + "='" + setInfoValue.Replace("'", "''") + "'";
                     }
                     else
                     {
-                        setInformations2 = setInfoName + "=" + setInfoValue;
+                        joinedSetInformations = setInfoName + "=" + setInfoValue;
                     }
                 }
             }
@@ -123,19 +123,19 @@ namespace com.eldenix.www.biz
                 {
                     if (setInfoValueType)
                     {
-                        setInformations2 = setInformations + "," + setInfoName + "='" + setInfoValue.Replace("'", "''") + "'";
+                        joinedSetInformations = setInformations + "," + setInfoName + "='" + setInfoValue.Replace("'", "''") + "'";
                     }
                     else
                     {
-                        setInformations2 = setInformations + "," + setInfoName + "=" + setInfoValue;
+                        joinedSetInformations = setInformations + "," + setInfoName + "=" + setInfoValue;
                     }
                 }
                 else
                 {
-                    setInformations2 = setInformations;
+                    joinedSetInformations = setInformations;
                 }
             }
-            return setInformations2;
+            return joinedSetInformations;
         }
     }
 }
