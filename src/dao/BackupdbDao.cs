@@ -17,8 +17,8 @@ namespace com.eldenix.www.dao
         /// <returns>int类型的影响行数</returns>
         public static int addBackupdb(Backupdb backupdb, OleDbConnection oleDbConnection)
         {
-            int flag = 0;
-            if (backupdb == null || oleDbConnection == null) return flag;
+            int affectedRows = 0;
+            if (backupdb == null || oleDbConnection == null) return affectedRows;
 
             //准备插入的字段名和插入值
             string setColumns = null;
@@ -68,10 +68,10 @@ namespace com.eldenix.www.dao
             if (!string.IsNullOrEmpty(setColumns))
             {
                 string sql = "INSERT INTO backupdb(" + setColumns + ") VALUES(" + setValues + ")";
-                flag = AccessOperateTool.executeNonQuery(sql, oleDbConnection);
+                affectedRows = AccessOperateTool.executeNonQuery(sql, oleDbConnection);
             }
 
-            return flag;
+            return affectedRows;
         }
 
         /// <summary>
@@ -82,8 +82,8 @@ namespace com.eldenix.www.dao
         /// <returns>int类型的影响行数</returns>
         public static int deleteBackupdb(Backupdb backupdb, OleDbConnection oleDbConnection)
         {
-            int flag = 0;
-            if (backupdb == null || oleDbConnection == null) return flag;
+            int affectedRows = 0;
+            if (backupdb == null || oleDbConnection == null) return affectedRows;
 
             //准备条件筛选语句
             string whereConditon = null;
@@ -126,9 +126,9 @@ namespace com.eldenix.www.dao
             {
                 sql = sql + " WHERE " + whereConditon;
             }
-            flag = AccessOperateTool.executeNonQuery(sql, oleDbConnection);
+            affectedRows = AccessOperateTool.executeNonQuery(sql, oleDbConnection);
 
-            return flag;
+            return affectedRows;
         }
 
         /// <summary>
@@ -141,8 +141,8 @@ namespace com.eldenix.www.dao
         /// <returns>int类型的影响行数</returns>
         public static int updateBackupdb(Backupdb backupdbCondition, Backupdb backupdbUpdateInformation, bool updateNullValue, OleDbConnection oleDbConnection)
         {
-            int flag = 0;
-            if (backupdbCondition == null || backupdbUpdateInformation == null || oleDbConnection == null) return flag;
+            int affectedRows = 0;
+            if (backupdbCondition == null || backupdbUpdateInformation == null || oleDbConnection == null) return affectedRows;
 
             //准备更新信息语句
             string setString = null;
@@ -267,10 +267,10 @@ namespace com.eldenix.www.dao
                 {
                     sql = sql + " WHERE " + whereString;
                 }
-                flag = AccessOperateTool.executeNonQuery(sql, oleDbConnection);
+                affectedRows = AccessOperateTool.executeNonQuery(sql, oleDbConnection);
             }
 
-            return flag;
+            return affectedRows;
         }
 
         /// <summary>
