@@ -111,50 +111,50 @@ namespace com.eldenix.www.dao
                 return result;
             }
 
-            //拼接SQL列名
-            string sqlColumn = null;
+            //拼接删除条件
+            string sqlWhere = null;
 
             //主键
             if (groupnames.Id != null)
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_id, groupnames.Id.ToString(), false);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_id, groupnames.Id.ToString(), false);
             }
 
             //组名称
             if (!string.IsNullOrEmpty(groupnames.GroupName))
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_groupName, groupnames.GroupName, true);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_groupName, groupnames.GroupName, true);
             }
 
             //标签
             if (!string.IsNullOrEmpty(groupnames.Label))
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_label, groupnames.Label, true);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_label, groupnames.Label, true);
             }
 
             //组内前地址
             if (groupnames.FrontAddress != null)
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_frontAddress, groupnames.FrontAddress.ToString(), false);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_frontAddress, groupnames.FrontAddress.ToString(), false);
             }
 
             //组内后地址
             if (groupnames.AfterAddress != null)
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_afterAddress, groupnames.AfterAddress.ToString(), false);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_afterAddress, groupnames.AfterAddress.ToString(), false);
             }
 
             //删除标志
             if (!string.IsNullOrEmpty(groupnames.RemoveFlag))
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_removeFlag, groupnames.RemoveFlag, true);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_removeFlag, groupnames.RemoveFlag, true);
             }
 
             //拼接SQL语句
             string sqlString = "DELETE FROM " + s_tableName;
-            if (!string.IsNullOrEmpty(sqlColumn))
+            if (!string.IsNullOrEmpty(sqlWhere))
             {
-                sqlString = sqlString + " WHERE " + sqlColumn;
+                sqlString = sqlString + " WHERE " + sqlWhere;
             }
 
             //删除数据
@@ -309,50 +309,50 @@ namespace com.eldenix.www.dao
                 return result;
             }
 
-            //拼接SQL列名
-            string sqlColumn = null;
+            //拼接查询条件
+            string sqlWhere = null;
 
             //主键
             if (groupnames.Id != null)
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_id, groupnames.Id.ToString(), false);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_id, groupnames.Id.ToString(), false);
             }
 
             //组名称
             if (!string.IsNullOrEmpty(groupnames.GroupName))
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_groupName, groupnames.GroupName, true);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_groupName, groupnames.GroupName, true);
             }
 
             //标签
             if (!string.IsNullOrEmpty(groupnames.Label))
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_label, groupnames.Label, true);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_label, groupnames.Label, true);
             }
 
             //组内前地址
             if (groupnames.FrontAddress != null)
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_frontAddress, groupnames.FrontAddress.ToString(), false);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_frontAddress, groupnames.FrontAddress.ToString(), false);
             }
 
             //组内后地址
             if (groupnames.AfterAddress != null)
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_afterAddress, groupnames.AfterAddress.ToString(), false);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_afterAddress, groupnames.AfterAddress.ToString(), false);
             }
 
             //删除标志
             if (!string.IsNullOrEmpty(groupnames.RemoveFlag))
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_removeFlag, groupnames.RemoveFlag, true);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_removeFlag, groupnames.RemoveFlag, true);
             }
 
             //拼接SQL语句
             string sqlString = "SELECT * FROM " + s_tableName;
-            if (!string.IsNullOrEmpty(sqlColumn))
+            if (!string.IsNullOrEmpty(sqlWhere))
             {
-                sqlString = sqlString + " WHERE " + sqlColumn;
+                sqlString = sqlString + " WHERE " + sqlWhere;
             }
 
             //查询数据
