@@ -363,34 +363,34 @@ namespace com.eldenix.www.dao
                 while (oleDataReader.Read())
                 {
                     //赋值
-                    Groupnames groupnames1 = new Groupnames();
+                    Groupnames groupnamesRow = new Groupnames();
                     if (oleDataReader[s_id] != null && !string.IsNullOrEmpty(oleDataReader[s_id].ToString()))
                     {
-                        groupnames1.Id = oleDataReader.GetInt32(oleDataReader.GetOrdinal(s_id));
+                        groupnamesRow.Id = oleDataReader.GetInt32(oleDataReader.GetOrdinal(s_id));
                     }
                     if (oleDataReader[s_groupName] != null && !string.IsNullOrEmpty(oleDataReader[s_groupName].ToString()))
                     {
-                        groupnames1.GroupName = oleDataReader.GetString(oleDataReader.GetOrdinal(s_groupName));
+                        groupnamesRow.GroupName = oleDataReader.GetString(oleDataReader.GetOrdinal(s_groupName));
                     }
                     if (oleDataReader[s_label] != null && !string.IsNullOrEmpty(oleDataReader[s_label].ToString()))
                     {
-                        groupnames1.Label = oleDataReader.GetString(oleDataReader.GetOrdinal(s_label));
+                        groupnamesRow.Label = oleDataReader.GetString(oleDataReader.GetOrdinal(s_label));
                     }
                     if (oleDataReader[s_frontAddress] != null && !string.IsNullOrEmpty(oleDataReader[s_frontAddress].ToString()))
                     {
-                        groupnames1.FrontAddress = oleDataReader.GetInt32(oleDataReader.GetOrdinal(s_frontAddress));
+                        groupnamesRow.FrontAddress = oleDataReader.GetInt32(oleDataReader.GetOrdinal(s_frontAddress));
                     }
                     if (oleDataReader[s_afterAddress] != null && !string.IsNullOrEmpty(oleDataReader[s_afterAddress].ToString()))
                     {
-                        groupnames1.AfterAddress = oleDataReader.GetInt32(oleDataReader.GetOrdinal(s_afterAddress));
+                        groupnamesRow.AfterAddress = oleDataReader.GetInt32(oleDataReader.GetOrdinal(s_afterAddress));
                     }
                     if (oleDataReader[s_removeFlag] != null && !string.IsNullOrEmpty(oleDataReader[s_removeFlag].ToString()))
                     {
-                        groupnames1.RemoveFlag = oleDataReader.GetString(oleDataReader.GetOrdinal(s_removeFlag));
+                        groupnamesRow.RemoveFlag = oleDataReader.GetString(oleDataReader.GetOrdinal(s_removeFlag));
                     }
 
                     //记录添加
-                    result.Add(groupnames1);
+                    result.Add(groupnamesRow);
                 }
                 oleDataReader.Close();
             }
