@@ -565,7 +565,7 @@ namespace com.eldenix.www.dao
                     }
                     if ((reader["score"] != null) && !string.IsNullOrEmpty(reader["score"].ToString()))
                     {
-                        item.Score = new float?(reader.GetFloat(reader.GetOrdinal("score")));
+                        item.Score = reader.GetFloat(reader.GetOrdinal("score"));
                     }
                     if ((reader["unit"] != null) && !string.IsNullOrEmpty(reader["unit"].ToString()))
                     {
@@ -573,7 +573,7 @@ namespace com.eldenix.www.dao
                     }
                     if ((reader["grade"] != null) && !string.IsNullOrEmpty(reader["grade"].ToString()))
                     {
-                        item.Grade = new float?(reader.GetFloat(reader.GetOrdinal("grade")));
+                        item.Grade = reader.GetFloat(reader.GetOrdinal("grade"));
                     }
                     if ((reader["rank"] != null) && !string.IsNullOrEmpty(reader["rank"].ToString()))
                     {
@@ -601,7 +601,7 @@ namespace com.eldenix.www.dao
                     }
                     if ((reader["weight"] != null) && !string.IsNullOrEmpty(reader["weight"].ToString()))
                     {
-                        item.Weight = new float?(reader.GetFloat(reader.GetOrdinal("weight")));
+                        item.Weight = reader.GetFloat(reader.GetOrdinal("weight"));
                     }
                     if ((reader["upload"] != null) && !string.IsNullOrEmpty(reader["upload"].ToString()))
                     {
@@ -609,7 +609,7 @@ namespace com.eldenix.www.dao
                     }
                     if ((reader["scoreUpdateTime"] != null) && !string.IsNullOrEmpty(reader["scoreUpdateTime"].ToString()))
                     {
-                        item.ScoreUpdateTime = new DateTime?(reader.GetDateTime(reader.GetOrdinal("scoreUpdateTime")));
+                        item.ScoreUpdateTime = reader.GetDateTime(reader.GetOrdinal("scoreUpdateTime"));
                     }
                     if ((reader["mustSelectFlag"] != null) && !string.IsNullOrEmpty(reader["mustSelectFlag"].ToString()))
                     {
@@ -621,7 +621,7 @@ namespace com.eldenix.www.dao
                     }
                     if ((reader["testTime"] != null) && !string.IsNullOrEmpty(reader["testTime"].ToString()))
                     {
-                        item.TestTime = new DateTime?(reader.GetDateTime(reader.GetOrdinal("testTime")));
+                        item.TestTime = reader.GetDateTime(reader.GetOrdinal("testTime"));
                     }
                     if ((reader["testAddress"] != null) && !string.IsNullOrEmpty(reader["testAddress"].ToString()))
                     {
@@ -680,7 +680,7 @@ namespace com.eldenix.www.dao
                     }
                     if ((reader["score"] != null) && !string.IsNullOrEmpty(reader["score"].ToString()))
                     {
-                        item.Score = new float?(reader.GetFloat(reader.GetOrdinal("score")));
+                        item.Score = reader.GetFloat(reader.GetOrdinal("score"));
                     }
                     if ((reader["unit"] != null) && !string.IsNullOrEmpty(reader["unit"].ToString()))
                     {
@@ -688,7 +688,7 @@ namespace com.eldenix.www.dao
                     }
                     if ((reader["grade"] != null) && !string.IsNullOrEmpty(reader["grade"].ToString()))
                     {
-                        item.Grade = new float?(reader.GetFloat(reader.GetOrdinal("grade")));
+                        item.Grade = reader.GetFloat(reader.GetOrdinal("grade"));
                     }
                     if ((reader["rank"] != null) && !string.IsNullOrEmpty(reader["rank"].ToString()))
                     {
@@ -716,7 +716,7 @@ namespace com.eldenix.www.dao
                     }
                     if ((reader["weight"] != null) && !string.IsNullOrEmpty(reader["weight"].ToString()))
                     {
-                        item.Weight = new float?(reader.GetFloat(reader.GetOrdinal("weight")));
+                        item.Weight = reader.GetFloat(reader.GetOrdinal("weight"));
                     }
                     if ((reader["upload"] != null) && !string.IsNullOrEmpty(reader["upload"].ToString()))
                     {
@@ -724,7 +724,7 @@ namespace com.eldenix.www.dao
                     }
                     if ((reader["scoreUpdateTime"] != null) && !string.IsNullOrEmpty(reader["scoreUpdateTime"].ToString()))
                     {
-                        item.ScoreUpdateTime = new DateTime?(reader.GetDateTime(reader.GetOrdinal("scoreUpdateTime")));
+                        item.ScoreUpdateTime = reader.GetDateTime(reader.GetOrdinal("scoreUpdateTime"));
                     }
                     if ((reader["mustSelectFlag"] != null) && !string.IsNullOrEmpty(reader["mustSelectFlag"].ToString()))
                     {
@@ -736,7 +736,7 @@ namespace com.eldenix.www.dao
                     }
                     if ((reader["testTime"] != null) && !string.IsNullOrEmpty(reader["testTime"].ToString()))
                     {
-                        item.TestTime = new DateTime?(reader.GetDateTime(reader.GetOrdinal("testTime")));
+                        item.TestTime = reader.GetDateTime(reader.GetOrdinal("testTime"));
                     }
                     if ((reader["testAddress"] != null) && !string.IsNullOrEmpty(reader["testAddress"].ToString()))
                     {
@@ -841,7 +841,7 @@ namespace com.eldenix.www.dao
                                     }
                                     if ((reader["itemtemplet" + tableID + ".score"] != null) && !string.IsNullOrEmpty(reader["itemtemplet" + tableID + ".score"].ToString()))
                                     {
-                                        item.Score = new float?(reader.GetFloat(reader.GetOrdinal("itemtemplet" + tableID + ".score")));
+                                        item.Score = reader.GetFloat(reader.GetOrdinal("itemtemplet" + tableID + ".score"));
                                     }
                                     if ((reader["itemtemplet" + tableID + ".unit"] != null) && !string.IsNullOrEmpty(reader["itemtemplet" + tableID + ".unit"].ToString()))
                                     {
@@ -849,7 +849,7 @@ namespace com.eldenix.www.dao
                                     }
                                     if ((reader["itemtemplet" + tableID + ".grade"] != null) && !string.IsNullOrEmpty(reader["itemtemplet" + tableID + ".grade"].ToString()))
                                     {
-                                        item.Grade = new float?(reader.GetFloat(reader.GetOrdinal("itemtemplet" + tableID + ".grade")));
+                                        item.Grade = reader.GetFloat(reader.GetOrdinal("itemtemplet" + tableID + ".grade"));
                                     }
                                     if ((reader["itemtemplet" + tableID + ".rank"] != null) && !string.IsNullOrEmpty(reader["itemtemplet" + tableID + ".rank"].ToString()))
                                     {
@@ -877,7 +877,7 @@ namespace com.eldenix.www.dao
                                     }
                                     if ((reader["itemtemplet" + tableID + ".weight"] != null) && !string.IsNullOrEmpty(reader["itemtemplet" + tableID + ".weight"].ToString()))
                                     {
-                                        item.Weight = new float?(reader.GetFloat(reader.GetOrdinal("itemtemplet" + tableID + ".weight")));
+                                        item.Weight = reader.GetFloat(reader.GetOrdinal("itemtemplet" + tableID + ".weight"));
                                     }
                                     if ((reader["itemtemplet" + tableID + ".upload"] != null) && !string.IsNullOrEmpty(reader["itemtemplet" + tableID + ".upload"].ToString()))
                                     {
@@ -885,7 +885,7 @@ namespace com.eldenix.www.dao
                                     }
                                     if ((reader["itemtemplet" + tableID + ".scoreUpdateTime"] != null) && !string.IsNullOrEmpty(reader["itemtemplet" + tableID + ".scoreUpdateTime"].ToString()))
                                     {
-                                        item.ScoreUpdateTime = new DateTime?(reader.GetDateTime(reader.GetOrdinal("itemtemplet" + tableID + ".scoreUpdateTime")));
+                                        item.ScoreUpdateTime = reader.GetDateTime(reader.GetOrdinal("itemtemplet" + tableID + ".scoreUpdateTime"));
                                     }
                                     if ((reader["itemtemplet" + tableID + ".mustSelectFlag"] != null) && !string.IsNullOrEmpty(reader["itemtemplet" + tableID + ".mustSelectFlag"].ToString()))
                                     {
@@ -897,7 +897,7 @@ namespace com.eldenix.www.dao
                                     }
                                     if ((reader["itemtemplet" + tableID + ".testTime"] != null) && !string.IsNullOrEmpty(reader["itemtemplet" + tableID + ".testTime"].ToString()))
                                     {
-                                        item.TestTime = new DateTime?(reader.GetDateTime(reader.GetOrdinal("itemtemplet" + tableID + ".testTime")));
+                                        item.TestTime = reader.GetDateTime(reader.GetOrdinal("itemtemplet" + tableID + ".testTime"));
                                     }
                                     if ((reader["itemtemplet" + tableID + ".testAddress"] != null) && !string.IsNullOrEmpty(reader["itemtemplet" + tableID + ".testAddress"].ToString()))
                                     {
@@ -915,7 +915,7 @@ namespace com.eldenix.www.dao
                                     {
                                         dictionary = new Dictionary<int?, Itemtemplet>();
                                     }
-                                    dictionary.Add(new int?(tableID), item);
+                                    dictionary.Add(tableID, item);
                                 }
                             }
                             else
