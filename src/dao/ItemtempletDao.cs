@@ -465,10 +465,10 @@ namespace com.eldenix.www.dao
 
         public static List<Itemtemplet> queryItemtemplet(Itemtemplet itemtemplet, OleDbConnection oleDbConnection, int? itemID)
         {
-            List<Itemtemplet> list = null;
+            List<Itemtemplet> itemtempletList = null;
             if ((((itemtemplet == null) || (oleDbConnection == null)) || !itemID.HasValue))
             {
-                return list;
+                return itemtempletList;
             }
             string whereStr = null;
             if (!string.IsNullOrEmpty(itemtemplet.Id))
@@ -555,7 +555,7 @@ namespace com.eldenix.www.dao
             OleDbDataReader reader = AccessOperateTool.dataReader(sql, oleDbConnection);
             if (reader != null)
             {
-                list = new List<Itemtemplet>();
+                itemtempletList = new List<Itemtemplet>();
                 while (reader.Read())
                 {
                     Itemtemplet item = new Itemtemplet();
@@ -635,19 +635,19 @@ namespace com.eldenix.www.dao
                     {
                         item.TestMode = reader.GetString(reader.GetOrdinal("testMode"));
                     }
-                    list.Add(item);
+                    itemtempletList.Add(item);
                 }
                 reader.Close();
             }
-            return list;
+            return itemtempletList;
         }
 
         public static List<Itemtemplet> queryItemtemplet(string itemtempletCondition, OleDbConnection oleDbConnection, int? itemID, int currentQueryPage, int onePageInfoCnt)
         {
-            List<Itemtemplet> list = null;
+            List<Itemtemplet> itemtempletList = null;
             if ((oleDbConnection == null) || !itemID.HasValue || ((currentQueryPage <= 0) || (onePageInfoCnt <= 0)))
             {
-                return list;
+                return itemtempletList;
             }
             string sql;
             if (currentQueryPage == 1)
@@ -670,7 +670,7 @@ namespace com.eldenix.www.dao
             OleDbDataReader reader = AccessOperateTool.dataReader(sql, oleDbConnection);
             if (reader != null)
             {
-                list = new List<Itemtemplet>();
+                itemtempletList = new List<Itemtemplet>();
                 while (reader.Read())
                 {
                     Itemtemplet item = new Itemtemplet();
@@ -750,11 +750,11 @@ namespace com.eldenix.www.dao
                     {
                         item.TestMode = reader.GetString(reader.GetOrdinal("testMode"));
                     }
-                    list.Add(item);
+                    itemtempletList.Add(item);
                 }
                 reader.Close();
             }
-            return list;
+            return itemtempletList;
         }
 
         public static Dictionary<int?, Itemtemplet> queryItemtemplet(List<int?> itemIDs, string testID, OleDbConnection oleDbConnection)
@@ -766,14 +766,14 @@ namespace com.eldenix.www.dao
                 {
                     Itemtemplet itemtemplet = new Itemtemplet();
                     itemtemplet.Id = testID;
-                    List<Itemtemplet> list = queryItemtemplet(itemtemplet, oleDbConnection, itemIDs[0]);
-                    if ((list != null) && (list.Count > 0))
+                    List<Itemtemplet> itemtempletList = queryItemtemplet(itemtemplet, oleDbConnection, itemIDs[0]);
+                    if ((itemtempletList != null) && (itemtempletList.Count > 0))
                     {
                         if (dictionary == null)
                         {
                             dictionary = new Dictionary<int?, Itemtemplet>();
                         }
-                        dictionary.Add(itemIDs[0], list[0]);
+                        dictionary.Add(itemIDs[0], itemtempletList[0]);
                     }
                 }
                 else
