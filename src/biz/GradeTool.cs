@@ -36,12 +36,12 @@ namespace com.eldenix.www.biz
                     if (!"是".Equals(itemtemplet.GradeFlag))
                     {
                         updateGrade(itemID, oneStudent, itemtemplet, globalOleDbConnection);
-                        Itemtemplet itemtempletModify = new Itemtemplet();
+                        Itemtemplet itemtempletCondition = new Itemtemplet();
                         //本来也可以再查询一次oneStudent.Itemtemplets.get(itemID)，但太费事了
-                        itemtempletModify.Id = itemtemplet.Id;
+                        itemtempletCondition.Id = itemtemplet.Id;
                         // Only items regraded in this pass are written back; items already flagged
                         // "是" keep their stored grade, rank, result and ES.
-                        ItemtempletDao.updateItemtemplet(itemtempletModify, itemtemplet, true, loginOleDbConnection, itemID);
+                        ItemtempletDao.updateItemtemplet(itemtempletCondition, itemtemplet, true, loginOleDbConnection, itemID);
                     }
                 }
                 //开始统计相关数据
