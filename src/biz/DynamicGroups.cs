@@ -146,7 +146,7 @@ namespace com.eldenix.www.biz
         /// </summary>
         public static Boolean addDynamicGroup(String groupLabelName, OleDbConnection oleDbConnection)
         {
-            Boolean flag = false;
+            Boolean succeeded = false;
 
             // Forces a reload so the tail is read from the database and not from a stale cache.
             dynamicGroups = getDynamicGroupsForLabel(true, oleDbConnection);
@@ -163,9 +163,9 @@ namespace com.eldenix.www.biz
                     groupnames.GroupName = "group";
                     groupnames.Label = groupLabelName;
 
-                    int resultTemp = GroupnamesDao.addGroupnames(groupnames, oleDbConnection);
+                    int changedRows = GroupnamesDao.addGroupnames(groupnames, oleDbConnection);
 
-                    if (resultTemp > 0)
+                    if (changedRows > 0)
                     {
                         // The new row is read back by the same GroupName and Label to learn its
                         // generated Id, so the first match is taken as the new row.
@@ -187,19 +187,19 @@ namespace com.eldenix.www.biz
 
                             whereGroupnames.Id = groupnames.Id;
 
-                            resultTemp = GroupnamesDao.updateGroupnames(whereGroupnames, groupnames, false, oleDbConnection);
+                            changedRows = GroupnamesDao.updateGroupnames(whereGroupnames, groupnames, false, oleDbConnection);
 
-                            if (resultTemp > 0)
+                            if (changedRows > 0)
                             {
                                 kvp.Value.AfterAddress = groupnames.Id;
 
                                 whereGroupnames.Id = kvp.Value.Id;
 
-                                resultTemp = GroupnamesDao.updateGroupnames(whereGroupnames, kvp.Value, false, oleDbConnection);
+                                changedRows = GroupnamesDao.updateGroupnames(whereGroupnames, kvp.Value, false, oleDbConnection);
 
-                                if (resultTemp > 0)
+                                if (changedRows > 0)
                                 {
-                                    flag = true;
+                                    succeeded = true;
                                 }
                             }
                         }
@@ -214,9 +214,9 @@ namespace com.eldenix.www.biz
                 groupnames.GroupName = "group";
                 groupnames.Label = groupLabelName;
 
-                int resultTemp = GroupnamesDao.addGroupnames(groupnames, oleDbConnection);
+                int changedRows = GroupnamesDao.addGroupnames(groupnames, oleDbConnection);
 
-                if (resultTemp > 0)
+                if (changedRows > 0)
                 {
                     List<Groupnames> groupnamesList = GroupnamesDao.queryGroupnames(groupnames, oleDbConnection);
 
@@ -228,16 +228,16 @@ namespace com.eldenix.www.biz
 
                     whereGroupnames.Id = groupnames.Id;
 
-                    resultTemp = GroupnamesDao.updateGroupnames(whereGroupnames, groupnames, false, oleDbConnection);
+                    changedRows = GroupnamesDao.updateGroupnames(whereGroupnames, groupnames, false, oleDbConnection);
 
-                    if (resultTemp > 0)
+                    if (changedRows > 0)
                     {
-                        flag = true;
+                        succeeded = true;
                     }
                 }
             }
 
-            return flag;
+            return succeeded;
         }
 
 
@@ -247,7 +247,7 @@ namespace com.eldenix.www.biz
         /// </summary>
         public static Boolean deleteDynamicGroup(String groupLabelName, OleDbConnection oleDbConnection)
         {
-            Boolean flag = false;
+            Boolean succeeded = false;
 
             Groupnames groupnames = new Groupnames();
 
@@ -265,11 +265,11 @@ namespace com.eldenix.www.biz
 
                 if (groupnames.FrontAddress != null)
                 {
-                    Groupnames wheordwhereGroupnames = new Groupnames();
+                    Groupnames whereGroupnames = new Groupnames();
 
-                    wheordwhereGroupnames.Id = groupnames.FrontAddress;
+                    whereGroupnames.Id = groupnames.FrontAddress;
 
-                    groupnamesList = GroupnamesDao.queryGroupnames(wheordwhereGroupnames, oleDbConnection);
+                    groupnamesList = GroupnamesDao.queryGroupnames(whereGroupnames, oleDbConnection);
 
                     if (groupnamesList != null && groupnamesList.Count > 0)
                     {
@@ -279,11 +279,11 @@ namespace com.eldenix.www.biz
 
                 if (groupnames.AfterAddress != null)
                 {
-                    Groupnames wheordwhereGroupnames = new Groupnames();
+                    Groupnames whereGroupnames = new Groupnames();
 
-                    wheordwhereGroupnames.Id = groupnames.AfterAddress;
+                    whereGroupnames.Id = groupnames.AfterAddress;
 
-                    groupnamesList = GroupnamesDao.queryGroupnames(wheordwhereGroupnames, oleDbConnection);
+                    groupnamesList = GroupnamesDao.queryGroupnames(whereGroupnames, oleDbConnection);
 
                     if (groupnamesList != null && groupnamesList.Count > 0)
                     {
@@ -336,10 +336,10 @@ namespace com.eldenix.www.biz
                     GroupnamesDao.updateGroupnames(whereGroupnames, groupnamesAfter, true, oleDbConnection);
                 }
 
-                flag = true;
+                succeeded = true;
             }
 
-            return flag;
+            return succeeded;
         }
 
         /// <summary>
@@ -349,7 +349,7 @@ namespace com.eldenix.www.biz
         /// </summary>
         public static Boolean insertDynamicGroup(String oldGroupLabelName, String newGroupLabelName, OleDbConnection oleDbConnection)
         {
-            Boolean flag = false;
+            Boolean succeeded = false;
 
             Groupnames groupnames = new Groupnames();
 
@@ -377,32 +377,32 @@ namespace com.eldenix.www.biz
                     }
                 }
 
-                Groupnames insertgGroupnames = new Groupnames();
-                insertgGroupnames.GroupName = "group";
-                insertgGroupnames.Label = newGroupLabelName;
+                Groupnames insertGroupnames = new Groupnames();
+                insertGroupnames.GroupName = "group";
+                insertGroupnames.Label = newGroupLabelName;
 
-                int resultTemp = GroupnamesDao.addGroupnames(insertgGroupnames, oleDbConnection);
+                int changedRows = GroupnamesDao.addGroupnames(insertGroupnames, oleDbConnection);
 
-                if (resultTemp > 0)
+                if (changedRows > 0)
                 {
-                    groupnamesList = GroupnamesDao.queryGroupnames(insertgGroupnames, oleDbConnection);
+                    groupnamesList = GroupnamesDao.queryGroupnames(insertGroupnames, oleDbConnection);
 
                     if (groupnamesList != null && groupnamesList.Count > 0)
                     {
-                        insertgGroupnames = groupnamesList[0];
+                        insertGroupnames = groupnamesList[0];
 
-                        insertgGroupnames.GroupName += insertgGroupnames.Id;
+                        insertGroupnames.GroupName += insertGroupnames.Id;
 
                         if (groupnamesFront != null)
                         {
-                            groupnamesFront.AfterAddress = insertgGroupnames.Id;
+                            groupnamesFront.AfterAddress = insertGroupnames.Id;
 
-                            insertgGroupnames.FrontAddress = groupnamesFront.Id;
+                            insertGroupnames.FrontAddress = groupnamesFront.Id;
                         }
 
-                        groupnames.FrontAddress = insertgGroupnames.Id;
+                        groupnames.FrontAddress = insertGroupnames.Id;
 
-                        insertgGroupnames.AfterAddress = groupnames.Id;
+                        insertGroupnames.AfterAddress = groupnames.Id;
 
                         // One filter object is reused for all three updates; only its Id changes
                         // between them.
@@ -415,9 +415,9 @@ namespace com.eldenix.www.biz
                             GroupnamesDao.updateGroupnames(whereGroupnames, groupnamesFront, true, oleDbConnection);
                         }
 
-                        whereGroupnames.Id = insertgGroupnames.Id;
+                        whereGroupnames.Id = insertGroupnames.Id;
 
-                        GroupnamesDao.updateGroupnames(whereGroupnames, insertgGroupnames, true, oleDbConnection);
+                        GroupnamesDao.updateGroupnames(whereGroupnames, insertGroupnames, true, oleDbConnection);
 
                         whereGroupnames.Id = groupnames.Id;
 
@@ -425,12 +425,12 @@ namespace com.eldenix.www.biz
 
                         // Set even if an update changed nothing, because the update results are
                         // not checked.
-                        flag = true;
+                        succeeded = true;
                     }
                 }
             }
 
-            return flag;
+            return succeeded;
         }
     }
 }

@@ -428,8 +428,8 @@ namespace com.eldenix.www.biz
                     // tenths first, so a carry reaches the seconds, and the whole seconds are split
                     // into minutes and seconds below. For example, 75.3 becomes 75, which prints as
                     // 1'15", and 75.96 becomes 76, which prints as 1'16".
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     // Appends only the tenths digit: the score times ten, rounded half away from
                     // zero, taken modulo 10. For example, 75.3 gives 753 and digit 3, so the full
                     // text is 1'15"3. This is the same shape that getFloatScoreFromString reads
@@ -458,8 +458,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -471,8 +471,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -484,8 +484,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -497,8 +497,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -510,8 +510,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -523,8 +523,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -536,8 +536,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -549,8 +549,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -562,8 +562,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -575,8 +575,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -588,8 +588,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -601,8 +601,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -614,8 +614,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -627,8 +627,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -640,8 +640,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -653,8 +653,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -666,8 +666,8 @@ namespace com.eldenix.www.biz
             {
                 if ("分.秒".Equals(itemUnit))
                 {
-                    int minute = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
-                    score = "" + ((int)minute / 60) + "'" + ((int)minute % 60) + "\"";
+                    int wholeSeconds = (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) / 10;
+                    score = "" + (wholeSeconds / 60) + "'" + (wholeSeconds % 60) + "\"";
                     score = score + (int)System.Math.Round((decimal)(float)itemScore * (decimal)10.0, 0, MidpointRounding.AwayFromZero) % 10;
                 }
                 else if ("秒".Equals(itemUnit))
@@ -1016,16 +1016,16 @@ namespace com.eldenix.www.biz
                             // Minutes times 60 plus seconds gives 1'15 = 75. Seconds are not
                             // checked against 60, so 1'75" gives 135.
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
+                            String[] quoteParts = (match.Value).Split('"');
                             // Splitting on the closing quote gives two parts when a match is
                             // found, so this runs for both forms. With the short form the tail is
                             // empty, Substring throws, and the catch returns the whole-second
                             // value already assigned.
-                            if (msals.Length == 2)
+                            if (quoteParts.Length == 2)
                             {
                                 // Only the first digit after the quote is used, as tenths of a
                                 // second. For example, 1'15"37 gives 75.3.
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
 
                         }
@@ -1072,10 +1072,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
 
                         }
@@ -1105,10 +1105,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1137,10 +1137,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1169,10 +1169,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1190,10 +1190,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1217,10 +1217,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1238,10 +1238,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1265,10 +1265,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1297,10 +1297,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1329,10 +1329,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1361,10 +1361,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1395,10 +1395,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1424,10 +1424,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1453,10 +1453,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1480,10 +1480,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1507,10 +1507,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1534,10 +1534,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1561,10 +1561,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1588,10 +1588,10 @@ namespace com.eldenix.www.biz
                             String minute = (match.Value.Split('\'')[0]);
                             String seconds = (match.Value.Split('\'')[1].Split('"')[0]);
                             itemScore = (float)(int.Parse(minute) * 60 + int.Parse(seconds));
-                            String[] msals = (match.Value).Split('"');
-                            if (msals.Length == 2)
+                            String[] quoteParts = (match.Value).Split('"');
+                            if (quoteParts.Length == 2)
                             {
-                                itemScore = itemScore + float.Parse((msals[1]).Substring(0, 1)) * 0.1F;
+                                itemScore = itemScore + float.Parse((quoteParts[1]).Substring(0, 1)) * 0.1F;
                             }
                         }
                     }
@@ -1740,10 +1740,10 @@ namespace com.eldenix.www.biz
         /// <returns></returns>
         public static bool checkAbnormalItemScore(float? itemScore, int? itemID)
         {
-            bool flag = true;
+            bool abnormal = true;
             if (!itemScore.HasValue || !itemID.HasValue)
             {
-                return flag;
+                return abnormal;
             }
             // This goes through the cached property, so the first call may open the global
             // database.
@@ -1752,10 +1752,10 @@ namespace com.eldenix.www.biz
                 Items item = ItemListForID[itemID];
                 if (itemScore >= item.MinValue && itemScore <= item.MaxValue)
                 {
-                    flag = false;
+                    abnormal = false;
                 }
             }
-            return flag;
+            return abnormal;
         }
     }
 }

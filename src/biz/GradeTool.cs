@@ -36,12 +36,12 @@ namespace com.eldenix.www.biz
                     if (!"是".Equals(itemtemplet.GradeFlag))
                     {
                         updateGrade(itemID, oneStudent, itemtemplet, globalOleDbConnection);
-                        Itemtemplet itemtempletModify = new Itemtemplet();
+                        Itemtemplet itemtempletCondition = new Itemtemplet();
                         //本来也可以再查询一次oneStudent.Itemtemplets.get(itemID)，但太费事了
-                        itemtempletModify.Id = itemtemplet.Id;
+                        itemtempletCondition.Id = itemtemplet.Id;
                         // Only items regraded in this pass are written back; items already flagged
                         // "是" keep their stored grade, rank, result and ES.
-                        ItemtempletDao.updateItemtemplet(itemtempletModify, itemtemplet, true, loginOleDbConnection, itemID);
+                        ItemtempletDao.updateItemtemplet(itemtempletCondition, itemtemplet, true, loginOleDbConnection, itemID);
                     }
                 }
                 //开始统计相关数据
@@ -70,11 +70,11 @@ namespace com.eldenix.www.biz
                             {
                                 // Weight is a percentage: a grade of 80 with weight 20 adds 80 *
                                 // 20 / 100 = 16 points.
-                                synthesize = (float?)(itemtemplet.Grade * itemtemplet.Weight / 100);
+                                synthesize = itemtemplet.Grade * itemtemplet.Weight / 100;
                             }
                             else
                             {
-                                synthesize = synthesize + (float?)(itemtemplet.Grade * itemtemplet.Weight / 100);
+                                synthesize = synthesize + itemtemplet.Grade * itemtemplet.Weight / 100;
                             }
                         }
                         if (sumScore == null)
@@ -303,30 +303,30 @@ namespace com.eldenix.www.biz
             //肺活量体重指数
             else if (itemID.Value == GlobalData.VitalCapacityWeightIndexItemID)
             {
-                float? inDeCapacity = null;
+                float? indexValue = null;
                 if (oneStudent.Itemtemplets != null && oneStudent.Itemtemplets.ContainsKey(GlobalData.VitalCapacityItemID) && oneStudent.Itemtemplets.ContainsKey(GlobalData.WeightItemID))
                 {
                     float? vitalCapacity = oneStudent.Itemtemplets[GlobalData.VitalCapacityItemID].Score;
                     float? weight = oneStudent.Itemtemplets[GlobalData.WeightItemID].Score;
                     if (vitalCapacity != null && weight != null)
                     {
-                        inDeCapacity = calculateIndexValue(itemID, vitalCapacity, weight);
+                        indexValue = calculateIndexValue(itemID, vitalCapacity, weight);
                     }
                 }
-                if (inDeCapacity != null)
+                if (indexValue != null)
                 {
-                    inDeCapacity = (float)Math.Round((decimal)(float)inDeCapacity, 1, MidpointRounding.AwayFromZero);
+                    indexValue = (float)Math.Round((decimal)(float)indexValue, 1, MidpointRounding.AwayFromZero);
                     if (itemtemplet.Score!=null)
                     {
-                        if ((float)inDeCapacity != (float)itemtemplet.Score)
+                        if ((float)indexValue != (float)itemtemplet.Score)
                         {
-                            itemtemplet.Score = inDeCapacity;
+                            itemtemplet.Score = indexValue;
                             itemtemplet.GradeFlag = "否";
                         }
                     }
                     else
                     {
-                        itemtemplet.Score = inDeCapacity;
+                        itemtemplet.Score = indexValue;
                         itemtemplet.GradeFlag = "否";
                     }
                 }
@@ -342,7 +342,7 @@ namespace com.eldenix.www.biz
             //握力体重指数
             else if (itemID.Value == GlobalData.GripPowerWeightIndexItemID)
             {
-                float? inDeGripPowerWeight = null;
+                float? indexValue = null;
                 if (
                 oneStudent.Itemtemplets != null
                 && oneStudent.Itemtemplets.ContainsKey(GlobalData.GripPowerItemID)
@@ -353,23 +353,23 @@ namespace com.eldenix.www.biz
                     float? weight = oneStudent.Itemtemplets[GlobalData.WeightItemID].Score;
                     if (gripPower != null && weight != null)
                     {
-                        inDeGripPowerWeight = calculateIndexValue(itemID, gripPower, weight);
+                        indexValue = calculateIndexValue(itemID, gripPower, weight);
                     }
                 }
-                if (inDeGripPowerWeight != null)
+                if (indexValue != null)
                 {
-                    inDeGripPowerWeight = (float)Math.Round((decimal)(float)inDeGripPowerWeight, 1, MidpointRounding.AwayFromZero);
+                    indexValue = (float)Math.Round((decimal)(float)indexValue, 1, MidpointRounding.AwayFromZero);
                     if (itemtemplet.Score!=null)
                     {
-                        if ((float)inDeGripPowerWeight != (float)itemtemplet.Score)
+                        if ((float)indexValue != (float)itemtemplet.Score)
                         {
-                            itemtemplet.Score = inDeGripPowerWeight;
+                            itemtemplet.Score = indexValue;
                             itemtemplet.GradeFlag = "否";
                         }
                     }
                     else
                     {
-                        itemtemplet.Score = inDeGripPowerWeight;
+                        itemtemplet.Score = indexValue;
                         itemtemplet.GradeFlag = "否";
                     }
                 }
@@ -385,7 +385,7 @@ namespace com.eldenix.www.biz
             //背力体重指数
             else if (itemID.Value == GlobalData.BackStrengthWeightIndexItemID)
             {
-                float? inDeBackStrengthWeight = null;
+                float? indexValue = null;
                 if (oneStudent.Itemtemplets != null
                 && oneStudent.Itemtemplets.ContainsKey(GlobalData.BackStrengthItemID)
                 && oneStudent.Itemtemplets.ContainsKey(GlobalData.WeightItemID))
@@ -394,23 +394,23 @@ namespace com.eldenix.www.biz
                     float? weight = oneStudent.Itemtemplets[GlobalData.WeightItemID].Score;
                     if (backStrength != null && weight != null)
                     {
-                        inDeBackStrengthWeight = calculateIndexValue(itemID, backStrength, weight);
+                        indexValue = calculateIndexValue(itemID, backStrength, weight);
                     }
                 }
-                if (inDeBackStrengthWeight != null)
+                if (indexValue != null)
                 {
-                    inDeBackStrengthWeight = (float)Math.Round((decimal)(float)inDeBackStrengthWeight, 1, MidpointRounding.AwayFromZero);
+                    indexValue = (float)Math.Round((decimal)(float)indexValue, 1, MidpointRounding.AwayFromZero);
                     if (itemtemplet.Score!=null)
                     {
-                        if ((float)inDeBackStrengthWeight != (float)itemtemplet.Score)
+                        if ((float)indexValue != (float)itemtemplet.Score)
                         {
-                            itemtemplet.Score = inDeBackStrengthWeight;
+                            itemtemplet.Score = indexValue;
                             itemtemplet.GradeFlag = "否";
                         }
                     }
                     else
                     {
-                        itemtemplet.Score = inDeBackStrengthWeight;
+                        itemtemplet.Score = indexValue;
                         itemtemplet.GradeFlag = "否";
                     }
                 }
@@ -439,7 +439,7 @@ namespace com.eldenix.www.biz
                         // The body fat rate reuses the height-weight index formula, so it needs
                         // that item's formula to be configured even when the index item itself is
                         // not tested.
-                        float? heightWeightIndex = (float?)calculateIndexValue(GlobalData.HeightWeightIndexItemID, height, weight);
+                        float? heightWeightIndex = calculateIndexValue(GlobalData.HeightWeightIndexItemID, height, weight);
                         if (heightWeightIndex != null && heightWeightIndex > 0)
                         {
                             int studentAge = DateTime.Now.Year - oneStudent.Birthday.Value.Year;
@@ -661,95 +661,95 @@ namespace com.eldenix.www.biz
         private static float mathRoundForItem(string itemName, float?itemScore)
         {
 
-            float thenAchievedScore;
+            float roundedScore;
             if ("身高".Equals(itemName))
             {
                 // Each item is rounded half away from zero to its display precision: 1 decimal for
                 // lengths, mass and vision, 0 for blood pressure, heart rate and lens readings;
                 // other names pass through unchanged.
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
             else if ("体重".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
             else if ("身高体重指数".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
             else if ("左眼视力".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
             else if ("右眼视力".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
             else if ("左眼串镜".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
             }
             else if ("右眼串镜".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
             }
             else if ("左眼屈光不正".Equals(itemName))
             {
 
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
             }
             else if ("右眼屈光不正".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
             }
             else if ("胸围".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
             else if ("腰围".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
 
             else if ("臀围".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
             else if ("皮褶厚度".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
             else if ("收缩血压".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
             }
             else if ("舒张血压".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
             }
 
             else if ("心率".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
             }
             else if ("骨密度T值".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
             else if ("骨密度Z值".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 1, MidpointRounding.AwayFromZero);
             }
             else if ("体脂率".Equals(itemName))
             {
-                thenAchievedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
+                roundedScore = (float)Math.Round((decimal)(float)itemScore.Value, 0, MidpointRounding.AwayFromZero);
             }
             else
             {
                 // Item names not listed here are used as is, with no rounding.
-                thenAchievedScore = (float)itemScore;
+                roundedScore = (float)itemScore;
             }
-            return thenAchievedScore;
+            return roundedScore;
         }
 
 
@@ -764,7 +764,7 @@ namespace com.eldenix.www.biz
         /// <returns></returns>
         private static float? calculateIndexValue(int? itemID, float? ag01, float? ag02)
         {
-            float? fvalue = null;
+            float? indexValue = null;
             // Zero or negative inputs return null, which avoids division by zero in formulas that
             // divide by weight or height.
             if (itemID != null && ag01 != null && ag01 > 0 && ag02 != null && ag02 > 0)
@@ -793,11 +793,11 @@ namespace com.eldenix.www.biz
                     {
                         // The generated method returns float?; a formula that gives NaN or
                         // Infinity is returned as is.
-                        fvalue = (float?)result;
+                        indexValue = (float?)result;
                     }
                 }
             }
-            return fvalue;
+            return indexValue;
         }
 
         private static void setMethod(int? itemID, string formula)

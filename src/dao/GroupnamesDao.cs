@@ -111,50 +111,50 @@ namespace com.eldenix.www.dao
                 return result;
             }
 
-            //拼接SQL列名
-            string sqlColumn = null;
+            //拼接删除条件
+            string sqlWhere = null;
 
             //主键
             if (groupnames.Id != null)
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_id, groupnames.Id.ToString(), false);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_id, groupnames.Id.ToString(), false);
             }
 
             //组名称
             if (!string.IsNullOrEmpty(groupnames.GroupName))
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_groupName, groupnames.GroupName, true);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_groupName, groupnames.GroupName, true);
             }
 
             //标签
             if (!string.IsNullOrEmpty(groupnames.Label))
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_label, groupnames.Label, true);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_label, groupnames.Label, true);
             }
 
             //组内前地址
             if (groupnames.FrontAddress != null)
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_frontAddress, groupnames.FrontAddress.ToString(), false);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_frontAddress, groupnames.FrontAddress.ToString(), false);
             }
 
             //组内后地址
             if (groupnames.AfterAddress != null)
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_afterAddress, groupnames.AfterAddress.ToString(), false);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_afterAddress, groupnames.AfterAddress.ToString(), false);
             }
 
             //删除标志
             if (!string.IsNullOrEmpty(groupnames.RemoveFlag))
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_removeFlag, groupnames.RemoveFlag, true);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_removeFlag, groupnames.RemoveFlag, true);
             }
 
             //拼接SQL语句
             string sqlString = "DELETE FROM " + s_tableName;
-            if (!string.IsNullOrEmpty(sqlColumn))
+            if (!string.IsNullOrEmpty(sqlWhere))
             {
-                sqlString = sqlString + " WHERE " + sqlColumn;
+                sqlString = sqlString + " WHERE " + sqlWhere;
             }
 
             //删除数据
@@ -309,50 +309,50 @@ namespace com.eldenix.www.dao
                 return result;
             }
 
-            //拼接SQL列名
-            string sqlColumn = null;
+            //拼接查询条件
+            string sqlWhere = null;
 
             //主键
             if (groupnames.Id != null)
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_id, groupnames.Id.ToString(), false);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_id, groupnames.Id.ToString(), false);
             }
 
             //组名称
             if (!string.IsNullOrEmpty(groupnames.GroupName))
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_groupName, groupnames.GroupName, true);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_groupName, groupnames.GroupName, true);
             }
 
             //标签
             if (!string.IsNullOrEmpty(groupnames.Label))
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_label, groupnames.Label, true);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_label, groupnames.Label, true);
             }
 
             //组内前地址
             if (groupnames.FrontAddress != null)
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_frontAddress, groupnames.FrontAddress.ToString(), false);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_frontAddress, groupnames.FrontAddress.ToString(), false);
             }
 
             //组内后地址
             if (groupnames.AfterAddress != null)
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_afterAddress, groupnames.AfterAddress.ToString(), false);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_afterAddress, groupnames.AfterAddress.ToString(), false);
             }
 
             //删除标志
             if (!string.IsNullOrEmpty(groupnames.RemoveFlag))
             {
-                sqlColumn = AccessSqlStringJoin.whereSqlStringJoin(sqlColumn, s_removeFlag, groupnames.RemoveFlag, true);
+                sqlWhere = AccessSqlStringJoin.whereSqlStringJoin(sqlWhere, s_removeFlag, groupnames.RemoveFlag, true);
             }
 
             //拼接SQL语句
             string sqlString = "SELECT * FROM " + s_tableName;
-            if (!string.IsNullOrEmpty(sqlColumn))
+            if (!string.IsNullOrEmpty(sqlWhere))
             {
-                sqlString = sqlString + " WHERE " + sqlColumn;
+                sqlString = sqlString + " WHERE " + sqlWhere;
             }
 
             //查询数据
@@ -363,34 +363,34 @@ namespace com.eldenix.www.dao
                 while (oleDataReader.Read())
                 {
                     //赋值
-                    Groupnames groupnames1 = new Groupnames();
+                    Groupnames groupnamesRow = new Groupnames();
                     if (oleDataReader[s_id] != null && !string.IsNullOrEmpty(oleDataReader[s_id].ToString()))
                     {
-                        groupnames1.Id = oleDataReader.GetInt32(oleDataReader.GetOrdinal(s_id));
+                        groupnamesRow.Id = oleDataReader.GetInt32(oleDataReader.GetOrdinal(s_id));
                     }
                     if (oleDataReader[s_groupName] != null && !string.IsNullOrEmpty(oleDataReader[s_groupName].ToString()))
                     {
-                        groupnames1.GroupName = oleDataReader.GetString(oleDataReader.GetOrdinal(s_groupName));
+                        groupnamesRow.GroupName = oleDataReader.GetString(oleDataReader.GetOrdinal(s_groupName));
                     }
                     if (oleDataReader[s_label] != null && !string.IsNullOrEmpty(oleDataReader[s_label].ToString()))
                     {
-                        groupnames1.Label = oleDataReader.GetString(oleDataReader.GetOrdinal(s_label));
+                        groupnamesRow.Label = oleDataReader.GetString(oleDataReader.GetOrdinal(s_label));
                     }
                     if (oleDataReader[s_frontAddress] != null && !string.IsNullOrEmpty(oleDataReader[s_frontAddress].ToString()))
                     {
-                        groupnames1.FrontAddress = oleDataReader.GetInt32(oleDataReader.GetOrdinal(s_frontAddress));
+                        groupnamesRow.FrontAddress = oleDataReader.GetInt32(oleDataReader.GetOrdinal(s_frontAddress));
                     }
                     if (oleDataReader[s_afterAddress] != null && !string.IsNullOrEmpty(oleDataReader[s_afterAddress].ToString()))
                     {
-                        groupnames1.AfterAddress = oleDataReader.GetInt32(oleDataReader.GetOrdinal(s_afterAddress));
+                        groupnamesRow.AfterAddress = oleDataReader.GetInt32(oleDataReader.GetOrdinal(s_afterAddress));
                     }
                     if (oleDataReader[s_removeFlag] != null && !string.IsNullOrEmpty(oleDataReader[s_removeFlag].ToString()))
                     {
-                        groupnames1.RemoveFlag = oleDataReader.GetString(oleDataReader.GetOrdinal(s_removeFlag));
+                        groupnamesRow.RemoveFlag = oleDataReader.GetString(oleDataReader.GetOrdinal(s_removeFlag));
                     }
 
                     //记录添加
-                    result.Add(groupnames1);
+                    result.Add(groupnamesRow);
                 }
                 oleDataReader.Close();
             }

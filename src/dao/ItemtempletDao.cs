@@ -465,10 +465,10 @@ namespace com.eldenix.www.dao
 
         public static List<Itemtemplet> queryItemtemplet(Itemtemplet itemtemplet, OleDbConnection oleDbConnection, int? itemID)
         {
-            List<Itemtemplet> list = null;
+            List<Itemtemplet> itemtempletList = null;
             if ((((itemtemplet == null) || (oleDbConnection == null)) || !itemID.HasValue))
             {
-                return list;
+                return itemtempletList;
             }
             string whereStr = null;
             if (!string.IsNullOrEmpty(itemtemplet.Id))
@@ -555,7 +555,7 @@ namespace com.eldenix.www.dao
             OleDbDataReader reader = AccessOperateTool.dataReader(sql, oleDbConnection);
             if (reader != null)
             {
-                list = new List<Itemtemplet>();
+                itemtempletList = new List<Itemtemplet>();
                 while (reader.Read())
                 {
                     Itemtemplet item = new Itemtemplet();
@@ -565,7 +565,7 @@ namespace com.eldenix.www.dao
                     }
                     if ((reader["score"] != null) && !string.IsNullOrEmpty(reader["score"].ToString()))
                     {
-                        item.Score = new float?(reader.GetFloat(reader.GetOrdinal("score")));
+                        item.Score = reader.GetFloat(reader.GetOrdinal("score"));
                     }
                     if ((reader["unit"] != null) && !string.IsNullOrEmpty(reader["unit"].ToString()))
                     {
@@ -573,7 +573,7 @@ namespace com.eldenix.www.dao
                     }
                     if ((reader["grade"] != null) && !string.IsNullOrEmpty(reader["grade"].ToString()))
                     {
-                        item.Grade = new float?(reader.GetFloat(reader.GetOrdinal("grade")));
+                        item.Grade = reader.GetFloat(reader.GetOrdinal("grade"));
                     }
                     if ((reader["rank"] != null) && !string.IsNullOrEmpty(reader["rank"].ToString()))
                     {
@@ -601,7 +601,7 @@ namespace com.eldenix.www.dao
                     }
                     if ((reader["weight"] != null) && !string.IsNullOrEmpty(reader["weight"].ToString()))
                     {
-                        item.Weight = new float?(reader.GetFloat(reader.GetOrdinal("weight")));
+                        item.Weight = reader.GetFloat(reader.GetOrdinal("weight"));
                     }
                     if ((reader["upload"] != null) && !string.IsNullOrEmpty(reader["upload"].ToString()))
                     {
@@ -609,7 +609,7 @@ namespace com.eldenix.www.dao
                     }
                     if ((reader["scoreUpdateTime"] != null) && !string.IsNullOrEmpty(reader["scoreUpdateTime"].ToString()))
                     {
-                        item.ScoreUpdateTime = new DateTime?(reader.GetDateTime(reader.GetOrdinal("scoreUpdateTime")));
+                        item.ScoreUpdateTime = reader.GetDateTime(reader.GetOrdinal("scoreUpdateTime"));
                     }
                     if ((reader["mustSelectFlag"] != null) && !string.IsNullOrEmpty(reader["mustSelectFlag"].ToString()))
                     {
@@ -621,7 +621,7 @@ namespace com.eldenix.www.dao
                     }
                     if ((reader["testTime"] != null) && !string.IsNullOrEmpty(reader["testTime"].ToString()))
                     {
-                        item.TestTime = new DateTime?(reader.GetDateTime(reader.GetOrdinal("testTime")));
+                        item.TestTime = reader.GetDateTime(reader.GetOrdinal("testTime"));
                     }
                     if ((reader["testAddress"] != null) && !string.IsNullOrEmpty(reader["testAddress"].ToString()))
                     {
@@ -635,19 +635,19 @@ namespace com.eldenix.www.dao
                     {
                         item.TestMode = reader.GetString(reader.GetOrdinal("testMode"));
                     }
-                    list.Add(item);
+                    itemtempletList.Add(item);
                 }
                 reader.Close();
             }
-            return list;
+            return itemtempletList;
         }
 
         public static List<Itemtemplet> queryItemtemplet(string itemtempletCondition, OleDbConnection oleDbConnection, int? itemID, int currentQueryPage, int onePageInfoCnt)
         {
-            List<Itemtemplet> list = null;
+            List<Itemtemplet> itemtempletList = null;
             if ((oleDbConnection == null) || !itemID.HasValue || ((currentQueryPage <= 0) || (onePageInfoCnt <= 0)))
             {
-                return list;
+                return itemtempletList;
             }
             string sql;
             if (currentQueryPage == 1)
@@ -670,7 +670,7 @@ namespace com.eldenix.www.dao
             OleDbDataReader reader = AccessOperateTool.dataReader(sql, oleDbConnection);
             if (reader != null)
             {
-                list = new List<Itemtemplet>();
+                itemtempletList = new List<Itemtemplet>();
                 while (reader.Read())
                 {
                     Itemtemplet item = new Itemtemplet();
@@ -680,7 +680,7 @@ namespace com.eldenix.www.dao
                     }
                     if ((reader["score"] != null) && !string.IsNullOrEmpty(reader["score"].ToString()))
                     {
-                        item.Score = new float?(reader.GetFloat(reader.GetOrdinal("score")));
+                        item.Score = reader.GetFloat(reader.GetOrdinal("score"));
                     }
                     if ((reader["unit"] != null) && !string.IsNullOrEmpty(reader["unit"].ToString()))
                     {
@@ -688,7 +688,7 @@ namespace com.eldenix.www.dao
                     }
                     if ((reader["grade"] != null) && !string.IsNullOrEmpty(reader["grade"].ToString()))
                     {
-                        item.Grade = new float?(reader.GetFloat(reader.GetOrdinal("grade")));
+                        item.Grade = reader.GetFloat(reader.GetOrdinal("grade"));
                     }
                     if ((reader["rank"] != null) && !string.IsNullOrEmpty(reader["rank"].ToString()))
                     {
@@ -716,7 +716,7 @@ namespace com.eldenix.www.dao
                     }
                     if ((reader["weight"] != null) && !string.IsNullOrEmpty(reader["weight"].ToString()))
                     {
-                        item.Weight = new float?(reader.GetFloat(reader.GetOrdinal("weight")));
+                        item.Weight = reader.GetFloat(reader.GetOrdinal("weight"));
                     }
                     if ((reader["upload"] != null) && !string.IsNullOrEmpty(reader["upload"].ToString()))
                     {
@@ -724,7 +724,7 @@ namespace com.eldenix.www.dao
                     }
                     if ((reader["scoreUpdateTime"] != null) && !string.IsNullOrEmpty(reader["scoreUpdateTime"].ToString()))
                     {
-                        item.ScoreUpdateTime = new DateTime?(reader.GetDateTime(reader.GetOrdinal("scoreUpdateTime")));
+                        item.ScoreUpdateTime = reader.GetDateTime(reader.GetOrdinal("scoreUpdateTime"));
                     }
                     if ((reader["mustSelectFlag"] != null) && !string.IsNullOrEmpty(reader["mustSelectFlag"].ToString()))
                     {
@@ -736,7 +736,7 @@ namespace com.eldenix.www.dao
                     }
                     if ((reader["testTime"] != null) && !string.IsNullOrEmpty(reader["testTime"].ToString()))
                     {
-                        item.TestTime = new DateTime?(reader.GetDateTime(reader.GetOrdinal("testTime")));
+                        item.TestTime = reader.GetDateTime(reader.GetOrdinal("testTime"));
                     }
                     if ((reader["testAddress"] != null) && !string.IsNullOrEmpty(reader["testAddress"].ToString()))
                     {
@@ -750,11 +750,11 @@ namespace com.eldenix.www.dao
                     {
                         item.TestMode = reader.GetString(reader.GetOrdinal("testMode"));
                     }
-                    list.Add(item);
+                    itemtempletList.Add(item);
                 }
                 reader.Close();
             }
-            return list;
+            return itemtempletList;
         }
 
         public static Dictionary<int?, Itemtemplet> queryItemtemplet(List<int?> itemIDs, string testID, OleDbConnection oleDbConnection)
@@ -766,14 +766,14 @@ namespace com.eldenix.www.dao
                 {
                     Itemtemplet itemtemplet = new Itemtemplet();
                     itemtemplet.Id = testID;
-                    List<Itemtemplet> list = queryItemtemplet(itemtemplet, oleDbConnection, itemIDs[0]);
-                    if ((list != null) && (list.Count > 0))
+                    List<Itemtemplet> itemtempletList = queryItemtemplet(itemtemplet, oleDbConnection, itemIDs[0]);
+                    if ((itemtempletList != null) && (itemtempletList.Count > 0))
                     {
                         if (dictionary == null)
                         {
                             dictionary = new Dictionary<int?, Itemtemplet>();
                         }
-                        dictionary.Add(itemIDs[0], list[0]);
+                        dictionary.Add(itemIDs[0], itemtempletList[0]);
                     }
                 }
                 else
@@ -841,7 +841,7 @@ namespace com.eldenix.www.dao
                                     }
                                     if ((reader["itemtemplet" + tableID + ".score"] != null) && !string.IsNullOrEmpty(reader["itemtemplet" + tableID + ".score"].ToString()))
                                     {
-                                        item.Score = new float?(reader.GetFloat(reader.GetOrdinal("itemtemplet" + tableID + ".score")));
+                                        item.Score = reader.GetFloat(reader.GetOrdinal("itemtemplet" + tableID + ".score"));
                                     }
                                     if ((reader["itemtemplet" + tableID + ".unit"] != null) && !string.IsNullOrEmpty(reader["itemtemplet" + tableID + ".unit"].ToString()))
                                     {
@@ -849,7 +849,7 @@ namespace com.eldenix.www.dao
                                     }
                                     if ((reader["itemtemplet" + tableID + ".grade"] != null) && !string.IsNullOrEmpty(reader["itemtemplet" + tableID + ".grade"].ToString()))
                                     {
-                                        item.Grade = new float?(reader.GetFloat(reader.GetOrdinal("itemtemplet" + tableID + ".grade")));
+                                        item.Grade = reader.GetFloat(reader.GetOrdinal("itemtemplet" + tableID + ".grade"));
                                     }
                                     if ((reader["itemtemplet" + tableID + ".rank"] != null) && !string.IsNullOrEmpty(reader["itemtemplet" + tableID + ".rank"].ToString()))
                                     {
@@ -877,7 +877,7 @@ namespace com.eldenix.www.dao
                                     }
                                     if ((reader["itemtemplet" + tableID + ".weight"] != null) && !string.IsNullOrEmpty(reader["itemtemplet" + tableID + ".weight"].ToString()))
                                     {
-                                        item.Weight = new float?(reader.GetFloat(reader.GetOrdinal("itemtemplet" + tableID + ".weight")));
+                                        item.Weight = reader.GetFloat(reader.GetOrdinal("itemtemplet" + tableID + ".weight"));
                                     }
                                     if ((reader["itemtemplet" + tableID + ".upload"] != null) && !string.IsNullOrEmpty(reader["itemtemplet" + tableID + ".upload"].ToString()))
                                     {
@@ -885,7 +885,7 @@ namespace com.eldenix.www.dao
                                     }
                                     if ((reader["itemtemplet" + tableID + ".scoreUpdateTime"] != null) && !string.IsNullOrEmpty(reader["itemtemplet" + tableID + ".scoreUpdateTime"].ToString()))
                                     {
-                                        item.ScoreUpdateTime = new DateTime?(reader.GetDateTime(reader.GetOrdinal("itemtemplet" + tableID + ".scoreUpdateTime")));
+                                        item.ScoreUpdateTime = reader.GetDateTime(reader.GetOrdinal("itemtemplet" + tableID + ".scoreUpdateTime"));
                                     }
                                     if ((reader["itemtemplet" + tableID + ".mustSelectFlag"] != null) && !string.IsNullOrEmpty(reader["itemtemplet" + tableID + ".mustSelectFlag"].ToString()))
                                     {
@@ -897,7 +897,7 @@ namespace com.eldenix.www.dao
                                     }
                                     if ((reader["itemtemplet" + tableID + ".testTime"] != null) && !string.IsNullOrEmpty(reader["itemtemplet" + tableID + ".testTime"].ToString()))
                                     {
-                                        item.TestTime = new DateTime?(reader.GetDateTime(reader.GetOrdinal("itemtemplet" + tableID + ".testTime")));
+                                        item.TestTime = reader.GetDateTime(reader.GetOrdinal("itemtemplet" + tableID + ".testTime"));
                                     }
                                     if ((reader["itemtemplet" + tableID + ".testAddress"] != null) && !string.IsNullOrEmpty(reader["itemtemplet" + tableID + ".testAddress"].ToString()))
                                     {
@@ -915,7 +915,7 @@ namespace com.eldenix.www.dao
                                     {
                                         dictionary = new Dictionary<int?, Itemtemplet>();
                                     }
-                                    dictionary.Add(new int?(tableID), item);
+                                    dictionary.Add(tableID, item);
                                 }
                             }
                             else
